@@ -1,0 +1,251 @@
+using Fenvevo.Host.Applications.PrinterInstallationWizard.Resources;
+using Fenvevo.Host.Applications.PrinterInstallationWizard.Panels;
+using System;
+using System.Runtime.InteropServices; 
+using System.Windows.Forms;
+
+// Base class for the dynamic navigation. All user control should inherits from this class.
+namespace Fenvevo.Host.Applications.PrinterInstallationWizard
+{
+    /// <summary>
+    /// Base class for the dynamic navigation. All user control should inherits from this class.
+    /// </summary>
+    internal partial class BaseHostViewControl : UserControl
+    {
+        private bool isFinishDialog;
+        private bool btnNext;
+        private bool btnBack;
+        protected EventHandler<EventArgs> nextQuery;
+        protected EventHandler<BoolEventArgs> enableNext;
+        protected PrinterInstallParameter parameters;
+
+        /// <summary>
+        /// Blocks the close button in window's menu
+        /// </summary>
+        /// <param name="hMenu">Handle to the menu that contain the new menu item</param>
+        /// <param name="nPosition">Position of the new menu item</param>
+        /// <param name="wFlags">Flags for the new menu item</param>
+        /// <returns>Reference to another dynamic link library</returns>
+        [DllImport("User32")]
+        public static extern int RemoveMenu(
+            IntPtr hMenu,       // handle of menu
+            int nPosition,      // menu item to remove
+            int wFlags          // menu item flags
+        );
+
+        /// <summary>
+        /// Get the system menu of our Wizard.
+        /// </summary>
+        /// <param name="hWnd">Handle to the window </param>
+        /// <param name="bRevert">Revert flag</param>
+        /// <returns>Handle of menu item</returns>
+        [DllImport("User32")]
+        public static extern IntPtr GetSystemMenu(
+            IntPtr hWnd,        // Handle to window
+            bool bRevert        // Revert flag
+        );
+
+        /// <summary>
+        /// Get the number of menu items.
+        /// </summary>
+        /// <param name="hWnd">Handle to the window menu</param>
+        /// <returns>Integer number of Menu items</returns>
+        [DllImport("User32")]
+        public static extern int GetMenuItemCount(
+            IntPtr hWnd         // Handle to window
+        );
+
+        /// <summary>
+        /// Each page creates and owns its own controller instance.
+        /// </summary>
+        protected PrinterInstallationController pic = new PrinterInstallationController();
+        public event EventHandler EnabeleFinishThread;   
+
+        // Ctor
+        public BaseHostViewControl()
+        {
+            InitializeComponent();
+            // The Next button starts enabled until a page sets NextButtonEnable to false.
+            this.btnNext = true;
+        }
+
+        public bool IsFinishDialog
+        {
+            get
+            {
+                return isFinishDialog;
+            }
+            set
+            {
+                isFinishDialog = value;
+            }
+        }
+
+        /// <summary>
+        /// This is the successor for pages that do not override it.
+        /// </summary>
+        public virtual Type NextStepType
+        {
+            get
+            {
+                return typeof(SelectPrinterModel);
+            }
+        }
+
+        /// <summary>
+        /// Null unless a page overrides it.
+        /// </summary>
+        public virtual Type PrevStepType
+        {
+            get
+            {
+                return null;
+            }
+        }
+
+        public virtual void ClearHB()
+        {
+        }
+
+        public PrinterInstallParameter Parameters
+        {
+            get
+            {
+                return parameters;
+            }
+            set
+            {
+                parameters = value;
+            }
+        }
+
+        /// <summary>
+        /// True unless a page overrides it.
+        /// </summary>
+        public virtual bool NavigationButtonsVisible
+        {
+            get
+            {
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// Explicit accessors keep the handlers in the protected field nextQuery. A field-like
+        /// event can only be invoked inside its declaring class, so this lets derived pages raise
+        /// it themselves.
+        /// </summary>
+        public event EventHandler<EventArgs> NextQuery
+        {
+            add
+            {
+                nextQuery += value;
+            }
+            remove
+            {
+                nextQuery -= value;
+            }
+        }
+
+        /// <summary>
+        /// Raised only by buttonBack_click, which passes the caller's sender and arguments
+        /// unchanged.
+        /// </summary>
+        protected event EventHandler<EventArgs> BackClick;
+
+        /// <summary>
+        /// Raised by buttonNext_click with the caller's arguments cast to NextClickEventArgs.
+        /// </summary>
+        protected event EventHandler<NextClickEventArgs> NextClick;
+
+        /// <summary>
+        /// This uses the same pattern as NextQuery: derived pages invoke enableNext directly to
+        /// send a BoolEventArgs to subscribers.
+        /// </summary>
+        public event EventHandler<BoolEventArgs> EnableNext
+        {
+            add
+            {
+                enableNext += value;
+            }
+            remove
+            {
+                enableNext -= value;
+            }
+        }
+
+        /// <summary>
+        /// Next button enable
+        /// </summary>
+        /// <value>
+        /// True, if the button is enabled, false otherwise
+        /// </value>
+        public virtual bool NextButtonEnable
+        {
+            get
+            {
+                return btnNext;
+            }
+            set
+            {
+                btnNext = value;
+            }
+        }
+
+        /// <summary>
+        /// Back button enable
+        /// </summary>
+        /// <value>
+        /// True, if the button is enabled, false otherwise
+        /// </value>
+        public virtual bool BackButtonEnable
+        {
+            get
+            {
+                return true;
+            }
+            set
+            {
+                btnBack = value;
+            }
+        }
+
+        public void TriggerEnableFinishThread()
+        {
+            // Without subscribers the call does nothing.
+            if (this.EnabeleFinishThread != null)
+            {
+                this.EnabeleFinishThread.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public void ShowErrorMessage()
+        {
+            // The containing form is passed as owner, so the message box is modal to the wizard
+            // window.
+            MessageBox.Show(
+                this.ParentForm,
+                StringResources.error_case_check,
+                StringResources.driver_installation_msg_title,
+                MessageBoxButtons.OK,
+                MessageBoxIcon.Error);
+        }
+
+        public void buttonNext_click(object sender, EventArgs ea)
+        {
+            if (this.NextClick != null)
+            {
+                // The cast throws InvalidCastException unless the caller passes a
+                // NextClickEventArgs. With no NextClick subscribers the cast is never reached.
+                this.NextClick.Invoke(sender, (NextClickEventArgs)ea);
+            }
+        }
+        public void buttonBack_click(object sender, EventArgs ea)
+        {
+            if (this.BackClick != null)
+            {
+                this.BackClick.Invoke(sender, ea);
+            }
+        }
+    }
+}
