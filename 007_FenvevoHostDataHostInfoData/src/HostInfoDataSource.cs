@@ -202,6 +202,12 @@ namespace Fenvevo.Host.Data.HostInfoData
         public const string COL_QUEUE_NAME				= "QUEUE_NAME";
 		public const string COL_DRIVER_NAME				= "DRIVER_NAME";
 		public const string COL_SHARE_NAME				= "SHARE_NAME";
+		public const string COL_PORT_NAME				= "PORT_NAME";
+		public const string COL_COMMENTS				= "COMMENTS";
+		public const string COL_DEFAULT					= "DEFAULT";
+		public const string COL_OUTPUT_PDF				= "OUTPUT_PDF";
+		public const string COL_SECURITY_PACK			= "SECURITY_PACK";
+		public const string COL_COLOR_OPTIMIZER			= "COLOR_OPTIMIZER";
 
 		// DriverTable
 		public const string COL_DRIVER_VERSION			= "DRIVER_VERSION";
