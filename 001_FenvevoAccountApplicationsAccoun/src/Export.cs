@@ -15,12 +15,9 @@ using Fenvevo.Account.Applications.AccountInfo;
 using Fenvevo.Device.Applications.CommonDeviceProperties;
 using Fenvevo.Core.Workbench;
 using Fenvevo.Core.Services.Configuration;
-using Fenvevo.Core.Services;
 using Fenvevo.Account.Applications.AccountInfoExport.Exceptions;
 
 using Fenvevo.Account.Data.AccountInfoData;
-
-using Fenvevo.Core;
 
 using log4net;
 
@@ -844,7 +841,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
                             columnID, out alternativeObj))
                         {
                             // in case of alternative value
-                            data = alternativeObj.ToString().Replace("\"", "\\\"");
+                            data = alternativeObj.ToString().Replace("\"", "\"\"");
                         }
                         else
                         {
@@ -863,12 +860,11 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
                                         GetFormatedDataStringAlternative(columnID, device_id, objF.ToString());
 
                                 if (data != null)
-                                    data = data.Replace("\"", "\\\"");
+                                    data = data.Replace("\"", "\"\"");
                             }
                         }
 
-                        // Every data cell is quoted; an embedded quote was turned into
-                        // backslash-quote above, not doubled, and that form is written as is.
+                        // Every data cell is quoted; an embedded quote was doubled above.
                         sw.Write(escape + data + escape);
                         if (j < count - 1)
                             sw.Write(separator);
@@ -924,7 +920,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
                 // '*' and '?' are not allowed in worksheet names, so they are replaced with '-'.
                 sheetName = sheetName.Replace('*', '-').Replace('?', '-');
 
-                sb.Append("<Worksheet ss:Name=\"" + sheetName + "\">");
+                sb.Append("<Worksheet ss:Name=\"" + System.Security.SecurityElement.Escape(sheetName) + "\">");
 
                 sb.Append("<Table>");
 
@@ -945,7 +941,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
                     if (string.IsNullOrEmpty(value))
                         value = key;
                     sb.Append("<Cell><Data ss:Type=\"String\">");
-                    sb.Append(value);
+                    sb.Append(System.Security.SecurityElement.Escape(value));
                     sb.Append("</Data></Cell>\n");
                 }
                 sb.Append("</Row>\n");
@@ -981,7 +977,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
                             columnID, out alternativeObj))
                         {
                             // in case of alternative value
-                            data = alternativeObj.ToString().Replace("\"", "\\\"");
+                            data = System.Security.SecurityElement.Escape(alternativeObj.ToString());
                         }
                         else
                         {
@@ -997,7 +993,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
                                         GetFormatedDataStringAlternative(columnID, device_id, objF.ToString());
 
                                 if (data != null)
-                                    data = data.Replace("\"", "\\\"");
+                                    data = System.Security.SecurityElement.Escape(data);
                             }
                         }
                         

@@ -9,16 +9,9 @@ using System.Globalization;
 
 using log4net;
 
-using SELLELOR.DialogTemplate.GUI;
-using SELLELOR.Data.DeviceInfoData;
-using SELLELOR.Data.DeviceInfoData.Exceptions;
 using SELLELOR.Data.DeviceInfoData.ValueObject;
 using SELLELOR.Controller.SoapController;
-using SELLELOR.Controller.SoapController.ValueObject;
 using SELLELOR.Controller.SoapController.Exceptions;
-using SELLELOR.Controller.SendFileController;
-using SELLELOR.Controller.SendFileController.ValueObject;
-using SELLELOR.Controller.SendFileController.Exceptions;
 
 namespace SELLELOR.Applications.FrontPanelTemplate.GUI
 {

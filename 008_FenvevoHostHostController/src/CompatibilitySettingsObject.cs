@@ -11,6 +11,7 @@ namespace Fenvevo.Host.HostController
         private bool _DisableFaceUp = false;
         private bool _IgnoreAppCollate = false;
         private bool _CombineSourceMediaList = false;
+        private bool _ResetToDefault = false;
 
         private List<BINITEM> bins = new List<BINITEM>();
 
@@ -44,6 +45,12 @@ namespace Fenvevo.Host.HostController
         {
             set { this._CombineSourceMediaList = value; }
             get { return _CombineSourceMediaList; }
+        }
+
+        public bool ResetToDefault
+        {
+            set { this._ResetToDefault = value; }
+            get { return _ResetToDefault; }
         }
     }
 }

@@ -5,7 +5,6 @@ using ICSharpCode.Core;
 using log4net;
 
 using Fenvevo.Core.Services.Messaging;
-using Fenvevo.Core.Interfaces;
 using Fenvevo.Core.Workbench;
 using Fenvevo.Device.Applications.CommonDeviceProperties;
 

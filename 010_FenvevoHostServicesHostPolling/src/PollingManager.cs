@@ -8,6 +8,7 @@ using Fenvevo.Core.Common.ErrorHandle;
 using Fenvevo.Core.Security.Protection;
 using Amib.Threading;
 using Fenvevo.Core.Common.Util;
+using Dns = RemoteHosts.NameService;
 
 namespace Fenvevo.Host.Services.HostPolling
 {
@@ -132,6 +133,12 @@ namespace Fenvevo.Host.Services.HostPolling
 		/// </summary>
 		public void StartPolling(PollingParam param)
 		{
+			// Only discovery, refresh and export polls count toward the session. Any other type
+			// ends the session after this single poll.
+			if (param.PollingType == PollingParam.POLLING_TYPE_DISCOVERY || param.PollingType == PollingParam.POLLING_TYPE_REFRESH_EXPORT || param.PollingType == PollingParam.POLLING_TYPE_REFRESH) {
+				IncreasePollingCount(param);
+			}
+
 			smartThreadPool.QueueWorkItem(new WorkItemCallback(this.HandleThreadPoolCallback), param);
 		}
 		
@@ -150,12 +157,6 @@ namespace Fenvevo.Host.Services.HostPolling
 					logger.Debug("HostPolling " + param.Session + " not exist, will not start");
 				}
 				return "-1";
-			}
-
-			// Only discovery, refresh and export polls count toward the session. Any other type
-			// ends the session after this single poll.
-			if (param.PollingType == PollingParam.POLLING_TYPE_DISCOVERY || param.PollingType == PollingParam.POLLING_TYPE_REFRESH_EXPORT || param.PollingType == PollingParam.POLLING_TYPE_REFRESH) {
-				IncreasePollingCount(param);
 			}
 
 			PollingResponse response = null;

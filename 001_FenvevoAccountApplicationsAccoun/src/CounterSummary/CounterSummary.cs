@@ -234,6 +234,8 @@ namespace Fenvevo.Account.Applications.AccountInfoExport.CounterSummary
             dGVCounterSummary.AutoGenerateColumns = true;
             dGVCounterSummary.DataSource = null;
             lstColumnWidth = new Dictionary<string, int>();
+            // Mono rebuilds a bound grid's columns when its window is created: create it before binding.
+            dGVCounterSummary.Handle.ToString();
 
             UpdateDisplay();
 

@@ -49,7 +49,8 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
 			List<HostValue> selectedHostList = HostInfoManager.Instance.GetSelectedHosts();
 			if(selectedHostList.Count > 0)
 				hostName = selectedHostList[0].HostName;
-			RefreshHost();
+			// Polled once the window exists, so that the response can be shown through Invoke.
+			Load += delegate { RefreshHost(); };
 		}
 		
 		public QueueInfoDialog(string hostName, string windowKey)
@@ -65,7 +66,8 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
 
 			this.hostName = hostName;
 			this.windowKey = windowKey;
-			RefreshHost();
+			// Polled once the window exists, so that the response can be shown through Invoke.
+			Load += delegate { RefreshHost(); };
 		}
 
 		/// <summary>
