@@ -423,7 +423,7 @@ namespace Fenvevo.Host.HostController
 			foreach (KeyValuePair<string, string> model in ModelLines(inf))
 			{
 				string name = InfFile.Unquote(model.Key);
-				if (!models.Contains(name))
+				if (name.Length > 0 && !models.Contains(name))
 				{
 					models.Add(name);
 				}

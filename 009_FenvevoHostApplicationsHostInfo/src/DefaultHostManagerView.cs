@@ -48,8 +48,17 @@ namespace Fenvevo.Host.Applications.HostInfo
 			get { return (Gui.BaseViewControl) Content; }
 		}
 
+		/// <summary>
+		/// Empty until the view's content exists; read on the content's thread.
+		/// </summary>
 		public override List<string> SelectedItemIds {
-			get { return ViewControl.GetSelectedItemIds(); }
+			get {
+				if (control == null)
+					return new List<string>();
+				if (control.InvokeRequired)
+					return (List<string>) control.Invoke(new Func<List<string>>(() => ViewControl.GetSelectedItemIds()));
+				return ViewControl.GetSelectedItemIds();
+			}
 		}
 
 		/// <summary>

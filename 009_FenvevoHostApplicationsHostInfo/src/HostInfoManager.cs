@@ -173,12 +173,7 @@ namespace Fenvevo.Host.Applications.HostInfo
 
 		private List<string> SelectedIds(DefaultHostManagerView view)
 		{
-			if (view == null)
-				return new List<string>();
-			Control control = view.Content;
-			if (control.InvokeRequired)
-				return (List<string>) control.Invoke(new Func<List<string>>(() => view.SelectedItemIds));
-			return view.SelectedItemIds;
+			return view == null ? new List<string>() : view.SelectedItemIds;
 		}
 
 		private List<HostValue> ToHosts(List<string> hostNames)

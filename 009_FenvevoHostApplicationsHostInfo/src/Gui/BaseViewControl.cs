@@ -32,8 +32,11 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
 			dgvListView.RowHeadersVisible = false;
 			dgvListView.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
 			dgvListView.BackgroundColor = Color.White;
-			dgvListView.SelectionChanged += delegate { UpdateSelectionString(); };
+			dgvListView.SelectionChanged += delegate { UpdateSelectionString(); MenuService.UpdateStatus(toolStrip.Items); };
 			dgvListView.DataBindingComplete += delegate { UpdateSelectionString(); };
+			// Mono's grid builds its columns again when its window is created: create it before the
+			// views bind their data and set up the columns.
+			dgvListView.CreateControl();
 			cmsHeader = new ContextMenuStrip();
 			cmsHeader.Opening += delegate { SetupHeaderMenu(); };
 

@@ -24,6 +24,7 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
 			StartPosition = FormStartPosition.CenterParent;
 			ClientSize = new Size(360, 250);
 			txtHosts.Multiline = true;
+			txtHosts.AcceptsReturn = true;
 			txtHosts.ScrollBars = ScrollBars.Vertical;
 			txtPassword.UseSystemPasswordChar = true;
 			AddRow("hosts_to_discover", txtHosts, 12, 80);
@@ -40,7 +41,7 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
 
 		private void AddRow(string labelKey, TextBox box, int top, int height)
 		{
-			Controls.Add(new Label { Text = ResourceService.GetString(labelKey), Location = new Point(12, top + 3), Size = new Size(110, 20) });
+			Controls.Add(new Label { Text = ResourceService.GetString(labelKey), Location = new Point(12, top + 3), Size = new Size(110, Math.Min(height, 40)) });
 			box.Name = labelKey;
 			box.Location = new Point(126, top);
 			box.Size = new Size(222, height);
