@@ -78,11 +78,6 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
 
         }
 
-        private void buttonNext_Click(object sender, NextClickEventArgs e)
-        {
-
-        }
-
         /// <summary>
         /// Runs on the UI thread through Invoke once every host has reported completion.
         /// </summary>
@@ -122,15 +117,16 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
         /// </summary>
         public void myPrivateEvHandler(Object sender, EventArgs e)
         {
+            bool finished;
             lock (threadCount_Lock)
             {
                 threadcount++;
+                finished = threadcount == parameters.HostPropertyList.Count;
             }
 
-            // The count is read outside the lock, so two workers finishing together can both see
-            // the total or both miss it; the completion block assumes exactly one caller reaches
-            // the total.
-            if (threadcount == parameters.HostPropertyList.Count)
+            // The count is compared inside the lock, so exactly one worker, the last, runs the
+            // completion block.
+            if (finished)
             {
                 
                 // Invoke is used only when called off the UI thread; on the UI thread these
@@ -260,6 +256,12 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                         smartThreadPool.QueueWorkItem(new WorkItemCallback(DvUpgradeThreadClass.PrinterUpgrade));
                         #endregion
                     }
+                    // With no host no worker reports, so the form completes here.
+                    if (parameters.HostPropertyList.Count == 0)
+                    {
+                        SetProgressBarValue();
+                        SetButtonValue();
+                    }
                 })
             );
         }
@@ -301,7 +303,8 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                 {
                     FileInfo info = new FileInfo(savefilepath);
                     // Overwrites the chosen file; the source is the temp report that workers write
-                    // through the open writer.
+                    // through the open writer, flushed first so that the copy is complete.
+                    file.Flush();
                     info.CopyTo(dialog.FileName, true);
                 }
             }

@@ -83,14 +83,9 @@ namespace ICSharpCode.Core
 		/// </summary>
 		public string Name { get { return ResourceService.GetString(Root.Properties["name"]); } }
 
-		/// <summary>
-		/// A class of the add-in's assembly, or, named "Class, Assembly", of another assembly beside it.
-		/// </summary>
 		public object CreateObject(string className)
 		{
-			int comma = className.IndexOf(',');
-			Assembly assembly = comma < 0 ? Assembly : Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(FileName)), className.Substring(comma + 1).Trim() + ".dll"));
-			Type type = assembly.GetType(comma < 0 ? className : className.Substring(0, comma).Trim(), true);
+			Type type = Assembly.GetType(className, true);
 			return Activator.CreateInstance(type);
 		}
 	}

@@ -50,7 +50,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             emptyChecker.RegisterTextBox(tbxAccountID);
             _valCheckers.Add(emptyChecker);
             // 使用不可文字のチェック
-            TextBoxValueCharSetChecker charSetChecker = new TextBoxValueCharSetChecker(CharSets.CharPatterns.AsciiChar);
+            TextBoxValueCharSetChecker charSetChecker = new TextBoxValueCharSetChecker(Fenvevo.Device.Applications.CommonDeviceProperties.CharSets.CharPatterns.AsciiChar);
             charSetChecker.RegisterTextBox(tbxAccountID);
             _valCheckers.Add(charSetChecker);
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Fenvevo.Host.Applications.PrinterInstallationWizard.Panels;
 using Fenvevo.Host.Applications.PrinterInstallationWizard.Resources;
 
 namespace Fenvevo.Host.Applications.PrinterInstallationWizard

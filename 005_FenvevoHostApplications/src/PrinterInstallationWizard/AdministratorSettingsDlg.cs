@@ -1,17 +1,9 @@
 #define CYRALIO_ENHANCEMENT
 using System;
 using System.Windows.Forms;
-using Core.CoreServices;
-using Fenvevo.Host.Applications.PrinterInstallationWizard.Device;
-using Fenvevo.Host.Applications.PrinterInstallationWizard.Device.Data.DeviceInfo;
-using Fenvevo.Host.Applications.PrinterInstallationWizard.Host.HostInfo;
 using Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationGUI.AdministratorSettings;
-using Fenvevo.Host.Data.HostInfoData.DeviceSettings;
 using Fenvevo.Host.HostController;
 #if CYRALIO_ENHANCEMENT
-using Fenvevo.Host.HostInfo;
-using Fenvevo.Host.DeviceController;
-using Fenvevo.Host.DeviceInfo;
 #endif
 
 namespace Fenvevo.Host.Applications.PrinterInstallationWizard

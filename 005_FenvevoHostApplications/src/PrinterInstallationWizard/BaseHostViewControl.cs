@@ -1,5 +1,4 @@
 using Fenvevo.Host.Applications.PrinterInstallationWizard.Resources;
-using Fenvevo.Host.Applications.PrinterInstallationWizard.Panels;
 using System;
 using System.Runtime.InteropServices; 
 using System.Windows.Forms;

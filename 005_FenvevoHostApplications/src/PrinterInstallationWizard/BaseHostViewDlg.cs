@@ -4,18 +4,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Fenvevo.Core.Workbench;
-using Fenvevo.Device.Applications.Common;
 using Fenvevo.Device.Applications.CommonDeviceProperties.WindowManager;
-using Fenvevo.Device.Common.Device.SnmpAttribute;
-using Fenvevo.Host.Applications.Common;
-using Fenvevo.Host.Applications.Common.Constants;
-using Fenvevo.Host.Applications.Common.ExceptionHandling;
-using Fenvevo.Host.Common.BackgroundCollection;
-using Fenvevo.Host.Common.HostDataAccess;
-using Fenvevo.Host.Common.HostInfo;
 using Fenvevo.Host.Applications.PrinterInstallationWizard;
 using Fenvevo.Host.Applications.PrinterInstallationWizard.Resources;
-using Fenvevo.Device.Applications.InterfaceSelection;
 
 
 namespace Fenvevo.Host.Applications.PrinterInstallationWizard

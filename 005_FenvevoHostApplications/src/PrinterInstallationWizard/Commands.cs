@@ -2,22 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using log4net;
-using Fenvevo.Core.Toolbar;
 using Fenvevo.Core.Workbench;
 using Fenvevo.Host.Applications.PrinterInstallationWizard.Resources;
 using Fenvevo.Host.Applications.HostInfo;
 using Fenvevo.Host.Data.HostInfoData;
-using Fenvevo.Host.Applications.Tree;
 using Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDeviceView;
 using Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePrinter;
 using Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAfterInstallation.DVChangeSettings;
 using Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAfterInstallation.QVChangeSettings;
 using Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAfterInstallation.HVChangeSettings;
-using Fenvevo.Device.Common;
 using ICSharpCode.Core;
 using Fenvevo.Device.Data.DeviceInfoData;
-using Fenvevo.Core.Event;
-using Fenvevo.Host.Applications.HostInfo.Events;
 
 namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 {

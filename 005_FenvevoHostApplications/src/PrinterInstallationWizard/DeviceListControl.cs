@@ -392,7 +392,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             {
                 // A host-view wizard opened from the device view goes back to SelectionStep, and
                 // the device view goes back to HostList. Any other case returns null.
-                if (parameters.SourceType == HostDialogSourceType.DeviceView && parameters.ViewType==ViewType.HostView)
+                if (parameters.SourceType == SourceType.Device && parameters.ViewType==ViewType.HostView)
                 {
                     return (typeof(SelectionStep));
                 }

@@ -169,20 +169,20 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 	            HostInfoManager.Instance.RefreshHost(HostName);
 				// From this thread InvokeRequired is true, so BeginInvoke moves the control update
 				// onto the UI thread.
-				if(label3.InvokeRequired)
+				if(InvokeRequired)
 				{
 				    //call the method for not threading exception
-					   label3.BeginInvoke(new InvokeDelegate(InvokeMethod), new object[] {""});
+					   BeginInvoke(new InvokeDelegate(InvokeMethod), new object[] {""});
 				}
 			}
 			else
 			{
-					if(label3.InvokeRequired)
+					if(InvokeRequired)
 					{
 						MessageBox.Show(this, StringResources.new_queue_changed, StringResources.configure_queue_msg_title, MessageBoxButtons.OK, MessageBoxIcon.Error);
 						
 						//call the method for not threading exception
-						label3.BeginInvoke(new InvokeDelegate(InvokeMethod), new object[] {""});
+						BeginInvoke(new InvokeDelegate(InvokeMethod), new object[] {""});
 					}				
 			}
 			lbMsg.Visible=false;

@@ -1,6 +1,6 @@
 namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 {
-    partial class HaveDisk_BrowseINF
+    partial class HaveDiskDlg
     {
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Button browse_32bit;
@@ -28,7 +28,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources =
-                new System.ComponentModel.ComponentResourceManager(typeof(HaveDisk_BrowseINF));
+                new System.ComponentModel.ComponentResourceManager(typeof(HaveDiskDlg));
             this.browse_32bit = new System.Windows.Forms.Button();
             this.textBoxFile_32 = new System.Windows.Forms.RichTextBox();
             this.browse_64bit = new System.Windows.Forms.Button();

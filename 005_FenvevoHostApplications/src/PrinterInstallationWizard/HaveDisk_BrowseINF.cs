@@ -11,13 +11,13 @@ using Fenvevo.Host.HostController;
 
 namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 {
-    public partial class HaveDisk_BrowseINF : Form
+    public partial class HaveDiskDlg : Form
     {
         private bool fileOpened;
         private string openFileName;
         private readonly PrinterInstallationController pic = new PrinterInstallationController();
 
-        public HaveDisk_BrowseINF()
+        public HaveDiskDlg()
         {
             InitializeComponent();
             // Users may only pick existing folders, not create new ones.

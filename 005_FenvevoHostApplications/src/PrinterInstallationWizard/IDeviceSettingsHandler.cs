@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Fenvevo.Core.Services.Configuration;
-using Fenvevo.Host.Applications.Tree;
 
 namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 {

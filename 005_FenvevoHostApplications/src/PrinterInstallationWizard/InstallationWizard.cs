@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using Fenvevo.Device.Core.CoreServices;
 using Fenvevo.Device.Applications.CommonDeviceProperties;
 using Fenvevo.Host.Applications.Commonctrl;
 using System.IO;
@@ -15,12 +14,9 @@ using Amib.Threading;
 
 
 
-using Fenvevo.Device.Applications.DeviceInfo.ModelMappingManifestAlias;
 
 using Fenvevo.Host.Applications.PrinterInstallationWizard.Resources;
 
-using Fenvevo.Host.ClientCore;
-using Fenvevo.Host.Applications.HostInfoData;
 using Fenvevo.Host.Applications.HostInfo;
 
 namespace Fenvevo.Host.Applications.PrinterInstallationWizard
@@ -71,7 +67,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             savefilepath = Path.GetTempFileName();
 
             smartThreadPool.Start();
-            WindowManager.WindowManager.SetFormIcon(this);
+            Fenvevo.Device.Applications.CommonDeviceProperties.WindowManager.WindowManager.SetFormIcon(this);
         }
 
 

@@ -7,14 +7,11 @@ using System.Collections;
 using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Collections.Generic;
-using Com.Fenvevo.Host.ApplicationMilestone2.Service.Common;
 using Fenvevo.Core.Services.Configuration;
 using Fenvevo.Host.Commonctrl;
 using Fenvevo.Host.Applications.PrinterInstallationWizard.Resources;
 using Fenvevo.Host.HostController;
 using log4net;
-using Fenvevo.Host.HostInfo;
-using Fenvevo.Device.Controllers.DeviceController;
 
 namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 {

@@ -6,6 +6,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
     public enum PdfEncryptionType
     {
         PdfWithAESEncryption = 0,
-        PdfWithSimpleEncryption
+        PdfWithSimpleEncryption,
+        Unknown
     }
 }

@@ -208,7 +208,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 		{
 			// TaUtax drivers always get the OEM label. Unknown drivers get it only when
 			// Configuration.Oem is set. Every other manufacturer keeps the resource text.
-			if (manufacturer == DeviceSettingsHelper.DriverManufacturer.TaUtax)
+			if (manufacturer == DeviceSettingsHelper.DriverManufacturer.TaCalsania)
 			{
 				cbx_knpm.Text = StringResources.knpm_oem;
 			}

@@ -793,8 +793,8 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                     {
                                         if (parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].AdditionalDriverParam.DriverType == DriverType.x64.ToString())
                                         {
-                                            int driver = pic.driverUnInstallation(parameters.printerPropertyNames[i].DriverName_64Bit, parameters.hostproperty[hostpropertyindex].HostName, parameters.hostproperty[hostpropertyindex].Bit_Type);
-                                            switch (driver)
+                                            int driverresult = pic.driverUnInstallation(parameters.printerPropertyNames[i].DriverName_64Bit, parameters.hostproperty[hostpropertyindex].HostName, parameters.hostproperty[hostpropertyindex].Bit_Type);
+                                            switch (driverresult)
                                             {
                                                 case 0:
                                                 case 1797:
@@ -804,22 +804,22 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                                     // Inside the default case driver is never 0, because
                                                     // case 0 is handled above, so this test is always
                                                     // true.
-                                                    if (driver != 0)
+                                                    if (driverresult != 0)
                                                     {
                                                         TreeNode temp = new TreeNode(StringResources.failed_adddriver, 1, 1);
                                                         line = line + "\\" + temp.Text;
-                                                        logger.Debug("Printer Override-Addl driver removing-64 bit type" + driver + "  " + rootnode[j].Text + "  " + temp.Text);
+                                                        logger.Debug("Printer Override-Addl driver removing-64 bit type" + driverresult + "  " + rootnode[j].Text + "  " + temp.Text);
                                                     }
                                                     break;
                                             }
                                         }
                                         else
                                         {
-                                            int driver = pic.driverUnInstallation(parameters.printerPropertyNames[i].DriverName_32Bit, parameters.hostproperty[hostpropertyindex].HostName, parameters.hostproperty[hostpropertyindex].Bit_Type);
-                                            if (driver != 1797 && driver != 0)
+                                            int driverresult = pic.driverUnInstallation(parameters.printerPropertyNames[i].DriverName_32Bit, parameters.hostproperty[hostpropertyindex].HostName, parameters.hostproperty[hostpropertyindex].Bit_Type);
+                                            if (driverresult != 1797 && driverresult != 0)
                                             {
                                                 TreeNode temp = new TreeNode(StringResources.failed_adddriver, 1, 1);
-                                                logger.Debug("Printer Override-Addl driver removing-32 bit type" + driver + "  " + rootnode[j].Text + "  " + temp.Text);
+                                                logger.Debug("Printer Override-Addl driver removing-32 bit type" + driverresult + "  " + rootnode[j].Text + "  " + temp.Text);
                                                 line = line + "\\" + temp.Text;
                                             }
                                         }

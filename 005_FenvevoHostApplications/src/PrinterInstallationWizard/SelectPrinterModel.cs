@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
 using Fenvevo.Host.Applications.PrinterInstallationWizard.Properties;
-using log4net.Config;
 using Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePrinter;
 using Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDeviceView;
 using Fenvevo.Host.HostController;

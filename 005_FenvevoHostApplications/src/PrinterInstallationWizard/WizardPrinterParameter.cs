@@ -1331,7 +1331,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         /// The compatibility settings are created eagerly, like the other nested settings, so a
         /// newly built host printer always has one to read.
         /// </summary>
-        Fenvevo.Host.HostController.CompatibilitySettingsObject compatibilitySettings = new Host.HostController.CompatibilitySettingsObject();
+        Fenvevo.Host.HostController.CompatibilitySettingsObject compatibilitySettings = new Fenvevo.Host.HostController.CompatibilitySettingsObject();
 
         public UserSettingsParameters UserSetttingValue
         {

@@ -137,10 +137,6 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
 
         }
 
-        private void buttonNext_Click(object sender, NextClickEventArgs e)
-        {
-
-        }
         void SetProgressBarValue()
         {
             lock (progressLock)
@@ -219,10 +215,17 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
                 this.FormClosing += new FormClosingEventHandler(IFormClosing);
                 button1.Enabled = false;
 
-                IntPtr systemMenuHandle = BaseHostUnInstallControl.GetSystemMenu(this.Handle, false);
-                int menuItemCount = BaseHostUnInstallControl.GetMenuItemCount(systemMenuHandle);
-                // Removes the last item of the window's system menu, looked up by its position.
-                BaseHostUnInstallControl.RemoveMenu(systemMenuHandle, (menuItemCount - 1), 0x400);
+                try
+                {
+                    IntPtr systemMenuHandle = BaseHostUnInstallControl.GetSystemMenu(this.Handle, false);
+                    int menuItemCount = BaseHostUnInstallControl.GetMenuItemCount(systemMenuHandle);
+                    // Removes the last item of the window's system menu, looked up by its position.
+                    BaseHostUnInstallControl.RemoveMenu(systemMenuHandle, (menuItemCount - 1), 0x400);
+                }
+                catch (TypeLoadException)
+                {
+                    // No User32 system menu (Mono): the jobs still start.
+                }
 
                 // One job is queued per host, even one with no drivers; the finish count in
                 // myPrivateEvHandler expects one report per host.

@@ -4,13 +4,9 @@ using System.Diagnostics;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
-using Fenvevo.Device.Applications.CommonDeviceProperties.FileSystem;
 using Fenvevo.Device.Applications.CommonDeviceProperties.WindowManager;
-using Fenvevo.Host.Applications.PrinterUpgradeWizard.HVclass;
-using Fenvevo.Host.Applications.PrinterUpgradeWizard.HVtemplates;
 using Fenvevo.Host.Applications.PrinterUpgradeWizard.StringResource;
 using Fenvevo.Host.Applications.HostInfo;
-using Fenvevo.Device.Applications.CommonDeviceProperties.Models;
 using Amib.Threading;
 
 namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
@@ -81,16 +77,17 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 
 		public void myPrivateEvHandler(object sender, EventArgs e)
 		{
+			bool finished;
 			lock (threadCount_Lock)
 			{
 				threadcount++;
+				finished = threadcount == parameters.HostPropertyList.Count;
 			}
 
-			// The count is compared outside the lock, so the last two finishing work items can
-			// both see the final count and both run this block, or neither can if the read races
-			// the increment. Each host queues one work item, so completion is reached when the
-			// count equals the host count; with zero hosts no item is queued and this never runs.
-			if (threadcount == parameters.HostPropertyList.Count)
+			// The count is compared inside the lock, so only the last work item runs this block.
+			// Each host queues one work item, so completion is reached when the count equals the
+			// host count; with zero hosts Load completes the form.
+			if (finished)
 			{
 				// Both updates only run when called from a worker thread; a call on the UI thread
 				// skips them because InvokeRequired is false there.
@@ -188,6 +185,12 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 					// wait in the queue.
 					smartThreadPool.QueueWorkItem(new WorkItemCallback(HVUtc.PrinterUpgrade));
 				}
+				// With no host no work item reports, so the form completes here.
+				if (parameters.HostPropertyList.Count == 0)
+				{
+					SetProgressBarValue();
+					SetButtonValue();
+				}
 			}));
 		}
 
@@ -240,7 +243,8 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 				{
 					FileInfo info = new FileInfo(this.savefilepath);
 					// Copies the temporary log, overwriting the chosen file. The writer is still
-					// open, so text it has not flushed may be missing from the copy.
+					// open, so it is flushed first.
+					file.Flush();
 					info.CopyTo(fileDialog.FileName, true);
 				}
 			}

@@ -105,13 +105,15 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
         /// </summary>
         public void myPrivateEvHandler(Object sender, EventArgs e)
         {
+            bool finished;
             lock (threadCount_Lock)
             {
 
                 threadcount++;
+                finished = threadcount == parameters.HostPropertyList.Count;
             }
             
-            if (threadcount == parameters.HostPropertyList.Count)
+            if (finished)
             {
       
                 // Invoke is used only when called off the UI thread; on the UI thread these
@@ -239,6 +241,12 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
                         smartThreadPool.QueueWorkItem(new WorkItemCallback(DvUpgradeThreadClass.PrinterUpgrade));
                         #endregion
                     }
+                    // With no host no worker reports, so the form completes here.
+                    if (parameters.HostPropertyList.Count == 0)
+                    {
+                        SetProgressBarValue();
+                        SetButtonValue();
+                    }
                     #endregion
                 })
             );
@@ -297,7 +305,8 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
                 if (result == DialogResult.OK)
                 {
                     FileInfo info = new FileInfo(savefilepath);
-                    // Overwrites the chosen file with the temp report.
+                    // Overwrites the chosen file with the temp report, flushed first.
+                    file.Flush();
                     info.CopyTo(dialog.FileName, true);
                 }
             }

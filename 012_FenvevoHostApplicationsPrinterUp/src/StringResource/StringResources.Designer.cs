@@ -73,5 +73,329 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.StringResource {
                 return ResourceManager.GetString("upgraded", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Printer driver upgrade.
+        /// </summary>
+        internal static string printer_upgrade_addin {
+            get {
+                return ResourceManager.GetString("printer_upgrade_addin", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Upgrade printer driver....
+        /// </summary>
+        internal static string menu_upgrade_driver {
+            get {
+                return ResourceManager.GetString("menu_upgrade_driver", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Upgrade printer drivers....
+        /// </summary>
+        internal static string menu_upgrade_host {
+            get {
+                return ResourceManager.GetString("menu_upgrade_host", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Add driver for other Windows versions....
+        /// </summary>
+        internal static string menu_add_driver {
+            get {
+                return ResourceManager.GetString("menu_add_driver", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Upgrade printer drivers of the device's queues....
+        /// </summary>
+        internal static string menu_upgrade_from_device {
+            get {
+                return ResourceManager.GetString("menu_upgrade_from_device", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Upgrade Printer Driver.
+        /// </summary>
+        internal static string title_dv_upgrade {
+            get {
+                return ResourceManager.GetString("title_dv_upgrade", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Upgrade Printer Drivers of Hosts.
+        /// </summary>
+        internal static string title_hv_upgrade {
+            get {
+                return ResourceManager.GetString("title_hv_upgrade", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Upgrade Printer Driver of Queues.
+        /// </summary>
+        internal static string title_qv_upgrade {
+            get {
+                return ResourceManager.GetString("title_qv_upgrade", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Add Driver for Other Windows Versions.
+        /// </summary>
+        internal static string title_qv_addl {
+            get {
+                return ResourceManager.GetString("title_qv_addl", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Upgrade Printer Drivers of Devices.
+        /// </summary>
+        internal static string title_device_upgrade {
+            get {
+                return ResourceManager.GetString("title_device_upgrade", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Selected drivers:.
+        /// </summary>
+        internal static string selected_items {
+            get {
+                return ResourceManager.GetString("selected_items", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Host name.
+        /// </summary>
+        internal static string col_host {
+            get {
+                return ResourceManager.GetString("col_host", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Driver name.
+        /// </summary>
+        internal static string col_driver {
+            get {
+                return ResourceManager.GetString("col_driver", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Installed version.
+        /// </summary>
+        internal static string col_version {
+            get {
+                return ResourceManager.GetString("col_version", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Queues.
+        /// </summary>
+        internal static string col_queues {
+            get {
+                return ResourceManager.GetString("col_queues", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Status.
+        /// </summary>
+        internal static string col_status {
+            get {
+                return ResourceManager.GetString("col_status", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to 32-bit INF file:.
+        /// </summary>
+        internal static string inf_32 {
+            get {
+                return ResourceManager.GetString("inf_32", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to 64-bit INF file:.
+        /// </summary>
+        internal static string inf_64 {
+            get {
+                return ResourceManager.GetString("inf_64", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Have Disk....
+        /// </summary>
+        internal static string have_disk {
+            get {
+                return ResourceManager.GetString("have_disk", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Upgrade.
+        /// </summary>
+        internal static string upgrade {
+            get {
+                return ResourceManager.GetString("upgrade", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Cancel.
+        /// </summary>
+        internal static string cancel {
+            get {
+                return ResourceManager.GetString("cancel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Select the INF files of the new driver with Have Disk, then click Upgrade..
+        /// </summary>
+        internal static string select_inf_msg {
+            get {
+                return ResourceManager.GetString("select_inf_msg", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Nothing is selected..
+        /// </summary>
+        internal static string nothing_selected {
+            get {
+                return ResourceManager.GetString("nothing_selected", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No print queue of a known host prints to the selected devices..
+        /// </summary>
+        internal static string no_queue_for_devices {
+            get {
+                return ResourceManager.GetString("no_queue_for_devices", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Nothing can be upgraded: see the status of each row..
+        /// </summary>
+        internal static string nothing_to_upgrade {
+            get {
+                return ResourceManager.GetString("nothing_to_upgrade", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Ready.
+        /// </summary>
+        internal static string status_ready {
+            get {
+                return ResourceManager.GetString("status_ready", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The host does not answer or refuses its account.
+        /// </summary>
+        internal static string status_no_access {
+            get {
+                return ResourceManager.GetString("status_no_access", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The host's account may not administer the host.
+        /// </summary>
+        internal static string status_not_admin {
+            get {
+                return ResourceManager.GetString("status_not_admin", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No INF file for this Windows version.
+        /// </summary>
+        internal static string status_no_inf {
+            get {
+                return ResourceManager.GetString("status_no_inf", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The INF file has no driver of this name.
+        /// </summary>
+        internal static string status_not_in_inf {
+            get {
+                return ResourceManager.GetString("status_not_in_inf", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The INF file's version {0} is not newer than the installed version {1}.
+        /// </summary>
+        internal static string status_not_newer {
+            get {
+                return ResourceManager.GetString("status_not_newer", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Driver upgraded to version {0}.
+        /// </summary>
+        internal static string driver_upgraded {
+            get {
+                return ResourceManager.GetString("driver_upgraded", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Additional driver for {0} installed, version {1}.
+        /// </summary>
+        internal static string addl_driver_installed {
+            get {
+                return ResourceManager.GetString("addl_driver_installed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Driver not installed (error {0}).
+        /// </summary>
+        internal static string driver_upgrade_failed {
+            get {
+                return ResourceManager.GetString("driver_upgrade_failed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Queue {0} uses {1} version {2}.
+        /// </summary>
+        internal static string queue_uses_driver {
+            get {
+                return ResourceManager.GetString("queue_uses_driver", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Setup information files (*.inf)|*.inf|All files (*.*)|*.*.
+        /// </summary>
+        internal static string inf_filter {
+            get {
+                return ResourceManager.GetString("inf_filter", resourceCulture);
+            }
+        }
     }
 }

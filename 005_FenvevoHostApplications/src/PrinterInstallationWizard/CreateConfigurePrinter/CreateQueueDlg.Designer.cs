@@ -4,19 +4,12 @@ using System;
 using System.Security.Cryptography;
 
 using Fenvevo.Device.Applications.CommonDeviceProperties;
-using Fenvevo.Host.Applications.PrinterInstallationWizard.AddHost;
 using Fenvevo.Host.Applications.HostInfo;
 using System.Data.SqlClient;
 using Fenvevo.Host.Applications.PrinterInstallationWizard.Resources;
 using System.Collections.Generic;
 using System.Xml.Linq;
-using Fenvevo.Device.Applications.DeviceManager;
-using Message = Fenvevo.Device.Applications.CommonDeviceProperties.Message;
-using Fenvevo.Host.Applications.HostController;
 using Fenvevo.Host.Data.HostInfoData;
-using Fenvevo.Net.Controller;
-using Fenvevo.Device.Applications.DeviceSupportInfo;
-using LoginFormControls;
 using Fenvevo.Device.Applications.CommonDeviceProperties.WindowManager;
 using Fenvevo.Core.Workbench;
 
@@ -129,7 +122,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
 
                 hostStep.buttonBack_click(sender, e);
                 this.Controls.Remove(this.hostStep);
-                this.hostStep = (BaseHostViewControl)Activator.CreateInstance(this.hostStep.PrevStepType);
+                this.hostStep = (BaseHostViewControl)System.Activator.CreateInstance(this.hostStep.PrevStepType);
                 this.hostStep.Parameters = this.parameters;
                 this.hostStep.NextQuery += new EventHandler<EventArgs>(this.basehostviewdlg_NextQuery);
                 this.hostStep.EnableNext += new EventHandler<BoolEventArgs>(this.basehostviewdlg_EnableNext);
@@ -179,7 +172,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
                 this.Controls.Remove(this.hostStep);
                 try
                 {
-                    this.hostStep = (BaseHostViewControl)Activator.CreateInstance(this.hostStep.NextStepType);
+                    this.hostStep = (BaseHostViewControl)System.Activator.CreateInstance(this.hostStep.NextStepType);
                     
 
                 }

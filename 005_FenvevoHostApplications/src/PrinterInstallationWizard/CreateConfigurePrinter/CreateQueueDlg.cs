@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using System;
 
 
-using Fenvevo.Host.Applications.HostController;
 
 
 namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePrinter

@@ -4,7 +4,6 @@ using System;
 using System.Security.Cryptography;
 
 using Fenvevo.Device.Applications.CommonDeviceProperties;
-using Fenvevo.Host.Applications.PrinterInstallationWizard.AddHost;
 using Fenvevo.Host.Applications.HostInfo;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -12,14 +11,8 @@ using System.Data.SqlClient;
 using Fenvevo.Host.Applications.PrinterInstallationWizard.Resources;
 using System.Collections.Generic;
 using System.Xml.Linq;
-using Fenvevo.Device.Applications.DeviceManager;
-using Message = Fenvevo.Device.Applications.CommonDeviceProperties.Message;
-using Fenvevo.Host.Applications.HostController;
 using Fenvevo.Host.Data.HostInfoData;
 using System.Linq;
-using Fenvevo.Net.Controller;
-using Fenvevo.Device.Applications.DeviceSupportInfo;
-using LoginFormControls;
 using Fenvevo.Core.Workbench;
 
 namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePrinter

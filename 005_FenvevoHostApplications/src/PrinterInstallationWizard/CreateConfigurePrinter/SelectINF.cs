@@ -5,7 +5,6 @@ using System.Resources;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using Core.CoreServices;
 using Fenvevo.Host.Applications.PrinterInstallationWizard.Resources;
 using Fenvevo.Host.HostController;
 

@@ -4,15 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
 
-using Fenvevo.Host.Applications.PrinterInstallationWizard.Lib.Global;
-using Fenvevo.Host.Applications.PrinterInstallationWizard.Lib.UserControlPages;
 using Fenvevo.Host.Applications.PrinterInstallationWizard.Resources;
-using Fenvevo.Core.MultiLanguageString;
-using Fenvevo.Core.Gui;
-using Fenvevo.Core.Gui.Dialogs;
-using Fenvevo.Core.Helpers;
-using Fenvevo.Core.Logging;
-using Fenvevo.Device.Controllers.DeviceController;
 using Fenvevo.Device.Data.DeviceInfoData;
 using Fenvevo.Host.Data.HostInfoData;
 using Fenvevo.Device.Applications.CommonDeviceProperties.WindowManager;

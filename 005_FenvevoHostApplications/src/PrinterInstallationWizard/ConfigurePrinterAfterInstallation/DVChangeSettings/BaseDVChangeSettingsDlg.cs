@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Fenvevo.Core.Workbench;
 
 using Fenvevo.Host.Applications.PrinterInstallationWizard.Resources;
+using DVProcessWizard = Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAfterInstallation.QVChangeSettings.QVProcessWizard;
 
 namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAfterInstallation.DVChangeSettings
 {
