@@ -51,7 +51,8 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
         private ListView listSelection;
         private TextBox textInf32;
         private TextBox textInf64;
-        private Button buttonHaveDisk;
+        private Button buttonHaveDisk32;
+        private Button buttonHaveDisk64;
         private Button buttonUpgrade;
         private Button buttonCancel;
         private Label labelMessage;
@@ -142,7 +143,8 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
             if (rows.Count == 0)
             {
                 labelMessage.Text = NothingSelectedText;
-                buttonHaveDisk.Enabled = false;
+                buttonHaveDisk32.Enabled = false;
+                buttonHaveDisk64.Enabled = false;
             }
             buttonUpgrade.Enabled = false;
         }
@@ -153,20 +155,27 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
         }
 
         /// <summary>
-        /// Takes the INF files of the new driver; only the Windows versions the rows need can be
-        /// picked.
+        /// Takes the INF file of the new driver for one Windows version from Have Disk (an INF for
+        /// both versions is taken on the 32-bit side).
         /// </summary>
         private void buttonHaveDisk_Click(object sender, EventArgs e)
         {
+            bool x64 = sender == buttonHaveDisk64;
             using (HaveDiskDlg haveDisk = new HaveDiskDlg())
             {
                 haveDisk.FileFilter = StringResources.inf_filter;
-                haveDisk.Browse_32.Enabled = rows.Exists(delegate(UpgradeRow r) { return !r.IsX64Driver; });
-                haveDisk.Browse_64.Enabled = rows.Exists(delegate(UpgradeRow r) { return r.IsX64Driver; });
+                haveDisk.Browse_32.Enabled = !x64;
+                haveDisk.Browse_64.Enabled = x64;
                 if (haveDisk.ShowDialog(this) == DialogResult.OK)
                 {
-                    textInf32.Text = haveDisk.Filepath_32bit;
-                    textInf64.Text = haveDisk.Filepath_64bit;
+                    if (x64)
+                    {
+                        textInf64.Text = haveDisk.Filepath_64bit;
+                    }
+                    else
+                    {
+                        textInf32.Text = haveDisk.Filepath_32bit;
+                    }
                 }
             }
         }
@@ -308,7 +317,8 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
             listSelection = new ListView();
             textInf32 = new TextBox();
             textInf64 = new TextBox();
-            buttonHaveDisk = new Button();
+            buttonHaveDisk32 = new Button();
+            buttonHaveDisk64 = new Button();
             buttonUpgrade = new Button();
             buttonCancel = new Button();
             labelMessage = new Label();
@@ -347,11 +357,17 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
             textInf64.Size = new Size(468, 20);
             textInf64.TextChanged += new EventHandler(textInf_TextChanged);
 
-            buttonHaveDisk.Name = "buttonHaveDisk";
-            buttonHaveDisk.Text = StringResources.have_disk;
-            buttonHaveDisk.Location = new Point(602, 243);
-            buttonHaveDisk.Size = new Size(90, 23);
-            buttonHaveDisk.Click += new EventHandler(buttonHaveDisk_Click);
+            buttonHaveDisk32.Name = "buttonHaveDisk32";
+            buttonHaveDisk32.Text = StringResources.have_disk;
+            buttonHaveDisk32.Location = new Point(602, 243);
+            buttonHaveDisk32.Size = new Size(90, 23);
+            buttonHaveDisk32.Click += new EventHandler(buttonHaveDisk_Click);
+
+            buttonHaveDisk64.Name = "buttonHaveDisk64";
+            buttonHaveDisk64.Text = StringResources.have_disk;
+            buttonHaveDisk64.Location = new Point(602, 271);
+            buttonHaveDisk64.Size = new Size(90, 23);
+            buttonHaveDisk64.Click += new EventHandler(buttonHaveDisk_Click);
 
             labelMessage.Name = "labelMessage";
             labelMessage.Text = StringResources.select_inf_msg;
@@ -371,7 +387,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
             buttonCancel.DialogResult = DialogResult.Cancel;
 
             ClientSize = new Size(704, 379);
-            Controls.AddRange(new Control[] { labelSelection, listSelection, labelInf32, textInf32, labelInf64, textInf64, buttonHaveDisk, labelMessage, buttonUpgrade, buttonCancel });
+            Controls.AddRange(new Control[] { labelSelection, listSelection, labelInf32, textInf32, labelInf64, textInf64, buttonHaveDisk32, buttonHaveDisk64, labelMessage, buttonUpgrade, buttonCancel });
             CancelButton = buttonCancel;
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;

@@ -47,7 +47,13 @@ namespace PrinterUpgrade.Tests
 			{
 				OnUi(delegate
 				{
+					// The views not on show are no child of the workbench: disposed here, on their
+					// thread, not later by the finalizer.
+					foreach (AbstractManagerView view in workbench.ManagerViews)
+						view.Content.Dispose();
 					workbench.Close();
+					GC.Collect();
+					GC.WaitForPendingFinalizers();
 					Application.ExitThread();
 				});
 				thread.Join(10000);

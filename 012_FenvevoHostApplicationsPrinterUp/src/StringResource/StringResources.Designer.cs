@@ -264,7 +264,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.StringResource {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Select the INF files of the new driver with Have Disk, then click Upgrade..
+        ///   Looks up a localized string similar to Pick the new driver's INF file with Have Disk for each Windows version of the rows (an INF file for both versions on the 32-bit line), then click Upgrade..
         /// </summary>
         internal static string select_inf_msg {
             get {
