@@ -26,6 +26,7 @@ namespace Fenvevo.Host.HostController
 		public JobAccountingParams JobAccountingParams { get; set; } = new JobAccountingParams();
 		public LockSettingsParams LockSettings { get; set; } = new LockSettingsParams();
 		public SNMPSettingsParams SNMPSettings { get; set; } = new SNMPSettingsParams();
+		public List<CustomBox> CustomBoxes { get; set; } = new List<CustomBox>();
 	}
 
 	public class ShowQuickPrintParams

@@ -210,6 +210,7 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
 			RunOnWindow(delegate
 			{
 				finished = true;
+				DialogResult = DialogResult.OK;
 				Close();
 			});
 		}

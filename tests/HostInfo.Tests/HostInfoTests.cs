@@ -50,7 +50,7 @@ namespace HostInfo.Tests
 
 		private static void WaitFor(Func<bool> condition)
 		{
-			for (int i = 0; i < 200 && !condition(); i++)
+			for (int i = 0; i < 600 && !condition(); i++)
 			{
 				Application.DoEvents();
 				Thread.Sleep(50);

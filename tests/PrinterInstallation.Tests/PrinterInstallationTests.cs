@@ -16,7 +16,19 @@ namespace PrinterInstallation.Tests
 	{
 		public void Dispose()
 		{
+			// The views not on show are no child of the workbench, and the device list that the
+			// brand condition keeps belongs to none: disposed here, not later by the finalizer.
+			foreach (AbstractManagerView view in Workbench.Form.ManagerViews)
+				view.Content.Dispose();
+			Control devices = (Control) typeof(Fenvevo.Host.Applications.PrinterInstallationWizard.PrinterInstallParameter).Assembly
+				.GetType("Fenvevo.Host.Applications.PrinterInstallationWizard.DeviceListControl")
+				.GetField("instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+			if (devices != null)
+				devices.Dispose();
 			Workbench.Form.Close();
+			Workbench.Form.Dispose();
+			GC.Collect();
+			GC.WaitForPendingFinalizers();
 		}
 	}
 

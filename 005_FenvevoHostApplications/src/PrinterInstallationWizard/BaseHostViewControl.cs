@@ -25,8 +25,8 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         /// <param name="nPosition">Position of the new menu item</param>
         /// <param name="wFlags">Flags for the new menu item</param>
         /// <returns>Reference to another dynamic link library</returns>
-        [DllImport("User32")]
-        public static extern int RemoveMenu(
+        [DllImport("User32", EntryPoint = "RemoveMenu")]
+        private static extern int NativeRemoveMenu(
             IntPtr hMenu,       // handle of menu
             int nPosition,      // menu item to remove
             int wFlags          // menu item flags
@@ -38,8 +38,8 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         /// <param name="hWnd">Handle to the window </param>
         /// <param name="bRevert">Revert flag</param>
         /// <returns>Handle of menu item</returns>
-        [DllImport("User32")]
-        public static extern IntPtr GetSystemMenu(
+        [DllImport("User32", EntryPoint = "GetSystemMenu")]
+        private static extern IntPtr NativeGetSystemMenu(
             IntPtr hWnd,        // Handle to window
             bool bRevert        // Revert flag
         );
@@ -49,14 +49,41 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         /// </summary>
         /// <param name="hWnd">Handle to the window menu</param>
         /// <returns>Integer number of Menu items</returns>
-        [DllImport("User32")]
-        public static extern int GetMenuItemCount(
+        [DllImport("User32", EntryPoint = "GetMenuItemCount")]
+        private static extern int NativeGetMenuItemCount(
             IntPtr hWnd         // Handle to window
         );
 
         /// <summary>
         /// Each page creates and owns its own controller instance.
         /// </summary>
+        // Where the window system has no User32 (Mono on Linux) the menu calls do nothing.
+        public static int RemoveMenu(IntPtr hMenu, int nPosition, int wFlags)
+        {
+            return hMenu == IntPtr.Zero ? 0 : NativeRemoveMenu(hMenu, nPosition, wFlags);
+        }
+
+        public static IntPtr GetSystemMenu(IntPtr hWnd, bool bRevert)
+        {
+            try
+            {
+                return NativeGetSystemMenu(hWnd, bRevert);
+            }
+            catch (DllNotFoundException)
+            {
+                return IntPtr.Zero;
+            }
+            catch (EntryPointNotFoundException)
+            {
+                return IntPtr.Zero;
+            }
+        }
+
+        public static int GetMenuItemCount(IntPtr hWnd)
+        {
+            return hWnd == IntPtr.Zero ? 0 : NativeGetMenuItemCount(hWnd);
+        }
+
         protected PrinterInstallationController pic = new PrinterInstallationController();
         public event EventHandler EnabeleFinishThread;   
 

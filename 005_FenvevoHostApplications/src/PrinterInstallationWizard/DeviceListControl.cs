@@ -719,7 +719,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             {
                 lbMsg.Visible = false;
                 MessageBox.Show(StringResources.discover_device, WorkspaceManager.Instance.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                ((BaseHostViewDlg)this.ParentForm).Close();
+                this.ParentForm.Close();
                 return;
             }
             // An empty host list means no authorization has run yet. The view type is forced to
@@ -807,7 +807,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                     ParentFrm.Enabled = true;
                     if (lwin.Result == null)
                     {
-                        ((BaseHostViewDlg)this.ParentForm).Close();
+                        this.ParentForm.Close();
                         return;
                     }
                     if (lwin.Result != null && (ClosingType)lwin.Result == ClosingType.print_provider_failed)

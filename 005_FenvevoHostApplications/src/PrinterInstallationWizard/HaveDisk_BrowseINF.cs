@@ -232,6 +232,8 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                     }
                 }
             }
+            // The button gave its form its DialogResult before this handler ran.
+            DialogResult = buttonOk.DialogResult;
         }
 
         /// <summary>
@@ -240,9 +242,10 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         /// </summary>
         private void textBoxFile_32_TextChanged(object sender, EventArgs e)
         {
-            if (browse_32bit.Enabled ? textBoxFile_32.Text.Trim().Length > 0 : true)
+            // One INF file is enough: the callers take one file per Have Disk.
+            if (textBoxFile_32.Text.Trim().Length > 0 || textBoxFile_64.Text.Trim().Length > 0)
             {
-                if (browse_64bit.Enabled ? textBoxFile_64.Text.Trim().Length > 0 : true)
+                if (browse_32bit.Enabled || browse_64bit.Enabled)
                 {
                     buttonOk.Enabled = true;
                     return;
@@ -262,9 +265,10 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         /// </summary>
         private void textBoxFile_64_TextChanged(object sender, EventArgs e)
         {
-            if (browse_32bit.Enabled ? textBoxFile_32.Text.Trim().Length > 0 : true)
+            // One INF file is enough: the callers take one file per Have Disk.
+            if (textBoxFile_32.Text.Trim().Length > 0 || textBoxFile_64.Text.Trim().Length > 0)
             {
-                if (browse_64bit.Enabled ? textBoxFile_64.Text.Trim().Length > 0 : true)
+                if (browse_32bit.Enabled || browse_64bit.Enabled)
                 {
                     buttonOk.Enabled = true;
                     return;

@@ -284,7 +284,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 			result = saveSettingsFileDlg.ShowDialog();
             // The path is set even when the dialog is cancelled, so the finally block always
             // removes workspace\Properties and whatever it holds.
-            directorypath = Configuration.WorkspaceDirectory + "\\Properties";
+            directorypath = Path.Combine(Configuration.WorkspaceDirectory, "Properties");
             try
 			{
 				if (result == DialogResult.OK)
@@ -373,7 +373,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 			{
                 // Extraction uses the same workspace Properties folder as saving, and the finally
                 // block deletes it together with anything else inside.
-                string path = Configuration.WorkspaceDirectory + "\\Properties";
+                string path = Path.Combine(Configuration.WorkspaceDirectory, "Properties");
                 logger.Debug("HM printer installation multiset opena kvp file path" + path);
 				try
 				{

@@ -970,9 +970,9 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 
                                 }
                                 // The plugin switches run only for drivers whose DCatogory equals
-                                // the ALL category name. Other categories keep their plugin state
+                                // the KX category name. Other categories keep their plugin state
                                 // as it was.
-                                if (parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].DCatogory == HostController.HostController.EDriverCategory.ALL.ToString())
+                                if (parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].DCatogory == HostController.HostController.EDriverCategory.KX.ToString())
                                 {
                                     if (parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].PlugInValues.Output)
                                     {
@@ -1078,7 +1078,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                     {
                                         TreeNode temp = new TreeNode(parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].User_PrinterName + " " + StringResources.printer_not_installed, 1, 1);
                                         line = line + "\\" + temp.Text + "\r";
-                                        MessageBox.Show(parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].User_PrinterName + " " + StringResources.printer_not_installed, "KM NetViewer", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                        rootnode[j].TreeView.Invoke(new MethodInvoker(() => MessageBox.Show(rootnode[j].TreeView.FindForm(), temp.Text, "KM NetViewer", MessageBoxButtons.OK, MessageBoxIcon.Error)));
                                         if (rootnode[j].TreeView.InvokeRequired)
                                         {
                                             rootnode[j].TreeView.BeginInvoke(new AddToTreeNode(AddChildNode), temp, j);
@@ -1104,8 +1104,11 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 // The whole host summary is written and flushed once, after all printers. The
                 // writer is shared, so the caller has to keep other threads from writing to it at
                 // the same time.
-                fileWriter.WriteLine(line);
-                fileWriter.Flush();
+                lock (fileWriter)
+                {
+                    fileWriter.WriteLine(line);
+                    fileWriter.Flush();
+                }
                 if (CheckThread != null)
                 {
                     CheckThread.Invoke(this, EventArgs.Empty);
@@ -1115,6 +1118,11 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             catch (Exception e)
             {
                 logger.Debug("PrinterInstall.PrinterThreadClass: Exception: ",e);
+                // The host counts as done, so the wizard can still finish.
+                if (CheckThread != null)
+                {
+                    CheckThread.Invoke(this, EventArgs.Empty);
+                }
             }
             return null;
         }

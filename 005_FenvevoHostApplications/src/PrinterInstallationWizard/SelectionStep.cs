@@ -23,6 +23,13 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             radioNoDevice.SetBounds(32, 72, 520, 24);
             panelBaseCenter.Controls.Add(radioDevice);
             panelBaseCenter.Controls.Add(radioNoDevice);
+            labelBaseTopCaption.Text = LocalizeManager.GetLocalized("Install printers");
+            labelBaseTopDescription.Text = LocalizeManager.GetLocalized("Choose whether the printers print to discovered devices.");
+            // No check on this page: Next moves on at once.
+            this.NextClick += delegate
+            {
+                ((BaseHostViewDlg)this.ParentForm).NextClickExecuted(this, new NextClickEventArgs());
+            };
         }
 
         public override Type NextStepType

@@ -80,7 +80,7 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
                 {
                     string driverName = host.PrinterDriverProperties[i].DriverName;
                     TreeNode hostNode = FindHostNode(driverName, host.HostName);
-                    line = line + "\r\n\t" + host.HostName + "\\" + driverName;
+                    line = line + Environment.NewLine + "\t" + host.HostName + "\\" + driverName;
                     if (!authorized)
                     {
                         line = line + "\\" + Report(hostNode, StringResources.acess_denied);

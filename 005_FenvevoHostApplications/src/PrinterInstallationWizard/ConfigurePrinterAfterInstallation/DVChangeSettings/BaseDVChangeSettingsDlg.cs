@@ -24,12 +24,19 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
         private Button buttonCancel;
         private Button buttonNext;
         private Button buttonBack;
-        public BaseDVChangeSettingsDlg()
+        public BaseDVChangeSettingsDlg() : this(new DVConfigureSettings())
+        {
+        }
+
+        /// <summary>
+        /// The dialog starting at the page; the queue and host views' dialogs start elsewhere.
+        /// </summary>
+        protected BaseDVChangeSettingsDlg(BaseConfigurePrinterControl firstStep)
         {
             InitializeComponent();
             parameters = new PrinterInstallParameter();
 
-            hostStep = new DVConfigureSettings();
+            hostStep = firstStep;
             hostStep.ClearHB();
             hostStep.Parameters = parameters;
             hostStep.NextQuery += baseDVdlg_NextQuery;

@@ -1,28 +1,18 @@
-using System.Drawing;
-using System.Windows.Forms;
-using Fenvevo.Device.Applications.CommonDeviceProperties;
+using Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAfterInstallation.DVChangeSettings;
 using Fenvevo.Host.Applications.PrinterInstallationWizard.Resources;
 
 namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAfterInstallation.HVChangeSettings
 {
     /// <summary>
-    /// The host view's change-settings dialog. Placeholder: its pages are not written yet.
+    /// The host view's change-settings dialog: the driver view's dialog whose first page picks
+    /// the queues of the selected hosts.
     /// </summary>
-    internal class BaseHVChangeSettingDlg : BaseChangeSettingsDlg
+    internal class BaseHVChangeSettingDlg : BaseDVChangeSettingsDlg
     {
-        public BaseHVChangeSettingDlg()
+        public BaseHVChangeSettingDlg() : base(new HVSelectPrinters())
         {
+            Name = "BaseHVChangeSettingDlg";
             Text = StringResources.configure_printer_settings_msg_title;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(600, 380);
-            Button buttonCancel = new Button();
-            buttonCancel.Text = LocalizeManager.GetLocalized("Cancel");
-            buttonCancel.SetBounds(508, 344, 80, 24);
-            buttonCancel.DialogResult = DialogResult.Cancel;
-            Controls.Add(buttonCancel);
-            CancelButton = buttonCancel;
         }
     }
 }

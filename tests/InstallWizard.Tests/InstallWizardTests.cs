@@ -1,0 +1,534 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using Fenvevo.Core.Workbench;
+using Fenvevo.Device.Applications.DeviceList;
+using Fenvevo.Host.Applications.HostInfo;
+using Fenvevo.Host.Applications.HostInfo.Gui;
+using Fenvevo.Host.Applications.PrinterInstallationWizard;
+using ICSharpCode.Core;
+using RemoteHosts;
+using Xunit;
+
+namespace InstallWizard.Tests
+{
+	/// <summary>
+	/// The three install wizards run from the workbench's tool bar over hosts and devices the
+	/// tests write, page by page as a user clicks through them, up to the install worker's
+	/// report; and the install worker's rules for existing printers and used share names. The UI
+	/// runs on one thread with a message loop, driven by a timer through the modal forms.
+	/// </summary>
+	public class InstallWizardTests : IClassFixture<InstallWizardTests.Fixture>
+	{
+		private static readonly string workspace = Path.Combine(Path.GetTempPath(), "installwizard-tests-" + Guid.NewGuid().ToString("N"));
+		private static readonly string package = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DriverPackage");
+		private static Control ui;
+		private static WorkbenchForm workbench;
+		private static readonly List<string> messages = new List<string>();
+
+		public sealed class Fixture : IDisposable
+		{
+			private readonly Thread thread;
+
+			public Fixture()
+			{
+				thread = StartWorkbench();
+			}
+
+			public void Dispose()
+			{
+				OnUi(delegate
+				{
+					foreach (AbstractManagerView view in workbench.ManagerViews)
+						view.Content.Dispose();
+					// The device list that the tool bar's brand condition keeps.
+					Control devices = (Control) typeof(PrinterInstallParameter).Assembly.GetType("Fenvevo.Host.Applications.PrinterInstallationWizard.DeviceListControl")
+						.GetField("instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+					if (devices != null)
+						devices.Dispose();
+					workbench.Close();
+					workbench.Dispose();
+					GC.Collect();
+					GC.WaitForPendingFinalizers();
+					Application.ExitThread();
+				});
+				thread.Join(10000);
+			}
+		}
+
+		public InstallWizardTests(Fixture fixture)
+		{
+			messages.Clear();
+		}
+
+		private static Thread StartWorkbench()
+		{
+			Directory.CreateDirectory(workspace);
+			string hosts = Path.Combine(workspace, "hosts.xml");
+			File.WriteAllText(hosts, "<RemoteHosts>" + Host("HOST-64", 1, true, "") + Host("HOST-32", 2, false, "") + Host("HOST-ND", 3, true, "")
+				+ Host("HOST-DV", 4, true, "") + Host("HOST-NQ", 5, true, "") + Host("HOST-DENY", 6, true, "")
+				+ Host("HOST-RULES", 7, true, "<Driver name='Old KX' version='1.0.0.0' category='KX' manufacturer='Jalrovik' />"
+					+ "<Queue name='Lobby' driver='Old KX' port='LPT1:' share='FRONT' comment='' default='false' />")
+				+ "</RemoteHosts>");
+			string devices = Path.Combine(workspace, "devices.xml");
+			File.WriteAllText(devices, "<Devices><Device DEVICE_ID='dev-1' DISPLAY_NAME='Hall' IP_ADDRESS='127.0.80.1' MODEL_NAME='P-4020' BRAND_NAME='Jalrovik' />"
+				+ "<Device DEVICE_ID='dev-2' DISPLAY_NAME='Office' IP_ADDRESS='127.0.80.2' MODEL_NAME='C-2550' BRAND_NAME='Jalrovik' /></Devices>");
+			Environment.SetEnvironmentVariable("FENVEVO_REMOTE_HOSTS", hosts);
+			Environment.SetEnvironmentVariable("FENVEVO_DEVICE_DATA", devices);
+			Environment.SetEnvironmentVariable("FENVEVO_WORKSPACE", workspace);
+
+			ManualResetEvent ready = new ManualResetEvent(false);
+			Thread thread = new Thread(delegate()
+			{
+				ui = new Control();
+				ui.CreateControl();
+				ready.Set();
+				Application.Run();
+			});
+			thread.IsBackground = true;
+			thread.SetApartmentState(ApartmentState.STA);
+			thread.Start();
+			ready.WaitOne();
+			OnUi(delegate
+			{
+				workbench = new WorkbenchForm();
+				workbench.LoadAddIns(AppDomain.CurrentDomain.BaseDirectory);
+				workbench.Show();
+				List<string> names = new List<string> { "HOST-64", "HOST-32", "HOST-ND", "HOST-DV", "HOST-NQ", "HOST-DENY", "HOST-RULES" };
+				HostInfoManager.Instance.DiscoverHosts(names, new HostLoginInfo { UserName = "admin", Password = "Right-1", Domain = "LAB" });
+				WaitFor(() => HostInfoManager.Instance.GetAllHosts().FindAll(h => h.IsConnected).Count == names.Count);
+				// The account of HOST-DENY changes after discovery: the host refuses the stored one.
+				HostInfoManager.Instance.SetHostLoginInfo("HOST-DENY", new HostLoginInfo { UserName = "admin", Password = "Old-1", Domain = "LAB" });
+			});
+			return thread;
+		}
+
+		private static string Host(string name, int n, bool x64, string content)
+		{
+			return string.Format("<Host name='{0}' ip='127.0.70.{1}' os='Windows 10' servicePack='' systemType='{2}-based PC' memoryMB='4096' mac='00:11:22:33:70:0{1}' remoteAccess='true'>"
+				+ "<Account user='admin' password='Right-1' domain='LAB' admin='true' />{3}</Host>", name, n, x64 ? "x64" : "X86", content);
+		}
+
+		#region Driving the UI
+
+		private static void OnUi(MethodInvoker body)
+		{
+			Exception error = null;
+			ui.Invoke((MethodInvoker) delegate
+			{
+				try
+				{
+					body();
+				}
+				catch (Exception e)
+				{
+					error = e;
+				}
+			});
+			if (error != null)
+				ExceptionDispatchInfo.Capture(error).Throw();
+		}
+
+		private static void WaitFor(Func<bool> condition)
+		{
+			for (int i = 0; i < 200 && !condition(); i++)
+			{
+				Application.DoEvents();
+				Thread.Sleep(50);
+			}
+			Assert.True(condition());
+		}
+
+		private class Step
+		{
+			public Func<Form> Ready;
+			public Action<Form> Act;
+		}
+
+		/// <summary>
+		/// Starts the command on the UI thread and runs each step once its form is ready; a step
+		/// may open a modal form, whose loop runs the next steps. Message boxes are noted and
+		/// closed.
+		/// </summary>
+		private static void Drive(MethodInvoker start, params Step[] steps)
+		{
+			OnUi(delegate
+			{
+				int next = 0;
+				Exception error = null;
+				DateTime end = DateTime.Now.AddSeconds(60);
+				System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+				timer.Interval = 50;
+				HashSet<Control> seen = new HashSet<Control>();
+				timer.Tick += delegate
+				{
+					// The wizards and their pages, which nothing disposes: disposed at the end,
+					// here, not later by the finalizer.
+					foreach (Form open in OpenForms().Where(f => f != workbench && f.GetType().Name != "MessageBoxForm"))
+					{
+						seen.Add(open);
+						foreach (Control page in open.Controls)
+							seen.Add(page);
+					}
+					foreach (Form box in OpenForms().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm" && f.Tag == null))
+					{
+						box.Tag = "seen";
+						messages.Add((string) box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box));
+						box.BeginInvoke((MethodInvoker) box.Close);
+					}
+					if (next >= steps.Length)
+						return;
+					Form form = steps[next].Ready();
+					if (form == null && DateTime.Now < end)
+						return;
+					Step step = steps[next++];
+					ui.BeginInvoke((MethodInvoker) delegate
+					{
+						try
+						{
+							if (form == null)
+								throw new TimeoutException("step " + next + " did not get its form; messages: " + string.Join(" | ", messages));
+							step.Act(form);
+						}
+						catch (Exception e)
+						{
+							error = error ?? e;
+							next = steps.Length;
+							foreach (Form open in OpenForms())
+								if (open != workbench)
+									open.Close();
+						}
+					});
+				};
+				timer.Start();
+				try
+				{
+					start();
+				}
+				finally
+				{
+					timer.Dispose();
+					foreach (Control control in seen)
+						control.Dispose();
+				}
+				if (error != null)
+					ExceptionDispatchInfo.Capture(error).Throw();
+				Assert.Equal(steps.Length, next);
+			});
+		}
+
+		private static List<Form> OpenForms()
+		{
+			List<Form> forms = new List<Form>();
+			foreach (Form form in Application.OpenForms)
+				forms.Insert(0, form);
+			return forms;
+		}
+
+		/// <summary>
+		/// The wizard form once it is the top form, enabled, showing the page.
+		/// </summary>
+		private static Form Page(string page)
+		{
+			Form top = OpenForms().Find(f => f.Visible);
+			if (top == null || !top.Enabled || top.GetType().Name == "MessageBoxForm")
+				return null;
+			foreach (Control control in top.Controls)
+				if (control.GetType().Name == page && control.Visible)
+					return top;
+			return null;
+		}
+
+		private static T Find<T>(Control parent, string name = null) where T : Control
+		{
+			foreach (Control control in parent.Controls)
+			{
+				if (control is T && (name == null || control.Name == name))
+					return (T) control;
+				T found = Find<T>(control, name);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		private static void Click(Form form, string button)
+		{
+			Find<Button>(form, button).PerformClick();
+		}
+
+		/// <summary>
+		/// Checks the items of the page's list whose text (or first column) is given, then Next.
+		/// </summary>
+		private static Step Check(string page, string list, params string[] items)
+		{
+			return new Step
+			{
+				Ready = () => { Form f = Page(page); return f != null && Find<ListView>(f, list).Items.Count > 0 ? f : null; },
+				Act = f =>
+				{
+					foreach (ListViewItem item in Find<ListView>(f, list).Items)
+						item.Checked = items.Any(t => item.Text.StartsWith(t));
+					Click(f, "buttonNext");
+				}
+			};
+		}
+
+		private static Step Next(string page)
+		{
+			return new Step { Ready = () => Page(page), Act = f => Click(f, "buttonNext") };
+		}
+
+		/// <summary>
+		/// Have Disk on the page, then the INF file of the sample package in the dialog's box.
+		/// </summary>
+		private static Step[] HaveDisk(string page, string box, string inf)
+		{
+			return new[]
+			{
+				new Step { Ready = () => Page(page), Act = f => Click(f, "buttonHaveDisk") },
+				new Step
+				{
+					Ready = () => OpenForms().Find(f => f.Visible && f is HaveDiskDlg),
+					Act = f =>
+					{
+						Find<RichTextBox>(f, box).Text = Path.Combine(package, inf);
+						Click(f, "buttonOk");
+					}
+				}
+			};
+		}
+
+		/// <summary>
+		/// The settings page: the first printer of the first host shared under the name, then
+		/// Finish; then the install report once every host is done, as paths "host/printer/result".
+		/// </summary>
+		private static Step[] Finish(string shareName, List<string> report)
+		{
+			return new[]
+			{
+				new Step
+				{
+					Ready = () => Page("PrinterSettingsControl"),
+					Act = f =>
+					{
+						if (shareName != null)
+						{
+							Find<CheckBox>(f, "checkShared").Checked = true;
+							Find<TextBox>(f, "textShareName").Text = shareName;
+						}
+						Click(f, "buttonNext");
+					}
+				},
+				Report(report)
+			};
+		}
+
+		private static Step Report(List<string> report)
+		{
+			return new Step
+			{
+				Ready = () => OpenForms().Find(f => f.Visible && f.Name == "InstallationWizard" && f.Controls["button2"].Enabled),
+				Act = f =>
+				{
+					report.AddRange(Paths(Find<TreeView>(f).Nodes, ""));
+					Click(f, "button2");
+				}
+			};
+		}
+
+		private static IEnumerable<string> Paths(TreeNodeCollection nodes, string prefix)
+		{
+			foreach (TreeNode node in nodes)
+			{
+				yield return prefix + node.Text.Replace("\u200E", "");
+				foreach (string path in Paths(node.Nodes, prefix + node.Text.Replace("\u200E", "") + "/"))
+					yield return path;
+			}
+		}
+
+		private static MethodInvoker Tool(string viewId, string id, params string[] selectedIds)
+		{
+			return delegate
+			{
+				foreach (Control control in workbench.Controls)
+				{
+					TreeView navigation = control as TreeView;
+					if (navigation == null)
+						continue;
+					foreach (TreeNode node in navigation.Nodes)
+						if (((AbstractManagerView) node.Tag).ViewId.StartsWith(viewId))
+							navigation.SelectedNode = node;
+				}
+				AbstractManagerView view = workbench.ActiveManagerView;
+				if (view is DeviceManagerView)
+					((DeviceManagerView) view).SetSelectedItemIds(new List<string>(selectedIds));
+				else
+					((BaseViewControl) view.Content).SetSelectedItems(new List<string>(selectedIds));
+				ToolStripItem item = null;
+				foreach (Control control in workbench.Controls)
+				{
+					ToolStrip strip = control as ToolStrip;
+					if (strip != null && strip.Items[id] != null)
+						item = strip.Items[id];
+				}
+				MenuService.UpdateStatus(item.Owner.Items);
+				Assert.True(item.Enabled && item.Available, id + " is not enabled");
+				item.PerformClick();
+			};
+		}
+
+		#endregion
+
+		/// <summary>
+		/// The host's queues as "name|port|share".
+		/// </summary>
+		private static List<string> Queues(string host)
+		{
+			List<RemotePrinter> printers;
+			Assert.Equal(0, RemoteHostNetwork.Instance.EnumPrinters(host, "admin", "Right-1", "LAB", out printers));
+			return printers.Select(p => p.Name + "|" + p.PortName + "|" + p.ShareName).OrderBy(q => q).ToList();
+		}
+
+		[Fact]
+		public void HostViewWithDevicesInstallsDriversPortsAndPrintersOnEachHost()
+		{
+			List<string> report = new List<string>();
+			Drive(Tool("HostView", "InstallPrinterTool", "HOST-64", "HOST-32"),
+				new[] { Next("SelectionStep"), Check("DeviceListControl", "getList", "P-4020", "C-2550") }
+				.Concat(HaveDisk("SelectPrinterModel", "textBoxFile_64", "KX_x64.inf"))
+				.Concat(HaveDisk("SelectPrinterModel", "textBoxFile_32", "KX_x86.inf"))
+				.Concat(new[] { Next("SelectPrinterModel") })
+				.Concat(Finish("Hall", report)).ToArray());
+
+			Assert.Empty(messages);
+			// The first printer of the first host is shared as Hall.
+			List<string> queues = Queues("HOST-64").Concat(Queues("HOST-32")).ToList();
+			Assert.Single(queues, q => q.EndsWith("|Hall"));
+			Assert.Equal(new[] { "C-2550|IP_127.0.80.2|", "P-4020|IP_127.0.80.1|" }, Queues("HOST-64").Select(q => q.Replace("Hall", "")));
+			Assert.Equal(new[] { "C-2550|IP_127.0.80.2|", "P-4020|IP_127.0.80.1|" }, Queues("HOST-32").Select(q => q.Replace("Hall", "")));
+			Assert.Contains("HOST-32/C-2550(127.0.80.2)/C-2550 installed", report);
+			Assert.Contains("HOST-64/P-4020(127.0.80.1)/P-4020 installed", report);
+			OnUi(() => WaitFor(() => HostInfoManager.Instance.GetQueueViewData().Select("QUEUE_NAME = 'C-2550'").Length == 2));
+		}
+
+		[Fact]
+		public void HostViewWithoutDeviceInstallsThePrinterOnLpt1()
+		{
+			List<string> report = new List<string>();
+			Drive(Tool("HostView", "InstallPrinterTool", "HOST-ND"),
+				new[] { new Step { Ready = () => Page("SelectionStep"), Act = f => { Find<RadioButton>(f).Parent.Controls.OfType<RadioButton>().Last().Checked = true; Click(f, "buttonNext"); } } }
+				.Concat(HaveDisk("DriverSelection", "textBoxFile_64", "KX_x64.inf"))
+				.Concat(new[] { Check("DriverSelection", "displayCheckedItems", "Jalrovik P-4020 KX") })
+				.Concat(Finish(null, report)).ToArray());
+
+			Assert.Empty(messages);
+			Assert.Equal(new[] { "P-4020|LPT1:|" }, Queues("HOST-ND"));
+			Assert.Contains("HOST-ND/P-4020(LPT1:)/P-4020 installed", report);
+		}
+
+		[Fact]
+		public void DeviceViewInstallsPrintersOfTheSelectedDevicesOnTheChosenHosts()
+		{
+			List<string> report = new List<string>();
+			Drive(Tool("Device", "InstallPrinterFromDeviceTool", "dev-1"),
+				new[] { Check("HostList", "getList", "HOST-DV"), Next("DeviceListControl") }
+				.Concat(HaveDisk("SelectPrinterModel", "textBoxFile_64", "KX_x64.inf"))
+				.Concat(new[] { Next("SelectPrinterModel") })
+				.Concat(Finish(null, report)).ToArray());
+
+			Assert.Empty(messages);
+			Assert.Equal(new[] { "P-4020|IP_127.0.80.1|" }, Queues("HOST-DV"));
+		}
+
+		[Fact]
+		public void NewQueueCreatesAQueueForTheDeviceOnTheChosenHost()
+		{
+			List<string> report = new List<string>();
+			Drive(Tool("HostQueueView", "NewQueueTool"),
+				new[] { Check("HostListControl", "listView_hostlist", "HOST-NQ"), Check("SelectPrinterDevice", "getList", "C-2550") }
+				.Concat(HaveDisk("SelectINF", "textBoxFile_64", "KX_x64.inf"))
+				.Concat(new[] { Next("SelectINF") })
+				.Concat(Finish(null, report)).ToArray());
+
+			Assert.Empty(messages);
+			Assert.Equal(new[] { "C-2550|IP_127.0.80.2|" }, Queues("HOST-NQ"));
+		}
+
+		/// <summary>
+		/// The install worker on a host that has the printer "Lobby" shared as FRONT, and on one
+		/// that refuses the account: first keeping existing printers and numbering a used share
+		/// name, then taking over the existing printer (whose share is dropped) and installing
+		/// without a share when the name is used.
+		/// </summary>
+		[Fact]
+		public void ExistingPrinterAndUsedShareNameFollowTheChosenOptions()
+		{
+			List<string> report = new List<string>();
+			Install(StringResourcesText("rio_pexists_ks"), StringResourcesText("rio_snexists_adds"), "FRONT", report, "Lobby", "Second");
+			Assert.Equal(new[] { "Lobby|LPT1:|FRONT", "Second|IP_127.0.80.2|FRONT[1]" }, Queues("HOST-RULES"));
+			Assert.Contains("HOST-RULES/P-4020(127.0.80.1)/Installation failed: the printer already exists", report);
+			Assert.Contains("HOST-DENY/P-4020(127.0.80.1)/Access denied", report);
+			Assert.Contains("Second could not be installed", messages);
+
+			report.Clear();
+			Install(StringResourcesText("rio_pexists_ovr"), StringResourcesText("rio_snexists_noshare"), "FRONT[1]", report, "Lobby", "Third");
+			Assert.Equal(new[] { "Lobby|IP_127.0.80.1|", "Second|IP_127.0.80.2|FRONT[1]", "Third|IP_127.0.80.2|" }, Queues("HOST-RULES"));
+			Assert.Contains("HOST-RULES/P-4020(127.0.80.1)/Lobby installed", report);
+		}
+
+		private static string StringResourcesText(string key)
+		{
+			Type type = typeof(PrinterInstallParameter).Assembly.GetType("Fenvevo.Host.Applications.PrinterInstallationWizard.Resources.StringResources");
+			return (string) type.GetProperty(key, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(null);
+		}
+
+		/// <summary>
+		/// Runs the install worker through the installation form for the two devices' printers,
+		/// named as given, the second shared under the name, on HOST-RULES and HOST-DENY.
+		/// </summary>
+		private static void Install(string printerExists, string sharedName, string share, List<string> report, params string[] names)
+		{
+			PrinterInstallParameter parameters = new PrinterInstallParameter();
+			parameters.PrinterExistsOption = printerExists;
+			parameters.SharedNameOptions = sharedName;
+			string[] models = { "P-4020", "C-2550" };
+			for (int i = 0; i < 2; i++)
+			{
+				PrinterParameters printer = new PrinterParameters();
+				printer.PrinterName = models[i];
+				printer.DeviceIp = "127.0.80." + (i + 1);
+				printer.DriverName_64Bit = printer.DriverName_32Bit = "Jalrovik " + models[i] + " KX";
+				printer.FilePath_64Bit = Path.Combine(package, "KX_x64.inf");
+				parameters.printerPropertyNames.Add(printer);
+			}
+			foreach (string host in new[] { "HOST-RULES", "HOST-DENY" })
+			{
+				HostParam hostParam = new HostParam();
+				hostParam.HostName = host;
+				hostParam.Bit_Type = "x64";
+				for (int i = 0; i < 2; i++)
+				{
+					HostPrinterProperty entry = new HostPrinterProperty();
+					entry.Key_PrinterName = models[i];
+					entry.Key_DeviceIP = entry.PrinterPort = parameters.printerPropertyNames[i].DeviceIp;
+					entry.PortName = "IP_" + entry.PrinterPort;
+					entry.Port_Type = "TCPIP";
+					entry.User_PrinterName = names[i];
+					entry.SharedSet = i == 1 ? StringResourcesText("yes") : StringResourcesText("no");
+					entry.SharedName = share;
+					entry.DefaultValues = entry.AddDrivers = StringResourcesText("no");
+					entry.Comment = "";
+					hostParam.Host_PrinterProperty.Add(entry);
+				}
+				parameters.hostproperty.Add(hostParam);
+			}
+			Type wizard = typeof(PrinterInstallParameter).Assembly.GetType("Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationWizard");
+			Drive(() => ((Form) System.Activator.CreateInstance(wizard, parameters)).ShowDialog(workbench), Report(report));
+		}
+	}
+}

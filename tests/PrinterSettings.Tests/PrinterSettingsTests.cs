@@ -1,0 +1,391 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Fenvevo.Host.Applications.PrinterInstallationWizard;
+using Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationGUI.AdministratorSettings;
+using Fenvevo.Host.HostController;
+using Xunit;
+using Workbench = PrinterInstallation.Tests.Workbench;
+
+namespace PrinterSettings.Tests
+{
+	public class WorkbenchFixture : IDisposable
+	{
+		public void Dispose()
+		{
+			foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+				form.Dispose();
+		}
+	}
+
+	/// <summary>
+	/// The printer settings dialogs of the install pages, each opened with what the page passes.
+	/// </summary>
+	public class PrinterSettingsTests : IClassFixture<WorkbenchFixture>
+	{
+		private static readonly string folder = Path.Combine(Path.GetTempPath(), "printersettings-tests-" + Guid.NewGuid().ToString("N"));
+		private readonly List<string> messages = new List<string>();
+		private readonly Queue<Action<Form>> answers = new Queue<Action<Form>>();
+
+		public PrinterSettingsTests()
+		{
+			Directory.CreateDirectory(folder);
+			Assert.NotNull(Workbench.Form);
+		}
+
+		/// <summary>
+		/// Runs the action with a timer that records and closes each message box and hands every
+		/// other new modal window to the next answer.
+		/// </summary>
+		private void Drive(Action action)
+		{
+			HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+			Timer timer = new Timer { Interval = 100 };
+			timer.Tick += delegate
+			{
+				foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !seen.Contains(f)).ToList())
+				{
+					seen.Add(form);
+					if (Workbench.MessageBoxText(form) != null)
+					{
+						messages.Add(Workbench.MessageBoxText(form));
+						Button yes = form.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Yes");
+						form.BeginInvoke((MethodInvoker) delegate { if (yes != null) yes.PerformClick(); else form.Close(); });
+					}
+					else if (answers.Count > 0)
+					{
+						Action<Form> answer = answers.Dequeue();
+						form.BeginInvoke((MethodInvoker) delegate { answer(form); });
+					}
+				}
+			};
+			timer.Start();
+			try
+			{
+				action();
+			}
+			finally
+			{
+				timer.Stop();
+			}
+		}
+
+		private static T Field<T>(Control form, string name) where T : Control
+		{
+			return (T) form.Controls.Find(name, true)[0];
+		}
+
+		private static void Click(Control form, string name)
+		{
+			Field<Button>(form, name).PerformClick();
+		}
+
+		/// <summary>
+		/// Fills the named text boxes of a dialog and clicks its button.
+		/// </summary>
+		private Action<Form> Fill(string button, params string[] namesAndTexts)
+		{
+			return form =>
+			{
+				for (int i = 0; i < namesAndTexts.Length; i += 2)
+					Field<TextBox>(form, namesAndTexts[i]).Text = namesAndTexts[i + 1];
+				Click(form, button);
+			};
+		}
+
+		/// <summary>
+		/// Answers Mono's file dialog with a path.
+		/// </summary>
+		private static Action<Form> PickFile(string path)
+		{
+			return form =>
+			{
+				List<Control> all = new List<Control>();
+				Action<Control> walk = null;
+				walk = c => { foreach (Control child in c.Controls) { all.Add(child); walk(child); } };
+				walk(form);
+				all.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox)).Text = path;
+				all.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open" || b.Text == "&Save" || b.Text == "&Open").PerformClick();
+			};
+		}
+
+		[Fact]
+		public void CheckersRefuseBadFieldsAndSaveNothing()
+		{
+			List<UserValue> users = new List<UserValue> { new UserValue { LoginUserName = "ann" } };
+			UserProperties user = new UserProperties(users);
+			user.Show();
+			Drive(() => Click(user, "buttonOperation"));
+			Assert.NotEqual(new TextBox().BackColor, Field<TextBox>(user, "tbxLoginUserName").BackColor);
+			Field<TextBox>(user, "tbxLoginUserName").Text = "ann";
+			Drive(() => Click(user, "buttonOperation"));
+			Assert.Equal(DialogResult.None, user.DialogResult);
+
+			List<CustomBox> boxes = new List<CustomBox>();
+			CustomBoxProperties box = new CustomBoxProperties(boxes);
+			box.Show();
+			Field<TextBox>(box, "tbxBoxNumber").Text = "1:2";
+			Drive(() => Click(box, "buttonOperation"));
+			Assert.Equal(DialogResult.None, box.DialogResult);
+
+			PdlOption option = new PdlOption();
+			PdfSecuritySettings security = new PdfSecuritySettings(option, PdfEncryptionType.PdfWithAESEncryption);
+			security.Show();
+			TextBox[] passwords = security.Controls.OfType<TextBox>().ToArray();
+			passwords[0].Text = "Owner-1";
+			passwords[1].Text = "Owner-2";
+			Drive(() => Click(security, "buttonOk"));
+			passwords[1].Text = "Owner-1";
+			passwords[2].Text = passwords[3].Text = "Owner-1";
+			Drive(() => Click(security, "buttonOk"));
+			Assert.Equal(DialogResult.None, security.DialogResult);
+			Assert.Equal("", option.Security_OwnerPassword);
+			Assert.Equal(new[] { "The passwords do not match.", "The owner password and the user password must be different." }, messages.Skip(messages.Count - 2));
+			passwords[2].Text = passwords[3].Text = "User-1";
+			Click(security, "buttonOk");
+			Assert.Equal(PdlSettingsObject.EPDL_PDF_OPTION_ENCRYPTION.EPDL_PDF_OPTION_ENCRYPTION_USERDEF, option.Security_Encryption);
+			Assert.Single(users);
+			Assert.Empty(boxes);
+			user.Dispose();
+			box.Dispose();
+			security.Dispose();
+		}
+
+		[Fact]
+		public void LoginListAddsEditsRemovesAndBringsItsUsersBackFromCsv()
+		{
+			List<UserValue> users = new List<UserValue>();
+			LoginListDlg list = new LoginListDlg("Printer", users);
+			list.Show();
+			ToolStrip bar = Workbench.Find<ToolStrip>(list);
+			answers.Enqueue(Fill("buttonOperation", "tbxLoginUserName", "ann", "tbxUserName", "Ann", "tbxPassword", "a-1"));
+			Drive(() => bar.Items["toolStripButtonAdd"].PerformClick());
+			answers.Enqueue(Fill("buttonOperation", "tbxLoginUserName", "bob", "tbxUserName", "Bob", "tbxPassword", "b-1"));
+			Drive(() => bar.Items["toolStripButtonAdd"].PerformClick());
+			Assert.Equal(new[] { "ann", "bob" }, users.Select(u => u.LoginUserName));
+
+			string csv = Path.Combine(folder, "users.csv");
+			answers.Enqueue(PickFile(csv));
+			Drive(() => bar.Items["toolStripButtonExport"].PerformClick());
+			Workbench.WaitFor(() => File.Exists(csv));
+			DataGridView grid = Workbench.Find<DataGridView>(list);
+			grid.ClearSelection();
+			grid.Rows[0].Selected = true;
+			Drive(() => bar.Items["toolStripButtonRemove"].PerformClick());
+			Assert.Equal(new[] { "bob" }, users.Select(u => u.LoginUserName));
+
+			answers.Enqueue(PickFile(csv));
+			Drive(() => bar.Items["toolStripButtonImport"].PerformClick());
+			Workbench.WaitFor(() => users.Count == 2);
+			Assert.Equal(new[] { "ann:Ann:a-1", "bob:Bob:b-1" }, users.Select(u => u.LoginUserName + ":" + u.UserName + ":" + u.Password));
+			list.Dispose();
+		}
+
+		[Fact]
+		public void CustomBoxListBringsItsBoxesBackFromCsv()
+		{
+			List<CustomBox> boxes = new List<CustomBox>();
+			CustomBoxListDlg list = new CustomBoxListDlg("Printer", boxes);
+			list.Show();
+			ToolStrip bar = Workbench.Find<ToolStrip>(list);
+			answers.Enqueue(form =>
+			{
+				Field<CheckBox>(form, "cbxRequirePassword").Checked = true;
+				Fill("buttonOperation", "tbxBoxNumber", "7", "tbxBoxName", "Scans", "tbxUserName", "ann", "tbxPassword", "s-1")(form);
+			});
+			Drive(() => bar.Items["toolStripButtonAdd"].PerformClick());
+			string csv = Path.Combine(folder, "boxes.csv");
+			answers.Enqueue(PickFile(csv));
+			Drive(() => bar.Items["toolStripButtonExport"].PerformClick());
+			Workbench.WaitFor(() => File.Exists(csv));
+			Workbench.Find<DataGridView>(list).Rows[0].Selected = true;
+			Drive(() => bar.Items["toolStripButtonRemove"].PerformClick());
+			Assert.Empty(boxes);
+			answers.Enqueue(PickFile(csv));
+			Drive(() => bar.Items["toolStripButtonImport"].PerformClick());
+			Workbench.WaitFor(() => boxes.Count == 1);
+			Assert.Equal("7:Scans:ann:s-1", boxes[0].ID + ":" + boxes[0].BoxName + ":" + boxes[0].BoxUsername + ":" + boxes[0].Password);
+			list.Dispose();
+		}
+
+		private static readonly System.Reflection.Assembly wizard = typeof(PlugInSetting).Assembly;
+
+		/// <summary>
+		/// A wizard's parameters with one printer of the sample x64 INF for HOST-A, its entry built
+		/// by the printer settings page as the wizard shows it.
+		/// </summary>
+		private static PrinterInstallParameter Install(string name, string device)
+		{
+			object page;
+			return Install(name, device, out page);
+		}
+
+		private static PrinterInstallParameter Install(string name, string device, out object page)
+		{
+			PrinterInstallParameter parameters = new PrinterInstallParameter();
+			string inf = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/DriverPackage/KX_x64.inf"));
+			parameters.printerPropertyNames.Add(new PrinterParameters { PrinterName = name, DriverName_32Bit = "Jalrovik P-4020 KX", DriverName_64Bit = "Jalrovik P-4020 KX", FilePath_64Bit = inf, DriverVer_64Bit = HostController.Instance.GetInfVersion(inf), DeviceIp = device, DCatogory = HostController.EDriverCategory.KX });
+			parameters.hostproperty.Add(new HostParam { HostName = "HOST-A", Bit_Type = "x64" });
+			page = Activator.CreateInstance(wizard.GetType("Fenvevo.Host.Applications.PrinterInstallationWizard.PrinterSettingsControl"));
+			page.GetType().GetProperty("Parameters").SetValue(page, parameters);
+			page.GetType().GetMethod("ClearHB").Invoke(page, null);
+			return parameters;
+		}
+
+		private static T Open<T>(T dialog) where T : Form
+		{
+			dialog.Show();
+			return dialog;
+		}
+
+		[Fact]
+		public void InstallAppliesWhatTheSettingsDialogsEdited()
+		{
+			PrinterInstallParameter parameters = Install("Settings P4020", "127.0.40.9");
+			HostPrinterProperty entry = parameters.hostproperty[0].Host_PrinterProperty[0];
+
+			PlugInSetting plugIns = Open(new PlugInSetting(DeviceSettingsHelper.GetDriverManufacturer("HOST-A", "Jalrovik P-4020 KX", parameters.printerPropertyNames[0].FilePath_64Bit, false))
+			{ plparameters = parameters, HostName = "HOST-A", PrinterName = entry.Key_PrinterName, DeviceIP = entry.Key_DeviceIP });
+			plugIns.Output.Checked = true;
+			Click(plugIns, "buttonOk");
+
+			AdministrationSettingsDlg administration = new AdministrationSettingsDlg("5.2.0.0", false);
+			administration.Settings = entry.AdministrationSettings;
+			Open(administration);
+			Field<CheckBox>(administration, "chkEnableStatusMonitor").Checked = true;
+			Click(administration, "btnOk");
+			entry.AdministrationSettings = administration.Settings;
+			entry.AdministrationSettings.IsLoaded = true;
+
+			CompatibilitySettings compatibility = new CompatibilitySettings();
+			compatibility.Settings = entry.CompatibilitySettings;
+			Open(compatibility);
+			Field<CheckBox>(compatibility, "chkIgnoreAppCollation").Checked = true;
+			Click(compatibility, "btnOk");
+			entry.DeviceSettings.Settings.CompatibilitySettingObject = compatibility.Settings;
+
+			// The device reports an option and the PDF PDL; the page hands them to their dialogs.
+			entry.DeviceSettings.Settings.DeviceOptionObject.DeviceOptions.Add(new DeviceOption { ID = "1", Name = "Duplex unit" });
+			entry.DeviceSettings.Settings.PdlSettingObject.PDLOptionList.Add(new PdlOption { PdlType = PdlSettingsObject.EPDLType.SETTING_PDL_ID_PDF });
+			DeviceOptionsDlg options = Open(new DeviceOptionsDlg(entry.DeviceSettings.IsModelGrayCheckCass1) { Options = entry.DeviceSettings.Settings.DeviceOptionObject.DeviceOptions });
+			Workbench.Find<CustomCheckBox>(options).Checked = true;
+			Click(options, "btnOperation");
+			PdfSettings pdf = Open(new PdfSettings(DeviceSettingsHelper.GetPdlOption(entry.DeviceSettings.Settings.PdlSettingObject.PDLOptionList, PdlSettingsObject.EPDLType.SETTING_PDL_ID_PDF), entry.DeviceSettings.PdfEncryptionType));
+			Field<CheckBox>(pdf, "chkSecuritySettings").Checked = true;
+			answers.Enqueue(form =>
+			{
+				TextBox[] passwords = form.Controls.OfType<TextBox>().ToArray();
+				passwords[0].Text = passwords[1].Text = "Own-1";
+				passwords[2].Text = passwords[3].Text = "Use-1";
+				Click(form, "buttonOk");
+			});
+			Drive(() => Click(pdf, "btnSecuritySettings"));
+			Click(pdf, "btnOk");
+
+			AdministratorSettingsDlg administrator = Open(new AdministratorSettingsDlg(entry.DeviceSettings.Settings, new AdministratorSettingsControlParams { HostName = "HOST-A", PrinterName = entry.User_PrinterName, Caption = entry.User_PrinterName }, entry.PlugInValues));
+			Workbench.Find<TabControl>(administrator).TabPages["tabLock"].Controls.OfType<CheckBox>().First().Checked = true;
+			Click(administrator, "btnOK");
+			Assert.Equal(DialogResult.OK, administrator.DialogResult);
+			entry.DeviceSettings.IsLoaded = true;
+
+			Form install = (Form) Activator.CreateInstance(wizard.GetType("Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationWizard"), parameters);
+			Timer finish = new Timer { Interval = 200 };
+			finish.Tick += delegate
+			{
+				Button ok = Field<Button>(install, "button2");
+				if (ok.Enabled && ok.Text == "OK")
+					ok.PerformClick();
+			};
+			finish.Start();
+			install.ShowDialog();
+			finish.Stop();
+
+			HostController controller = HostController.Instance;
+			Assert.True(controller.IsPlugInOn("HOST-A", "admin", "Right-1", "LAB", "Settings P4020", HostController.EPLUGIN.OutputPDFPlugin).Status);
+			Assert.True(controller.IsStatusMonitorEnabled("HOST-A", "admin", "Right-1", "LAB", "Settings P4020").Status);
+			DeviceSettingsObject stored;
+			controller.GetDeviceSettings("HOST-A", "admin", "Right-1", "LAB", "Settings P4020", out stored);
+			Assert.True(stored.CompatibilitySettingObject.IgnoreAppCollate);
+			Assert.True(stored.AdministratorSettingsObject.LockSettings.BlackWhiteMode);
+			Assert.Equal("1", stored.DeviceOptionObject.DeviceOptions[0].Value);
+			Assert.Equal("Own-1", stored.PdlSettingObject.PDLOptionList[0].Security_OwnerPassword);
+		}
+
+		[Fact]
+		public void AdministratorSettingsRefuseBadFieldsAndTheWrongDevicePassword()
+		{
+			RemoteHosts.RemoteHostNetwork.Instance.SetPrinterData("HOST-A", "admin", "Right-1", "LAB", "Alpha Queue", "AdministratorPassword", "Adm-1");
+			DeviceSettingsObject settings = new DeviceSettingsObject();
+			settings.AdministratorSettingsObject.PasswordProtectAdministratorSettings = true;
+			AdministratorSettingsDlg dialog = Open(new AdministratorSettingsDlg(settings, new AdministratorSettingsControlParams { HostName = "HOST-A", PrinterName = "Alpha Queue", Caption = "Alpha Queue" }, new PlugInSettingParam()));
+			TabControl tabs = Workbench.Find<TabControl>(dialog);
+			tabs.TabPages["tabJobAccounting"].Controls.OfType<CheckBox>().First().Checked = true;
+			tabs.TabPages["tabJobAccounting"].Controls.OfType<ComboBox>().First().SelectedIndex = 2;
+			Drive(() => Click(dialog, "btnOK"));
+			tabs.TabPages["tabJobAccounting"].Controls.OfType<TextBox>().First().Text = "1234";
+			tabs.TabPages["tabGeneral"].Controls.OfType<TextBox>().First().Text = "Wrong";
+			Drive(() => Click(dialog, "btnOK"));
+			Assert.Equal(new[] { "The account ID is not valid.", "The administrator settings password is incorrect." }, messages);
+			Assert.False(settings.AdministratorSettingsObject.JobAccountingParams.EnableAccounting);
+			tabs.SelectedTab = tabs.TabPages["tabJobAccounting"];
+			answers.Enqueue(Fill("buttonOperation", "tbxAccountID", "1234", "tbxDescription", "Sales"));
+			Drive(() => Click(dialog, "btnAddAccount"));
+			tabs.TabPages["tabGeneral"].Controls.OfType<TextBox>().First().Text = "Adm-1";
+			Click(dialog, "btnOK");
+			Assert.Equal(DialogResult.OK, dialog.DialogResult);
+			Assert.Equal("1234", settings.AdministratorSettingsObject.JobAccountingParams.AccountID);
+			Assert.Equal("Sales", settings.AdministratorSettingsObject.JobAccountingParams.Accounts.Single(a => a.AccountID == "1234").Description);
+			dialog.Dispose();
+		}
+
+		[Fact]
+		public void MultiSettingSavesItsKvpAndLoadsItIntoANewInstall()
+		{
+			MultiSetting save = Open(new MultiSetting { mparameters = Install("Multi A", "127.0.40.11") });
+			save.Comments = "Second floor";
+			Field<CheckBox>(save, "checkBoxOutput").Checked = true;
+			string kvp = Path.Combine(folder, "multi.kvp");
+			answers.Enqueue(PickFile(kvp));
+			Drive(() => Click(save, "buttonSavesetting"));
+			Assert.True(File.Exists(kvp));
+
+			PrinterInstallParameter second = Install("Multi B", "127.0.40.12");
+			MultiSetting load = Open(new MultiSetting { mparameters = second });
+			answers.Enqueue(form =>
+			{
+				form.Controls.OfType<TextBox>().First().Text = kvp;
+				((Button) form.AcceptButton).PerformClick();
+			});
+			Drive(() => Click(load, "buttonOpenSetting"));
+			Click(load, "buttonApply");
+			Assert.Equal("Second floor", second.printerPropertyNames[0].MutlitParameters.Comment);
+			Assert.True(second.printerPropertyNames[0].MutlitParameters.MultiPlugInValue.OutputToPDF);
+			save.Dispose();
+			load.Dispose();
+		}
+
+		[Fact]
+		public void PageSettingsExportedToAFileComeBackInAnotherInstall()
+		{
+			object first, second;
+			Install("Export P", "127.0.40.13", out first).hostproperty[0].Host_PrinterProperty[0].Comment = "Lobby";
+			PrinterInstallParameter other = Install("Export P", "127.0.40.13", out second);
+			Form window = new Form();
+			window.Controls.Add((Control) first);
+			window.Controls.Add((Control) second);
+			window.Show();
+			string file = Path.Combine(folder, "settings.xml");
+			System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			answers.Enqueue(PickFile(file));
+			Drive(() => first.GetType().GetMethod("buttonExport_Click", flags).Invoke(first, new object[] { null, EventArgs.Empty }));
+			Workbench.WaitFor(() => File.Exists(file) && new FileInfo(file).Length > 0);
+			System.Threading.Thread.Sleep(200);
+			answers.Enqueue(PickFile(file));
+			Drive(() => second.GetType().GetMethod("buttonImport_Click", flags).Invoke(second, new object[] { null, EventArgs.Empty }));
+			Workbench.WaitFor(() => other.hostproperty[0].Host_PrinterProperty[0].Comment == "Lobby");
+			window.Dispose();
+		}
+	}
+}
