@@ -4,3 +4,4 @@ using System.Reflection;
 [assembly: AssemblyCompany("Sample Office Systems")]
 [assembly: AssemblyProduct("FENVEVO Host Utility")]
 [assembly: AssemblyDescription("FENVEVO Host Utility")]
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Fenvevo.Host.Applications.PrinterUnInstallationWizard")]

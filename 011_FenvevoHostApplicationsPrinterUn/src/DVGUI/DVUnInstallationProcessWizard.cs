@@ -8,6 +8,7 @@ using Amib.Threading;
 using Fenvevo.Device.Applications.CommonDeviceProperties.WindowManager;
 using Fenvevo.Host.Applications.HostInfo;
 using Fenvevo.Host.Applications.PrinterUnInstallationWizard.Resources;
+using BaseHostUnInstallControl = Fenvevo.Host.Applications.PrinterInstallationWizard.BaseHostViewControl;
 
 
 namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
@@ -215,17 +216,10 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
                 this.FormClosing += new FormClosingEventHandler(IFormClosing);
                 button1.Enabled = false;
 
-                try
-                {
-                    IntPtr systemMenuHandle = BaseHostUnInstallControl.GetSystemMenu(this.Handle, false);
-                    int menuItemCount = BaseHostUnInstallControl.GetMenuItemCount(systemMenuHandle);
-                    // Removes the last item of the window's system menu, looked up by its position.
-                    BaseHostUnInstallControl.RemoveMenu(systemMenuHandle, (menuItemCount - 1), 0x400);
-                }
-                catch (TypeLoadException)
-                {
-                    // No User32 system menu (Mono): the jobs still start.
-                }
+                IntPtr systemMenuHandle = BaseHostUnInstallControl.GetSystemMenu(this.Handle, false);
+                int menuItemCount = BaseHostUnInstallControl.GetMenuItemCount(systemMenuHandle);
+                // Removes the last item of the window's system menu, looked up by its position.
+                BaseHostUnInstallControl.RemoveMenu(systemMenuHandle, (menuItemCount - 1), 0x400);
 
                 // One job is queued per host, even one with no drivers; the finish count in
                 // myPrivateEvHandler expects one report per host.
