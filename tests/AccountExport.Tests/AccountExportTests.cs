@@ -91,19 +91,19 @@ namespace AccountExport.Tests
 			Assert.Equal(4, lines.Length);
 			Assert.StartsWith("Model,IP address,Host name,Account ID,Account name,Printed pages,", lines[0]);
 			Assert.Equal(21, lines[0].Split(',').Length);
-			Assert.StartsWith("\"JX-3200\",\"127.0.10.12\",\"prn-sales\",\"42\",\"Reception\",\"296\",", lines[1]);
-			Assert.StartsWith("\"JX-3200\",\"127.0.10.12\",\"prn-sales\",\"1001\",\"Sales\",\"226\",", lines[2]);
-			Assert.StartsWith("\"JX-4550ci\",\"127.0.10.11\",\"mfp-reception\",\"1001\",\"Sales\",\"840\",", lines[3]);
+			Assert.StartsWith("\"P-4020\",\"127.0.20.22\",\"prn-sales\",\"42\",\"Reception\",\"296\",", lines[1]);
+			Assert.StartsWith("\"C-2550\",\"127.0.20.21\",\"mfp-reception\",\"1001\",\"Sales\",\"840\",", lines[2]);
+			Assert.StartsWith("\"P-4020\",\"127.0.20.22\",\"prn-sales\",\"1001\",\"Sales\",\"226\",", lines[3]);
 
 			// devices dev-0001 and dev-0003: every account counted on them, the unknown OTHER last
 			string[] rows = XmlRows(xml);
 			Assert.Equal(7, rows.Length);
 			Assert.Equal(32, rows[0].Split('|').Length);
-			Assert.StartsWith("JX-4550ci|127.0.10.11|mfp-reception|1001|Sales|840|", rows[1]);
-			Assert.StartsWith("JX-4550ci|127.0.10.11|mfp-reception|1002|Support|", rows[2]);
-			Assert.StartsWith("JX-6500ci|127.0.10.13|mfp-lab|1002|Support|", rows[3]);
-			Assert.StartsWith("JX-6500ci|127.0.10.13|mfp-lab|1003|R&D \"Lab\"|", rows[5]);
-			Assert.StartsWith("JX-4550ci|127.0.10.11|mfp-reception|OTHER||", rows[6]);
+			Assert.StartsWith("C-2550|127.0.20.21|mfp-reception|1001|Sales|840|", rows[1]);
+			Assert.StartsWith("C-2550|127.0.20.21|mfp-reception|1002|Support|", rows[2]);
+			Assert.StartsWith("C-2550|127.0.20.23|mfp-lab|1002|Support|", rows[3]);
+			Assert.StartsWith("C-2550|127.0.20.23|mfp-lab|1003|R&D \"Lab\"|", rows[5]);
+			Assert.StartsWith("C-2550|127.0.20.21|mfp-reception|OTHER||", rows[6]);
 		}
 
 		[Fact]
