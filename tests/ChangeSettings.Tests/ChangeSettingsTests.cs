@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using Fenvevo.Core.Workbench;
@@ -11,6 +10,7 @@ using Fenvevo.Host.Applications.HostInfo.Gui;
 using ICSharpCode.Core;
 using RemoteHosts;
 using Xunit;
+using static UiTests.UiSteps;
 
 namespace ChangeSettings.Tests
 {
@@ -24,8 +24,6 @@ namespace ChangeSettings.Tests
 		private const string KX = "Jalrovik P-4020 KX";
 		private const string PROCESS = "QVProcessWizard";
 		private static readonly string workspace = Path.Combine(Path.GetTempPath(), "changesettings-tests-" + Guid.NewGuid().ToString("N"));
-		private static Control ui;
-		private static WorkbenchForm workbench;
 
 		public sealed class Fixture : IDisposable
 		{
@@ -43,43 +41,12 @@ namespace ChangeSettings.Tests
 					+ "</RemoteHosts>");
 				Environment.SetEnvironmentVariable("FENVEVO_REMOTE_HOSTS", hosts);
 				Environment.SetEnvironmentVariable("FENVEVO_WORKSPACE", workspace);
-				ManualResetEvent ready = new ManualResetEvent(false);
-				thread = new Thread(delegate()
-				{
-					ui = new Control();
-					ui.CreateControl();
-					ready.Set();
-					Application.Run();
-				});
-				thread.IsBackground = true;
-				thread.SetApartmentState(ApartmentState.STA);
-				thread.Start();
-				ready.WaitOne();
-				OnUi(delegate
-				{
-					workbench = new WorkbenchForm();
-					workbench.LoadAddIns(AppDomain.CurrentDomain.BaseDirectory);
-					workbench.Show();
-					List<string> names = new List<string> { "HOST-A", "HOST-B", "HOST-H", "HOST-DENY" };
-					HostInfoManager.Instance.DiscoverHosts(names, new HostLoginInfo { UserName = "admin", Password = "Right-1", Domain = "LAB" });
-					WaitFor(() => HostInfoManager.Instance.GetAllQueues().Count == 7);
-					// HOST-DENY's account changes after discovery: the host refuses the stored one.
-					HostInfoManager.Instance.SetHostLoginInfo("HOST-DENY", new HostLoginInfo { UserName = "admin", Password = "Old-1", Domain = "LAB" });
-				});
+				thread = StartUi(new List<string> { "HOST-A", "HOST-B", "HOST-H", "HOST-DENY" }, () => HostInfoManager.Instance.GetAllQueues().Count == 7);
 			}
 
 			public void Dispose()
 			{
-				OnUi(delegate
-				{
-					foreach (AbstractManagerView view in workbench.ManagerViews)
-						view.Content.Dispose();
-					workbench.Close();
-					GC.Collect();
-					GC.WaitForPendingFinalizers();
-					Application.ExitThread();
-				});
-				thread.Join(10000);
+				StopUi(thread);
 			}
 		}
 
@@ -100,40 +67,6 @@ namespace ChangeSettings.Tests
 
 		#region Driving the UI
 
-		private static void OnUi(MethodInvoker body)
-		{
-			Exception error = null;
-			ui.Invoke((MethodInvoker) delegate
-			{
-				try
-				{
-					body();
-				}
-				catch (Exception e)
-				{
-					error = e;
-				}
-			});
-			if (error != null)
-				ExceptionDispatchInfo.Capture(error).Throw();
-		}
-
-		private static void WaitFor(Func<bool> condition)
-		{
-			for (int i = 0; i < 200 && !condition(); i++)
-			{
-				Application.DoEvents();
-				Thread.Sleep(50);
-			}
-			Assert.True(condition());
-		}
-
-		private class Step
-		{
-			public Func<Form> Ready;
-			public Action<Form> Act;
-		}
-
 		/// <summary>
 		/// Runs the tool bar command of the view with the ids selected, then each step once its
 		/// form is ready; a step may open a modal form, whose loop runs the next steps.
@@ -146,49 +79,7 @@ namespace ChangeSettings.Tests
 				ToolStripItem item = workbench.Controls.OfType<ToolStrip>().First(s => !(s is MenuStrip) && s.Items[tool] != null).Items[tool];
 				MenuService.UpdateStatus(item.Owner.Items);
 				Assert.True(item.Enabled && item.Available, tool + " is not enabled");
-				int next = 0;
-				Exception error = null;
-				DateTime end = DateTime.Now.AddSeconds(60);
-				System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-				timer.Interval = 50;
-				timer.Tick += delegate
-				{
-					if (next >= steps.Length)
-						return;
-					Form form = steps[next].Ready();
-					if (form == null && DateTime.Now < end)
-						return;
-					Step step = steps[next++];
-					ui.BeginInvoke((MethodInvoker) delegate
-					{
-						try
-						{
-							if (form == null)
-								throw new TimeoutException("step " + next + " did not get its form");
-							step.Act(form);
-						}
-						catch (Exception e)
-						{
-							error = error ?? e;
-							next = steps.Length;
-							foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
-								if (open != workbench)
-									open.DialogResult = DialogResult.Cancel;
-						}
-					});
-				};
-				timer.Start();
-				try
-				{
-					item.PerformClick();
-				}
-				finally
-				{
-					timer.Dispose();
-				}
-				if (error != null)
-					ExceptionDispatchInfo.Capture(error).Throw();
-				Assert.Equal(steps.Length, next);
+				Drive(item.PerformClick, steps);
 			});
 		}
 

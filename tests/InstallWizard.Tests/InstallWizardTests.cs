@@ -13,6 +13,7 @@ using Fenvevo.Host.Applications.PrinterInstallationWizard;
 using ICSharpCode.Core;
 using RemoteHosts;
 using Xunit;
+using static UiTests.UiSteps;
 
 namespace InstallWizard.Tests
 {
@@ -26,8 +27,6 @@ namespace InstallWizard.Tests
 	{
 		private static readonly string workspace = Path.Combine(Path.GetTempPath(), "installwizard-tests-" + Guid.NewGuid().ToString("N"));
 		private static readonly string package = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DriverPackage");
-		private static Control ui;
-		private static WorkbenchForm workbench;
 		private static readonly List<string> messages = new List<string>();
 
 		public sealed class Fixture : IDisposable
@@ -41,22 +40,14 @@ namespace InstallWizard.Tests
 
 			public void Dispose()
 			{
-				OnUi(delegate
+				// The device list that the tool bar's brand condition keeps.
+				StopUi(thread, delegate
 				{
-					foreach (AbstractManagerView view in workbench.ManagerViews)
-						view.Content.Dispose();
-					// The device list that the tool bar's brand condition keeps.
 					Control devices = (Control) typeof(PrinterInstallParameter).Assembly.GetType("Fenvevo.Host.Applications.PrinterInstallationWizard.DeviceListControl")
 						.GetField("instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
 					if (devices != null)
 						devices.Dispose();
-					workbench.Close();
-					workbench.Dispose();
-					GC.Collect();
-					GC.WaitForPendingFinalizers();
-					Application.ExitThread();
 				});
-				thread.Join(10000);
 			}
 		}
 
@@ -81,30 +72,8 @@ namespace InstallWizard.Tests
 			Environment.SetEnvironmentVariable("FENVEVO_DEVICE_DATA", devices);
 			Environment.SetEnvironmentVariable("FENVEVO_WORKSPACE", workspace);
 
-			ManualResetEvent ready = new ManualResetEvent(false);
-			Thread thread = new Thread(delegate()
-			{
-				ui = new Control();
-				ui.CreateControl();
-				ready.Set();
-				Application.Run();
-			});
-			thread.IsBackground = true;
-			thread.SetApartmentState(ApartmentState.STA);
-			thread.Start();
-			ready.WaitOne();
-			OnUi(delegate
-			{
-				workbench = new WorkbenchForm();
-				workbench.LoadAddIns(AppDomain.CurrentDomain.BaseDirectory);
-				workbench.Show();
-				List<string> names = new List<string> { "HOST-64", "HOST-32", "HOST-ND", "HOST-DV", "HOST-NQ", "HOST-DENY", "HOST-RULES" };
-				HostInfoManager.Instance.DiscoverHosts(names, new HostLoginInfo { UserName = "admin", Password = "Right-1", Domain = "LAB" });
-				WaitFor(() => HostInfoManager.Instance.GetAllHosts().FindAll(h => h.IsConnected).Count == names.Count);
-				// The account of HOST-DENY changes after discovery: the host refuses the stored one.
-				HostInfoManager.Instance.SetHostLoginInfo("HOST-DENY", new HostLoginInfo { UserName = "admin", Password = "Old-1", Domain = "LAB" });
-			});
-			return thread;
+			List<string> names = new List<string> { "HOST-64", "HOST-32", "HOST-ND", "HOST-DV", "HOST-NQ", "HOST-DENY", "HOST-RULES" };
+			return StartUi(names, () => HostInfoManager.Instance.GetAllHosts().FindAll(h => h.IsConnected).Count == names.Count);
 		}
 
 		private static string Host(string name, int n, bool x64, string content)
@@ -114,40 +83,6 @@ namespace InstallWizard.Tests
 		}
 
 		#region Driving the UI
-
-		private static void OnUi(MethodInvoker body)
-		{
-			Exception error = null;
-			ui.Invoke((MethodInvoker) delegate
-			{
-				try
-				{
-					body();
-				}
-				catch (Exception e)
-				{
-					error = e;
-				}
-			});
-			if (error != null)
-				ExceptionDispatchInfo.Capture(error).Throw();
-		}
-
-		private static void WaitFor(Func<bool> condition)
-		{
-			for (int i = 0; i < 200 && !condition(); i++)
-			{
-				Application.DoEvents();
-				Thread.Sleep(50);
-			}
-			Assert.True(condition());
-		}
-
-		private class Step
-		{
-			public Func<Form> Ready;
-			public Action<Form> Act;
-		}
 
 		/// <summary>
 		/// Starts the command on the UI thread and runs each step once its form is ready; a step
@@ -219,14 +154,6 @@ namespace InstallWizard.Tests
 					ExceptionDispatchInfo.Capture(error).Throw();
 				Assert.Equal(steps.Length, next);
 			});
-		}
-
-		private static List<Form> OpenForms()
-		{
-			List<Form> forms = new List<Form>();
-			foreach (Form form in Application.OpenForms)
-				forms.Insert(0, form);
-			return forms;
 		}
 
 		/// <summary>

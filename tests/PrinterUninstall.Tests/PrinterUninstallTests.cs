@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Fenvevo.Core.Workbench;
 using Fenvevo.Host.Applications.HostInfo;
@@ -10,6 +9,7 @@ using Fenvevo.Host.Applications.HostInfo.Gui;
 using ICSharpCode.Core;
 using RemoteHosts;
 using Xunit;
+using static UiTests.UiSteps;
 
 namespace PrinterUninstall.Tests
 {
@@ -87,16 +87,6 @@ namespace PrinterUninstall.Tests
 </RemoteHosts>");
 			Environment.SetEnvironmentVariable("FENVEVO_REMOTE_HOSTS", hosts);
 			Environment.SetEnvironmentVariable("FENVEVO_WORKSPACE", workspace);
-		}
-
-		private static void WaitFor(Func<bool> condition)
-		{
-			for (int i = 0; i < 200 && !condition(); i++)
-			{
-				Application.DoEvents();
-				Thread.Sleep(50);
-			}
-			Assert.True(condition());
 		}
 
 		private static T Find<T>(Control parent) where T : Control

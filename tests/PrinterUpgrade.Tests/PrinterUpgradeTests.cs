@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using Fenvevo.Core.Workbench;
@@ -13,6 +12,7 @@ using Fenvevo.Host.Data.HostInfoData;
 using ICSharpCode.Core;
 using RemoteHosts;
 using Xunit;
+using static UiTests.UiSteps;
 
 namespace PrinterUpgrade.Tests
 {
@@ -27,8 +27,6 @@ namespace PrinterUpgrade.Tests
 		private const string MINI = "Jalrovik C-2550 Mini";
 		private const string PROCESS = "UpgardeInstallProcess";
 		private static readonly string workspace = Path.Combine(Path.GetTempPath(), "upgrade-tests-" + Guid.NewGuid().ToString("N"));
-		private static Control ui;
-		private static WorkbenchForm workbench;
 
 		/// <summary>
 		/// For the test class: the data files, the UI thread, the workbench with its add-ins and the
@@ -45,18 +43,7 @@ namespace PrinterUpgrade.Tests
 
 			public void Dispose()
 			{
-				OnUi(delegate
-				{
-					// The views not on show are no child of the workbench: disposed here, on their
-					// thread, not later by the finalizer.
-					foreach (AbstractManagerView view in workbench.ManagerViews)
-						view.Content.Dispose();
-					workbench.Close();
-					GC.Collect();
-					GC.WaitForPendingFinalizers();
-					Application.ExitThread();
-				});
-				thread.Join(10000);
+				StopUi(thread);
 			}
 		}
 
@@ -83,30 +70,8 @@ namespace PrinterUpgrade.Tests
 			Environment.SetEnvironmentVariable("FENVEVO_DEVICE_DATA", devices);
 			Environment.SetEnvironmentVariable("FENVEVO_WORKSPACE", workspace);
 
-			ManualResetEvent ready = new ManualResetEvent(false);
-			Thread thread = new Thread(delegate()
-			{
-				ui = new Control();
-				ui.CreateControl();
-				ready.Set();
-				Application.Run();
-			});
-			thread.IsBackground = true;
-			thread.SetApartmentState(ApartmentState.STA);
-			thread.Start();
-			ready.WaitOne();
-			OnUi(delegate
-			{
-				workbench = new WorkbenchForm();
-				workbench.LoadAddIns(AppDomain.CurrentDomain.BaseDirectory);
-				workbench.Show();
-				List<string> names = new List<string> { "HOST-DV", "HOST-QV", "HOST-HV", "HOST-DEV", "HOST-ADD", "HOST-SAME", "HOST-DENY" };
-				HostInfoManager.Instance.DiscoverHosts(names, new HostLoginInfo { UserName = "admin", Password = "Right-1", Domain = "LAB" });
-				WaitFor(() => HostInfoManager.Instance.GetAllHosts().FindAll(h => h.IsConnected).Count == names.Count);
-				// The account of HOST-DENY changes after discovery: the host refuses the stored one.
-				HostInfoManager.Instance.SetHostLoginInfo("HOST-DENY", new HostLoginInfo { UserName = "admin", Password = "Old-1", Domain = "LAB" });
-			});
-			return thread;
+			List<string> names = new List<string> { "HOST-DV", "HOST-QV", "HOST-HV", "HOST-DEV", "HOST-ADD", "HOST-SAME", "HOST-DENY" };
+			return StartUi(names, () => HostInfoManager.Instance.GetAllHosts().FindAll(h => h.IsConnected).Count == names.Count);
 		}
 
 		private static string Host(string name, int n, bool x64, string content)
@@ -126,101 +91,6 @@ namespace PrinterUpgrade.Tests
 		}
 
 		#region Driving the UI
-
-		private static void OnUi(MethodInvoker body)
-		{
-			Exception error = null;
-			ui.Invoke((MethodInvoker) delegate
-			{
-				try
-				{
-					body();
-				}
-				catch (Exception e)
-				{
-					error = e;
-				}
-			});
-			if (error != null)
-				ExceptionDispatchInfo.Capture(error).Throw();
-		}
-
-		private static void WaitFor(Func<bool> condition)
-		{
-			for (int i = 0; i < 200 && !condition(); i++)
-			{
-				Application.DoEvents();
-				Thread.Sleep(50);
-			}
-			Assert.True(condition());
-		}
-
-		private class Step
-		{
-			public Func<Form> Ready;
-			public Action<Form> Act;
-		}
-
-		/// <summary>
-		/// Starts the command and runs each step once its form is ready; a step may open a modal
-		/// form, whose loop runs the next steps.
-		/// </summary>
-		private static void Drive(MethodInvoker start, params Step[] steps)
-		{
-			int next = 0;
-			Exception error = null;
-			DateTime end = DateTime.Now.AddSeconds(60);
-			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-			timer.Interval = 50;
-			timer.Tick += delegate
-			{
-				if (next >= steps.Length)
-					return;
-				Form form = steps[next].Ready();
-				if (form == null && DateTime.Now < end)
-					return;
-				Step step = steps[next++];
-				// Posted, so that the timer (which does not tick again while its handler runs) goes
-				// on ticking in the modal loop the step may open.
-				ui.BeginInvoke((MethodInvoker) delegate
-				{
-					try
-					{
-						if (form == null)
-							throw new TimeoutException("step " + next + " did not get its form");
-						step.Act(form);
-					}
-					catch (Exception e)
-					{
-						error = error ?? e;
-						next = steps.Length;
-						foreach (Form open in OpenForms())
-							if (open != workbench)
-								open.DialogResult = DialogResult.Cancel;
-					}
-				});
-			};
-			timer.Start();
-			try
-			{
-				start();
-			}
-			finally
-			{
-				timer.Dispose();
-			}
-			if (error != null)
-				ExceptionDispatchInfo.Capture(error).Throw();
-			Assert.Equal(steps.Length, next);
-		}
-
-		private static List<Form> OpenForms()
-		{
-			List<Form> forms = new List<Form>();
-			foreach (Form form in Application.OpenForms)
-				forms.Insert(0, form);
-			return forms;
-		}
 
 		private static Form Open(string name)
 		{
