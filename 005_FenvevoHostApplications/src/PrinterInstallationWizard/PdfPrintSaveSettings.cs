@@ -12,7 +12,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
     /// The PDF print-and-save settings of a PDL option: the save mode, the auto-save mode and the
     /// default file (its directory and name, kept together in PrintAndSave_DefaultFilename).
     /// </summary>
-    public class PdfPrintSaveSettings : Form
+    public class PdfPrintSaveSettings : PdfOptionDialog
     {
         private PdlOption pdlOption;
         private ComboBox cmbSaveMode = new ComboBox();
@@ -23,12 +23,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         public PdfPrintSaveSettings(PdlOption pdlOption)
         {
             this.pdlOption = pdlOption;
-            Name = "PdfPrintSaveSettings";
-            Text = StringResources.print_and_save;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(360, 176);
+            SetupDialog("PdfPrintSaveSettings", StringResources.print_and_save, 176);
 
             // The items follow the order of EPDL_PDF_OPTION_PRINTSAVE_SAVEMODE.
             cmbSaveMode.DropDownStyle = cmbAutoSaveMode.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -46,29 +41,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 txtFileName.Text = Path.GetFileName(pdlOption.PrintAndSave_DefaultFilename);
             }
 
-            Button buttonOk = new Button();
-            buttonOk.Name = "buttonOk";
-            buttonOk.Text = StringResources.ok;
-            buttonOk.SetBounds(180, 140, 80, 24);
-            buttonOk.Click += new EventHandler(buttonOk_Click);
-            Controls.Add(buttonOk);
-            AcceptButton = buttonOk;
-            Button buttonCancel = new Button();
-            buttonCancel.Text = LocalizeManager.GetLocalized("Cancel");
-            buttonCancel.SetBounds(268, 140, 80, 24);
-            buttonCancel.DialogResult = DialogResult.Cancel;
-            Controls.Add(buttonCancel);
-            CancelButton = buttonCancel;
-        }
-
-        private void AddRow(int row, string label, Control field)
-        {
-            Label caption = new Label();
-            caption.Text = label;
-            caption.SetBounds(12, 15 + row * 28, 130, 20);
-            field.SetBounds(148, 12 + row * 28, 200, 22);
-            Controls.Add(caption);
-            Controls.Add(field);
+            AddButtons(140, new EventHandler(buttonOk_Click));
         }
 
         private void buttonOk_Click(object sender, EventArgs e)

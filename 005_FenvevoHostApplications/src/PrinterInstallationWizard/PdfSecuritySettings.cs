@@ -11,7 +11,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
     /// The PDF security settings of a PDL option: the encryption levels the driver offers and the
     /// owner and user passwords, each with its confirmation. OK writes them into the option.
     /// </summary>
-    public class PdfSecuritySettings : Form
+    public class PdfSecuritySettings : PdfOptionDialog
     {
         private PdlOption pdlOption;
         private ComboBox cmbEncryption = new ComboBox();
@@ -23,12 +23,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         public PdfSecuritySettings(PdlOption pdlOption, PdfEncryptionType pdfEncryptionType)
         {
             this.pdlOption = pdlOption;
-            Name = "PdfSecuritySettings";
-            Text = StringResources.security_settings;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(360, 200);
+            SetupDialog("PdfSecuritySettings", StringResources.security_settings, 200);
 
             cmbEncryption.DropDownStyle = ComboBoxStyle.DropDownList;
             if (pdfEncryptionType == PdfEncryptionType.PdfWithSimpleEncryption)
@@ -45,37 +40,12 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             AddRow(2, LocalizeManager.GetLocalized("Confirm password:"), txtOwnerConfirm);
             AddRow(3, StringResources.User_password_, txtUserPassword);
             AddRow(4, LocalizeManager.GetLocalized("Confirm password:"), txtUserConfirm);
+            txtOwnerPassword.UseSystemPasswordChar = txtOwnerConfirm.UseSystemPasswordChar = true;
+            txtUserPassword.UseSystemPasswordChar = txtUserConfirm.UseSystemPasswordChar = true;
             txtOwnerPassword.Text = txtOwnerConfirm.Text = pdlOption.Security_OwnerPassword;
             txtUserPassword.Text = txtUserConfirm.Text = pdlOption.Security_UserPassword;
 
-            Button buttonOk = new Button();
-            buttonOk.Name = "buttonOk";
-            buttonOk.Text = StringResources.ok;
-            buttonOk.SetBounds(180, 164, 80, 24);
-            buttonOk.Click += new EventHandler(buttonOk_Click);
-            Controls.Add(buttonOk);
-            AcceptButton = buttonOk;
-            Button buttonCancel = new Button();
-            buttonCancel.Text = LocalizeManager.GetLocalized("Cancel");
-            buttonCancel.SetBounds(268, 164, 80, 24);
-            buttonCancel.DialogResult = DialogResult.Cancel;
-            Controls.Add(buttonCancel);
-            CancelButton = buttonCancel;
-        }
-
-        private void AddRow(int row, string label, Control field)
-        {
-            Label caption = new Label();
-            caption.Text = label;
-            caption.SetBounds(12, 15 + row * 28, 130, 20);
-            field.SetBounds(148, 12 + row * 28, 200, 22);
-            TextBox box = field as TextBox;
-            if (box != null)
-            {
-                box.UseSystemPasswordChar = true;
-            }
-            Controls.Add(caption);
-            Controls.Add(field);
+            AddButtons(164, new EventHandler(buttonOk_Click));
         }
 
         private void buttonOk_Click(object sender, EventArgs e)

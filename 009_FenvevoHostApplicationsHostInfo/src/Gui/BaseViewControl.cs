@@ -196,18 +196,50 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
 			return new int[0];
 		}
 
+		/// <summary>
+		/// Binds the list to the view's data and its context menu, with the column headers looked up
+		/// by their lower-case names, and shows the default columns.
+		/// </summary>
+		protected void SetupView(DataTable data, string contextMenuPath)
+		{
+			dgvListView.DataSource = data;
+			dgvListView.ContextMenuStrip = MenuService.CreateContextMenu(this, contextMenuPath);
+			foreach (DataGridViewColumn col in dgvListView.Columns)
+			{
+				col.HeaderText = ResourceService.GetString(col.Name.ToLower());
+				col.HeaderCell.ContextMenuStrip = cmsHeader;
+			}
+			RestoreDefaultColumns();
+		}
+
+		/// <summary>
+		/// The item id of a row, for the views that keep the default selection methods.
+		/// </summary>
+		protected virtual string GetItemId(DataGridViewRow row)
+		{
+			return string.Empty;
+		}
+
 		public virtual List<string> GetSelectedItemIds()
 		{
-			return new List<string>();
+			List<string> ids = new List<string>();
+			foreach (DataGridViewRow row in dgvListView.SelectedRows)
+				ids.Add(GetItemId(row));
+			return ids;
 		}
 
 		public virtual void SetSelectedItems(List<string> ids)
 		{
+			foreach (DataGridViewRow row in dgvListView.Rows)
+				row.Selected = ids != null && ids.Contains(GetItemId(row));
 		}
 
 		public virtual List<string> GetAllItemIds()
 		{
-			return new List<string>();
+			List<string> ids = new List<string>();
+			foreach (DataGridViewRow row in dgvListView.Rows)
+				ids.Add(GetItemId(row));
+			return ids;
 		}
 
 		protected virtual string GenerateManualViewCriteria(string data)

@@ -31,14 +31,7 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
 
 		public HostViewControl() : base()
 		{
-			this.dgvListView.DataSource = HostInfoManager.Instance.GetHostViewData();
-			this.dgvListView.ContextMenuStrip = MenuService.CreateContextMenu(this, "/Fenvevo/HostInfoList/ContextMenu");
-			foreach(DataGridViewColumn col in dgvListView.Columns)
-			{
-				col.HeaderText = ResourceService.GetString(col.Name.ToLower());
-				col.HeaderCell.ContextMenuStrip = cmsHeader;
-			}
-			RestoreDefaultColumns();
+			SetupView(HostInfoManager.Instance.GetHostViewData(), "/Fenvevo/HostInfoList/ContextMenu");
 		}
 
 		protected override bool IsColumnHideable(string name)
@@ -59,26 +52,9 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
 		/// <summary>
 		/// Each id is the host name.
 		/// </summary>
-		public override List<string> GetSelectedItemIds()
+		protected override string GetItemId(DataGridViewRow row)
 		{
-			List<string> ids = new List<string>();
-			foreach(DataGridViewRow row in this.dgvListView.SelectedRows)
-				ids.Add(row.Cells["HOST_NAME"].Value.ToString());
-			return ids;
-		}
-
-		public override void SetSelectedItems(List<string> ids)
-		{
-			foreach(DataGridViewRow row in this.dgvListView.Rows)
-				row.Selected = ids != null && ids.Contains(Convert.ToString(row.Cells["HOST_NAME"].Value));
-		}
-
-		public override List<string> GetAllItemIds()
-		{
-			List<string> ids = new List<string>();
-			foreach(DataGridViewRow row in this.dgvListView.Rows)
-				ids.Add(row.Cells["HOST_NAME"].Value.ToString());
-			return ids;
+			return Convert.ToString(row.Cells["HOST_NAME"].Value);
 		}
 
 		protected override string GenerateManualViewCriteria(string data)

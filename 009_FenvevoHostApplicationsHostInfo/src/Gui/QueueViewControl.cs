@@ -27,14 +27,7 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
 
 		public QueueViewControl() : base()
 		{
-			this.dgvListView.DataSource = HostInfoManager.Instance.GetQueueViewData();
-			this.dgvListView.ContextMenuStrip = MenuService.CreateContextMenu(this, "/Fenvevo/QueueInfoList/ContextMenu");
-			foreach(DataGridViewColumn col in dgvListView.Columns)
-			{
-				col.HeaderText = ResourceService.GetString(col.Name.ToLower());
-				col.HeaderCell.ContextMenuStrip = cmsHeader;
-			}
-			RestoreDefaultColumns();
+			SetupView(HostInfoManager.Instance.GetQueueViewData(), "/Fenvevo/QueueInfoList/ContextMenu");
 		}
 
 		protected override bool IsColumnHideable(string name)
@@ -52,26 +45,12 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
 			return defaultColSizes;
 		}
 
-		public override List<string> GetSelectedItemIds()
+		/// <summary>
+		/// Each id is "queueName,hostName".
+		/// </summary>
+		protected override string GetItemId(DataGridViewRow row)
 		{
-			List<string> ids = new List<string>();
-			foreach(DataGridViewRow row in this.dgvListView.SelectedRows)
-				ids.Add(row.Cells["QUEUE_NAME"].Value.ToString() + "," + row.Cells["HOST_NAME"].Value.ToString());
-			return ids;
-		}
-
-		public override void SetSelectedItems(List<string> ids)
-		{
-			foreach(DataGridViewRow row in this.dgvListView.Rows)
-				row.Selected = ids != null && ids.Contains(Convert.ToString(row.Cells["QUEUE_NAME"].Value) + "," + Convert.ToString(row.Cells["HOST_NAME"].Value));
-		}
-
-		public override List<string> GetAllItemIds()
-		{
-			List<string> ids = new List<string>();
-			foreach(DataGridViewRow row in this.dgvListView.Rows)
-				ids.Add(row.Cells["QUEUE_NAME"].Value.ToString() + "," + row.Cells["HOST_NAME"].Value.ToString());
-			return ids;
+			return Convert.ToString(row.Cells["QUEUE_NAME"].Value) + "," + Convert.ToString(row.Cells["HOST_NAME"].Value);
 		}
 
 		protected override string GenerateManualViewCriteria(string data)
