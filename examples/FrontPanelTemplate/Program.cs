@@ -26,7 +26,10 @@ namespace FrontPanelTemplateExample
 			SoapDevice device = SoapDevice.Add(DeviceAddress, SoapPort, AdminUser, AdminPassword);
 			string password = args.Length > 0 ? args[0] : AdminPassword;
 			Application.EnableVisualStyles();
-			Application.Run(new FrontPanelTemplateDlg(new DeviceSettingsValue(DeviceAddress, AdminUser, password), SoapPort));
+			// Shown modal, as its owning program shows it: its Close button and Esc end it through
+			// DialogResult.
+			using (FrontPanelTemplateDlg dialog = new FrontPanelTemplateDlg(new DeviceSettingsValue(DeviceAddress, AdminUser, password), SoapPort))
+				dialog.ShowDialog();
 			foreach (WorkflowSettingsValue workflow in device.Workflows)
 				Console.WriteLine("{0}\t{1}\t{2}\t{3}\t{4}", workflow.WorkflowNumber, workflow.WorkflowName,
 					workflow.OwnerName, workflow.IPAddress, workflow.ShareFolder);

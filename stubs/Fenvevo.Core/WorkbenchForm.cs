@@ -26,6 +26,7 @@ namespace Fenvevo.Core.Workbench
 		private readonly Panel viewPanel = new Panel();
 		private readonly StatusStrip statusStrip = new StatusStrip();
 		private readonly Timer statusTimer = new Timer();
+		private readonly List<Control> contents = new List<Control>();
 		private AbstractManagerView activeManagerView;
 
 		public static WorkbenchForm Instance
@@ -178,6 +179,8 @@ namespace Fenvevo.Core.Workbench
 				viewPanel.Controls.Clear();
 				Control content = view.Content;
 				content.Dock = DockStyle.Fill;
+				if (!contents.Contains(content))
+					contents.Add(content);
 				viewPanel.Controls.Add(content);
 			}
 			view.Select(quickView != null ? quickView.Properties : new Properties());
@@ -198,6 +201,10 @@ namespace Fenvevo.Core.Workbench
 					log4net.LogManager.GetLogger("fenvevo.log").Debug("WorkbenchForm: Stop", ex);
 				}
 			}
+			// The views' controls are disposed here, while the window still exists: left to the
+			// finalizers, Mono's clean-up of them can end the program with an exception.
+			foreach (Control content in contents)
+				content.Dispose();
 			base.OnFormClosed(e);
 		}
 	}

@@ -174,6 +174,21 @@ namespace AccountExport.Tests
 				new CounterSummaryCommand().Run();
 			});
 
+			// a device quick view totals its own devices only
+			Ui.OnForm("CounterSummary", delegate(Form form)
+			{
+				DataGridView grid = Ui.Find<DataGridView>(form, "dGVCounterSummary");
+				Assert.Equal(3, grid.Rows.Count);
+				Assert.Equal(4163m, grid.Rows[0].Cells["PRINT_TOTAL"].Value);
+				Assert.Equal(1219m, grid.Rows[0].Cells["COPY_TOTAL"].Value);
+				form.Close();
+			});
+			Ui.Run(delegate
+			{
+				Ui.SelectNode("Colour devices");
+				new CounterSummaryCommand().Run();
+			});
+
 			Assert.Equal(new[] { "", "Support", "Sales", "Reception", "R&D \"Lab\"", "Finance" }, names);
 			Assert.Equal(new[] { "Account ID,Account name,Printed pages,Copied pages,Scanned pages,Fax transmission time",
 				"\"1001\",\"Sales\",\"1066\",\"148\",\"103\",\"000h16m02s\"",

@@ -10,7 +10,7 @@ using Fenvevo.Core.Workbench;
 
 namespace Fenvevo.Account.Applications.AccountInfo
 {
-    // kind of accounting list; the values are the view-type codes of the accounting quick views
+    // kind of accounting list
     public enum AccountType
     {
         Devices,
