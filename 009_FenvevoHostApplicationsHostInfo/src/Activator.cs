@@ -24,7 +24,10 @@ namespace Fenvevo.Host.Applications.HostInfo
 		/// </summary>
 		public void Initialize(Dictionary<String, String[]> args)
 		{
-			ResourceService.RegisterNeutralStrings(new System.Resources.ResourceManager("Fenvevo.Host.Applications.HostInfo.Resources.StringResources", typeof(Activator).Assembly));
+			System.Resources.ResourceManager strings = new System.Resources.ResourceManager("Fenvevo.Host.Applications.HostInfo.Resources.StringResources", typeof(Activator).Assembly);
+			// the column ids in capitals (the host export's header) find the keys in lower case
+			strings.IgnoreCase = true;
+			ResourceService.RegisterNeutralStrings(strings);
 			ResourceService.RegisterNeutralImages(Resources.ImageResource.ResourceManager);
 		}
 

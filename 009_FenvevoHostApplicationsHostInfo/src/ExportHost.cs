@@ -188,7 +188,7 @@ namespace Fenvevo.Host.Applications.HostInfo
 								Str2CSV(host.OsInfo) + csvDelimeter + 
 								Str2CSV(host.BitType) + csvDelimeter +
 								Str2CSV(host.MacAddress) + csvDelimeter +
-								Str2CSV(host.Memory.ToString()) + csvDelimeter +
+								Str2CSV(host.Memory.ToString()) +
 								Environment.NewLine;
 			}	
 					

@@ -119,7 +119,16 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                 row.DriverName = queue.DriverName;
                 row.Additional = additional;
                 DriverValue driver = HostDataManager.Instance.GetDriverById(queue.DriverName, queue.HostName);
-                if (driver != null && !additional)
+                if (additional)
+                {
+                    // the inventory holds the drivers of the host's own environment: the host is asked for the other one
+                    var installed = pic.IsDriverInstalled(row.HostName, row.DriverName, "", !row.IsX64Driver);
+                    if (installed != null)
+                    {
+                        row.Version = installed.DisplayVersion;
+                    }
+                }
+                else if (driver != null)
                 {
                     row.Version = driver.DriverVersion;
                 }

@@ -158,14 +158,16 @@ namespace HostInfo.Tests
 			Assert.Equal("Alpha Queue", hostA.Queues[0].QueueName);
 			Assert.Equal("Alpha Driver", hostA.Drivers[0].DriverName);
 
-			string csv = Path.Combine(workspace, "hosts-export.csv");
-			export.StartExportHostsCsv(csv);
-			Assert.Contains(File.ReadAllLines(csv), line => line.StartsWith("Connected,HOST-B,127.0.30.2,"));
-
 			// The workbench shows the host add-in's first view, the host view.
 			using (WorkbenchForm form = new WorkbenchForm())
 			{
 				form.LoadAddIns(AppDomain.CurrentDomain.BaseDirectory);
+				string csv = Path.Combine(workspace, "hosts-export.csv");
+				export.StartExportHostsCsv(csv);
+				string[] rows = File.ReadAllLines(csv);
+				Assert.Equal("Status,Host name,IP address,Operating system,Bit type,MAC address,Memory (MB)", rows[0]);
+				Assert.Contains("Connected,HOST-B,127.0.30.2,Windows 7 Professional Service Pack 1,32,00-11-22-33-44-02,4096", rows);
+
 				Assert.IsType<HostManagerView>(form.ActiveManagerView);
 				string viewCsv = Path.Combine(workspace, "view.csv");
 				export.ExportViewCsv(viewCsv);

@@ -57,6 +57,14 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
 			Controls.Add(toolStrip);
 			Controls.Add(lblSelection);
 			VisibleChanged += delegate { MenuService.UpdateStatus(toolStrip.Items); };
+			// a stored polling response changes the rows without a selection change
+			HostInfoManager.Instance.InventoryChanged += OnInventoryChanged;
+			Disposed += delegate { HostInfoManager.Instance.InventoryChanged -= OnInventoryChanged; };
+		}
+
+		private void OnInventoryChanged(object sender, EventArgs e)
+		{
+			UpdateSelectionString();
 		}
 
 		/// <summary>
