@@ -98,7 +98,7 @@ namespace Fenvevo.Core.Workbench
 		{
 			instance = this;
 			Text = ApplicationName;
-			Size = new Size(1000, 680);
+			Size = new Size(1280, 720);
 			navigation.Dock = DockStyle.Left;
 			navigation.Width = 220;
 			navigation.HideSelection = false;

@@ -138,17 +138,22 @@ namespace HostPolling.Tests
 			events.AddHandler(PollingManager.EVENT_HOST_POLLING_FINISHED, onFinished);
 			try
 			{
-				foreach (string host in new[] { "127.0.30.1", "127.0.30.2", "127.0.30.3", "127.0.30.9" })
-				{
-					PollingParam param = new PollingParam();
-					param.HostNameOrIP = host;
-					param.UserName = "admin";
-					param.Password = "pw";
-					param.Domain = "LAB";
-					param.PollingType = PollingParam.POLLING_TYPE_DISCOVERY;
-					param.Session = session;
-					PollingManager.Instance.StartPolling(param);
-				}
+				// The stand-in's host list is held while the polls are queued, so that none ends
+				// before the last one is queued (the session would finish in between).
+				object remoteHosts = typeof(RemoteHosts.RemoteHostNetwork).GetField("hosts",
+					System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(RemoteHosts.RemoteHostNetwork.Instance);
+				lock (remoteHosts)
+					foreach (string host in new[] { "127.0.30.1", "127.0.30.2", "127.0.30.3", "127.0.30.9" })
+					{
+						PollingParam param = new PollingParam();
+						param.HostNameOrIP = host;
+						param.UserName = "admin";
+						param.Password = "pw";
+						param.Domain = "LAB";
+						param.PollingType = PollingParam.POLLING_TYPE_DISCOVERY;
+						param.Session = session;
+						PollingManager.Instance.StartPolling(param);
+					}
 				Assert.True(done.WaitOne(10000));
 				Thread.Sleep(500);
 				Assert.False(PollingManager.Instance.HasOngoingPolling(session));

@@ -31,14 +31,14 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         /// These strings are compared against EDriverCategory member names in setdriverCat and must
         /// match them exactly.
         /// </summary>
-        public const string eKX = "eKX";
+        public const string eKX = "KX";
         public const string eKXPS = "eKXPS";
         public const string eMINIXPS = "eMINIXPS";
         public const string eOTHER = "eOTHER";
         public const string eMINIKPDL = "eMINIKPDL";
         public const string eGX = "eGX";
         public const string eMINIPCL = "eMINIPCL";
-        public const string eFAX = "eFAX";
+        public const string eFAX = "FAX_DRIVER";
         /// <summary>
         /// These counters are static, so every instance shares them and Load only ever adds to
         /// them. ClearHB must run before the page loads again, or counts from an earlier host list
