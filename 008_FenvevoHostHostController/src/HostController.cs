@@ -528,6 +528,34 @@ namespace Fenvevo.Host.HostController
 			return ModelNumber(infPath, model, "MaxUserName");
 		}
 
+		/// <summary>
+		/// The options the model can have installed: the lines of the section that the model's
+		/// install section names under DeviceOptions (ID = name, the requirement and the conflict
+		/// bit masks, bit 0 for the section's first line); none when the INF, the model or the
+		/// section is not there.
+		/// </summary>
+		public List<DeviceOption> GetModelDeviceOptions(string infPath, string model)
+		{
+			List<DeviceOption> options = new List<DeviceOption>();
+			InfFile inf = ReadDriverInf(infPath);
+			string section = inf == null ? null : ModelValue(inf, model, "DeviceOptions");
+			if (section == null)
+			{
+				return options;
+			}
+			foreach (KeyValuePair<string, string> line in inf.Section(InfFile.Unquote(section)))
+			{
+				List<string> fields = InfFile.Fields(line.Value);
+				DeviceOption option = new DeviceOption();
+				option.ID = line.Key;
+				option.Name = fields[0];
+				option.Requirement = fields.Count > 1 ? ToNumber(fields[1]) : 0;
+				option.Confliction = fields.Count > 2 ? ToNumber(fields[2]) : 0;
+				options.Add(option);
+			}
+			return options;
+		}
+
 		public int GetMdxPdfVersion(string mdxPath)
 		{
 			return MdxNumber(mdxPath, "PdfVersion");
@@ -632,18 +660,22 @@ namespace Fenvevo.Host.HostController
 		private int ModelNumber(string infPath, string model, string key)
 		{
 			InfFile inf = ReadDriverInf(infPath);
-			if (inf == null)
-			{
-				return 0;
-			}
+			return inf == null ? 0 : ToNumber(ModelValue(inf, model, key));
+		}
+
+		/// <summary>
+		/// A value of the model's install section; null when the model or the key is not there.
+		/// </summary>
+		private static string ModelValue(InfFile inf, string model, string key)
+		{
 			foreach (KeyValuePair<string, string> line in ModelLines(inf))
 			{
 				if (string.Equals(InfFile.Unquote(line.Key), model, StringComparison.OrdinalIgnoreCase))
 				{
-					return ToNumber(inf.Value(InfFile.Fields(line.Value)[0], key));
+					return inf.Value(InfFile.Fields(line.Value)[0], key);
 				}
 			}
-			return 0;
+			return null;
 		}
 
 		/// <summary>

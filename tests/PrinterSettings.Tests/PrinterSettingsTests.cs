@@ -243,37 +243,53 @@ namespace PrinterSettings.Tests
 		[Fact]
 		public void InstallAppliesWhatTheSettingsDialogsEdited()
 		{
-			PrinterInstallParameter parameters = Install("Settings P4020", "127.0.40.9");
+			object page;
+			PrinterInstallParameter parameters = Install("Settings P4020", "127.0.40.9", out page);
 			HostPrinterProperty entry = parameters.hostproperty[0].Host_PrinterProperty[0];
+			Form window = new Form();
+			window.Controls.Add((Control) page);
+			window.Show();
+			System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			// A comment typed for the printer stays when another node is picked and the printer again.
+			TreeView tree = Field<TreeView>((Control) page, "treePrinters");
+			((TextBox) page.GetType().GetField("textComment", flags).GetValue(page)).Text = "Room 5";
+			tree.SelectedNode = tree.Nodes[0];
+			tree.SelectedNode = tree.Nodes[0].Nodes[0];
 
-			PlugInSetting plugIns = Open(new PlugInSetting(DeviceSettingsHelper.GetDriverManufacturer("HOST-A", "Jalrovik P-4020 KX", parameters.printerPropertyNames[0].FilePath_64Bit, false))
-			{ plparameters = parameters, HostName = "HOST-A", PrinterName = entry.Key_PrinterName, DeviceIP = entry.Key_DeviceIP });
-			plugIns.Output.Checked = true;
-			Click(plugIns, "buttonOk");
-
-			AdministrationSettingsDlg administration = new AdministrationSettingsDlg("5.2.0.0", false);
-			administration.Settings = entry.AdministrationSettings;
-			Open(administration);
-			Field<CheckBox>(administration, "chkEnableStatusMonitor").Checked = true;
-			Click(administration, "btnOk");
-			entry.AdministrationSettings = administration.Settings;
-			entry.AdministrationSettings.IsLoaded = true;
-
-			CompatibilitySettings compatibility = new CompatibilitySettings();
-			compatibility.Settings = entry.CompatibilitySettings;
-			Open(compatibility);
-			Field<CheckBox>(compatibility, "chkIgnoreAppCollation").Checked = true;
-			Click(compatibility, "btnOk");
-			entry.DeviceSettings.Settings.CompatibilitySettingObject = compatibility.Settings;
-
-			// The device reports an option and the PDF PDL; the page hands them to their dialogs.
-			entry.DeviceSettings.Settings.DeviceOptionObject.DeviceOptions.Add(new DeviceOption { ID = "1", Name = "Duplex unit" });
-			entry.DeviceSettings.Settings.PdlSettingObject.PDLOptionList.Add(new PdlOption { PdlType = PdlSettingsObject.EPDLType.SETTING_PDL_ID_PDF });
-			DeviceOptionsDlg options = Open(new DeviceOptionsDlg(entry.DeviceSettings.IsModelGrayCheckCass1) { Options = entry.DeviceSettings.Settings.DeviceOptionObject.DeviceOptions });
-			Workbench.Find<CustomCheckBox>(options).Checked = true;
-			Click(options, "btnOperation");
-			PdfSettings pdf = Open(new PdfSettings(DeviceSettingsHelper.GetPdlOption(entry.DeviceSettings.Settings.PdlSettingObject.PDLOptionList, PdlSettingsObject.EPDLType.SETTING_PDL_ID_PDF), entry.DeviceSettings.PdfEncryptionType));
-			Field<CheckBox>(pdf, "chkSecuritySettings").Checked = true;
+			answers.Enqueue(form => { ((PlugInSetting) form).Output.Checked = true; Click(form, "buttonOk"); });
+			answers.Enqueue(form =>
+			{
+				Field<CheckBox>(form, "chkShowsQuickPrintTab").Checked = true;
+				Field<CheckBox>(form, "chkSetQuickPrintAsDefault").Checked = true;
+				Field<CheckBox>(form, "chkEnableStatusMonitor").Checked = true;
+				Click(form, "btnOk");
+			});
+			answers.Enqueue(form => { Field<CheckBox>(form, "chkIgnoreAppCollation").Checked = true; Click(form, "btnOk"); });
+			// The model's options of the INF: the second feeder needs the first, the RAM disk and the
+			// hard disk exclude each other.
+			int optionCount = 0;
+			answers.Enqueue(form =>
+			{
+				List<CustomCheckBox> boxes = new List<CustomCheckBox>();
+				Action<Control> walk = null;
+				walk = c => { foreach (Control child in c.Controls) { if (child is CustomCheckBox) boxes.Add((CustomCheckBox) child); walk(child); } };
+				walk(form);
+				optionCount = boxes.Count;
+				if (optionCount == 4)
+				{
+					boxes[2].Checked = true;
+					boxes[3].Checked = true;
+					boxes[0].Checked = true;
+				}
+				Click(form, "btnOperation");
+			});
+			answers.Enqueue(form =>
+			{
+				Field<CheckBox>(form, "chkEmbedFonts").Checked = true;
+				Field<CheckBox>(form, "chkSecuritySettings").Checked = true;
+				Click(form, "btnSecuritySettings");
+				Click(form, "btnOk");
+			});
 			answers.Enqueue(form =>
 			{
 				TextBox[] passwords = form.Controls.OfType<TextBox>().ToArray();
@@ -281,14 +297,16 @@ namespace PrinterSettings.Tests
 				passwords[2].Text = passwords[3].Text = "Use-1";
 				Click(form, "buttonOk");
 			});
-			Drive(() => Click(pdf, "btnSecuritySettings"));
-			Click(pdf, "btnOk");
-
-			AdministratorSettingsDlg administrator = Open(new AdministratorSettingsDlg(entry.DeviceSettings.Settings, new AdministratorSettingsControlParams { HostName = "HOST-A", PrinterName = entry.User_PrinterName, Caption = entry.User_PrinterName }, entry.PlugInValues));
-			Workbench.Find<TabControl>(administrator).TabPages["tabLock"].Controls.OfType<CheckBox>().First().Checked = true;
-			Click(administrator, "btnOK");
-			Assert.Equal(DialogResult.OK, administrator.DialogResult);
-			entry.DeviceSettings.IsLoaded = true;
+			answers.Enqueue(form =>
+			{
+				Workbench.Find<TabControl>(form).TabPages["tabLock"].Controls.OfType<CheckBox>().First().Checked = true;
+				Click(form, "btnOK");
+			});
+			foreach (string button in new[] { "Plug-ins...", "User...", "Compatible...", "Options...", "PDF...", "Admin..." })
+				Drive(() => ((Control) page).Controls.Find("panelBaseCenter", true)[0].Controls.OfType<Button>().First(b => b.Text == button).PerformClick());
+			Assert.Empty(answers);
+			Assert.Equal(4, optionCount);
+			page.GetType().GetMethod("buttonNext_Click", flags).Invoke(page, new object[] { page, null });
 
 			Form install = (Form) Activator.CreateInstance(wizard.GetType("Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationWizard"), parameters);
 			Timer finish = new Timer { Interval = 200 };
@@ -301,15 +319,21 @@ namespace PrinterSettings.Tests
 			finish.Start();
 			install.ShowDialog();
 			finish.Stop();
+			window.Dispose();
 
 			HostController controller = HostController.Instance;
 			Assert.True(controller.IsPlugInOn("HOST-A", "admin", "Right-1", "LAB", "Settings P4020", HostController.EPLUGIN.OutputPDFPlugin).Status);
 			Assert.True(controller.IsStatusMonitorEnabled("HOST-A", "admin", "Right-1", "LAB", "Settings P4020").Status);
+			PrinterObject printer = new PrinterObject();
+			controller.GetPrinterInfo("HOST-A", "admin", "Right-1", "LAB", "Settings P4020", ref printer);
+			Assert.Equal("Room 5", printer.Comment);
 			DeviceSettingsObject stored;
 			controller.GetDeviceSettings("HOST-A", "admin", "Right-1", "LAB", "Settings P4020", out stored);
 			Assert.True(stored.CompatibilitySettingObject.IgnoreAppCollate);
 			Assert.True(stored.AdministratorSettingsObject.LockSettings.BlackWhiteMode);
-			Assert.Equal("1", stored.DeviceOptionObject.DeviceOptions[0].Value);
+			Assert.True(stored.AdministratorSettingsObject.ShowQuickPrintParams.SetQuickTabAsDefault);
+			Assert.Equal("PF1:1 PF2:0 RAMDISK:1 HDD:0", string.Join(" ", stored.DeviceOptionObject.DeviceOptions.Select(o => o.ID + ":" + o.Value)));
+			Assert.True(stored.PdlSettingObject.PDLOptionList[0].EmbedFonts);
 			Assert.Equal("Own-1", stored.PdlSettingObject.PDLOptionList[0].Security_OwnerPassword);
 		}
 

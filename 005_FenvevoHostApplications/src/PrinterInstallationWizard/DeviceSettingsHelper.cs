@@ -720,6 +720,7 @@ private static PdfEncryptionType ConvertVersionToPdfEncryptionType(int version)
             deviceSettings.IsModelJobEmailNotification = HostController.HostController.Instance.IsModelJobEmailNotification(infFile, modelName);
             deviceSettings.ExtUserLogin = HostController.HostController.Instance.GetModelExtUserLogin(infFile, modelName);
             deviceSettings.MaxUserName = HostController.HostController.Instance.GetModelMaxUserName(infFile, modelName);
+            deviceSettings.Settings.DeviceOptionObject.DeviceOptions = HostController.HostController.Instance.GetModelDeviceOptions(infFile, modelName);
 
             // A MaxUserName of 0 means the model gives no limit. The length then comes from
             // ExtUserLogin: 16 when it is 0, otherwise 64. Any other MaxUserName is used as the

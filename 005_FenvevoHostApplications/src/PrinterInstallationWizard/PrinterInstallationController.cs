@@ -404,7 +404,15 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         /// </summary>
         public void SetDeviceSettings(string host, HostPrinterProperty printerProperty)
         {
-            WriteDeviceSettings(host, printerProperty.User_PrinterName, printerProperty.DeviceSettings.Settings);
+            DeviceSettingsObject settings = printerProperty.DeviceSettings.Settings;
+            if (printerProperty.AdministrationSettings.IsLoaded)
+            {
+                // the quick print tab is the user settings' choice, which ShowQuickTab has stored
+                settings.AdministratorSettingsObject.ShowQuickPrintParams.ShowQuickPrintTab = printerProperty.AdministrationSettings.ShowPrintTab;
+                settings.AdministratorSettingsObject.ShowQuickPrintParams.HideOtherTabs = printerProperty.AdministrationSettings.HideOtherTab;
+                settings.AdministratorSettingsObject.ShowQuickPrintParams.SetQuickTabAsDefault = printerProperty.AdministrationSettings.PrintAsDefault;
+            }
+            WriteDeviceSettings(host, printerProperty.User_PrinterName, settings);
         }
 
         public void EnableStatus(string host, string printerName)

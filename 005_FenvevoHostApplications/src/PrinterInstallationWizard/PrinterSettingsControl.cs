@@ -260,7 +260,8 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             selected.SharedName = textShareName.Text.Trim();
             selected.DefaultValues = checkDefault.Checked ? StringResources.yes : StringResources.no;
             selected.AddDrivers = checkAddDriver.Checked ? StringResources.yes : StringResources.no;
-            selected.CommmentChanged = selected.Comment != textComment.Text;
+            // once changed, the comment stays to be written, also when it is shown again unchanged
+            selected.CommmentChanged |= selected.Comment != textComment.Text;
             selected.Comment = textComment.Text;
             if (treePrinters.SelectedNode != null && treePrinters.SelectedNode.Tag == selected)
             {
@@ -348,7 +349,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 {
                     MultiSetParameters multi = parameters.printerPropertyNames[i].MutlitParameters;
                     HostPrinterProperty entry = host.Host_PrinterProperty[i];
-                    entry.CommmentChanged = multi.Comment != entry.Comment;
+                    entry.CommmentChanged |= multi.Comment != entry.Comment;
                     entry.Comment = multi.Comment ?? "";
                     entry.DefaultProfileParam.SelectedProfile = multi.SelectedProfile;
                     entry.DefaultProfileParam.FilePath = dialog.ProfilePath;
@@ -435,10 +436,17 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             {
                 return;
             }
-            PdlOption option = DeviceSettingsHelper.GetPdlOption(selected.DeviceSettings.Settings.PdlSettingObject.PDLOptionList, PdlSettingsObject.EPDLType.SETTING_PDL_ID_PDF);
+            PdlOptionList options = selected.DeviceSettings.Settings.PdlSettingObject.PDLOptionList;
+            PdlOption option = DeviceSettingsHelper.GetPdlOption(options, PdlSettingsObject.EPDLType.SETTING_PDL_ID_PDF);
             PdfSettings dialog = new PdfSettings(option, selected.DeviceSettings.PdfEncryptionType);
             if (dialog.ShowDialog(this.ParentForm) == DialogResult.OK)
             {
+                // a printer whose list has no option yet gets the edited one as its PDF option
+                if (!options.Contains(option))
+                {
+                    option.PdlType = PdlSettingsObject.EPDLType.SETTING_PDL_ID_PDF;
+                    options.Add(option);
+                }
                 selected.DeviceSettings.IsLoaded = true;
             }
         }
@@ -528,7 +536,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                             entry.SharedName = (string)row["ShareName"];
                             entry.DefaultValues = (string)row["Default"];
                             entry.AddDrivers = (string)row["AddDrivers"];
-                            entry.CommmentChanged = entry.Comment != (string)row["Comment"];
+                            entry.CommmentChanged |= entry.Comment != (string)row["Comment"];
                             entry.Comment = (string)row["Comment"];
                         }
                     }
