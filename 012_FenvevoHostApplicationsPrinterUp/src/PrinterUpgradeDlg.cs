@@ -121,7 +121,8 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                 DriverValue driver = HostDataManager.Instance.GetDriverById(queue.DriverName, queue.HostName);
                 if (additional)
                 {
-                    // the inventory holds the drivers of the host's own environment: the host is asked for the other one
+                    // the inventory holds the drivers of the host's own environment: the host is asked
+                    // for the other one
                     var installed = pic.IsDriverInstalled(row.HostName, row.DriverName, "", !row.IsX64Driver);
                     if (installed != null)
                     {
