@@ -5,3 +5,4 @@ using System.Reflection;
 [assembly: AssemblyProduct("FENVEVO Host Utility")]
 [assembly: AssemblyDescription("FENVEVO Host Utility")]
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Fenvevo.Host.Applications.PrinterUnInstallationWizard")]
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Fenvevo.Host.Applications.PrinterUpgradeWizard")]

@@ -12,6 +12,7 @@ using Fenvevo.Device.Applications.CommonDeviceProperties.WindowManager;
 //Host References
 using Fenvevo.Host.Applications.HostInfo;
 
+using PrinterUpgradeControl = Fenvevo.Host.Applications.PrinterInstallationWizard.BaseHostViewControl;
 namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
 {
     /// <summary>

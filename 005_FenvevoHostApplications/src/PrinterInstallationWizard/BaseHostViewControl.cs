@@ -55,6 +55,11 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         );
 
         /// <summary>
+        /// RemoveMenu flag: nPosition is the item's position, not its command id.
+        /// </summary>
+        public const int MF_BYPOSITION = 0x400;
+
+        /// <summary>
         /// Each page creates and owns its own controller instance.
         /// </summary>
         // Where the window system has no User32 (Mono on Linux) the menu calls do nothing.

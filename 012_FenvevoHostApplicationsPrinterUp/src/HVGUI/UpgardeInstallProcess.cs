@@ -9,6 +9,7 @@ using Fenvevo.Host.Applications.PrinterUpgradeWizard.StringResource;
 using Fenvevo.Host.Applications.HostInfo;
 using Amib.Threading;
 
+using PrinterUpgradeControl = Fenvevo.Host.Applications.PrinterInstallationWizard.BaseHostViewControl;
 namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 {
 	internal class UpgardeInstallProcess : System.Windows.Forms.Form

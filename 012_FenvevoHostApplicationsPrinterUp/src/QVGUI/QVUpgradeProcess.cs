@@ -8,6 +8,7 @@ using System.Resources;
 using Fenvevo.Device.Applications.CommonDeviceProperties.WindowManager;
 using Fenvevo.Host.Applications.HostInfo;
 
+using PrinterUpgradeControl = Fenvevo.Host.Applications.PrinterInstallationWizard.BaseHostViewControl;
 namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
 {
     class QVUpgradeProcess : Form
