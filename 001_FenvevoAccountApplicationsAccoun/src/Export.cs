@@ -759,6 +759,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
         private void ExportToCSV(string sFullPath, ArrayList rows, Dictionary<string, string> columns,
             List<Dictionary<string, object>> alternativeList)
         {
+            StreamWriter sw = null;
             try
             {
                 // The separator follows the current culture's list separator (for example ";" in
@@ -767,7 +768,6 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
                 string separator = Thread.CurrentThread.CurrentCulture.TextInfo.ListSeparator;
                 string escape = "\"";
 
-                StreamWriter sw = null;
                 try
                 {
                     sw = new StreamWriter(sFullPath, false, System.Text.Encoding.UTF8);
@@ -875,12 +875,14 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
                     jj++;
                 }
 
-                // On an exception after opening, Close is never reached, so the stream stays open
-                // until it is collected.
+                // On an exception after opening, the catch below closes the stream.
                 sw.Close();
             }
             catch (Exception ex)
             {
+                if (sw != null)
+                    sw.Close();
+
                 // Write-access failures keep their specific message; anything else becomes the
                 // generic unknown-error message.
                 if (ex is ExportException)

@@ -572,6 +572,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport.CounterSummary
                 if (columnWidth == null && quick.Properties.Contains("ColumnWidth"))
                     columnWidth = quick.Properties["ColumnWidth"].Split(';');
             }
+            SetColumnWidth(columnWidth);
 
             searchCriteria = new StringBuilder();
 
