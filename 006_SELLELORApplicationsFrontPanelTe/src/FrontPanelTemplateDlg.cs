@@ -218,15 +218,15 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
                         this.Invoke(new MethodInvoker(() =>
                         {
                             // The new row is added at the end of the table with the number the
-                            // device returned and FREE access, so the last grid row is selected
-                            // and scrolled to further down.
+                            // device returned and the access worked out as an update does, so the
+                            // last grid row is selected and scrolled to further down.
                             bNewWorkflow = true;
                             workflowSettingsDataSet.DataTable1.AddDataTable1Row(workflowNumber, textBox_WorkflowName.Text,
                                         textBox_OwnerName.Text, getAccessSettingsFromControl(), textBox_Password.Text,
                                         textBox_IPaddress.Text, textBox_ShareFolder.Text, textBox_LoginUserName.Text, textBox_LoginPassword.Text,
                                         radio, comboBox_Resolution.SelectedIndex,
                                         textBox_FileName.Text, Convert.ToInt32(radioButtonOutputByPageOn.Checked), Convert.ToInt32(radioButtonContinuousScanOn.Checked), comboBox_FileType_BW.SelectedIndex, comboBox_OriQuality_BW.SelectedIndex, comboBox_filetype_Color.SelectedIndex, comboBox_quality_Color.SelectedIndex,
-                                        FREE, true, "");
+                                        !m_bAuthenticationMode && textBox_Password.Text != "" ? PASSWORD : FREE, true, "");
                             dataGridView_WorkflowSettings.ClearSelection();
                             if (progressBar.Showed)
                                 progressBar.Invoke(new MethodInvoker(() => progressBar.Hide()));
@@ -279,6 +279,8 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
                             // succeeds, so the list never shows a setting the device rejected.
                             if (!sendUpdateDatatoDevice(settingsValue))
                             {
+                                // The edits were not saved: leaving the row asks again.
+                                bChangedItem = true;
                                 bAccessError = true;
                                 if (progressBar.Showed)
                                     progressBar.Invoke(new MethodInvoker(() => progressBar.Hide()));

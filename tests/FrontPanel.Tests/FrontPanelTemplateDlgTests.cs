@@ -63,6 +63,32 @@ namespace FrontPanel.Tests
 			Assert.Equal(new[] { "Scans A" }, device.Workflows.Select(w => w.WorkflowName));
 		}
 
+		[Fact]
+		public void ApplyListsANewWorkflowWithItsPasswordAndKeepsEditsTheDeviceRefused()
+		{
+			SoapDevice.Add("127.0.0.33", 9103, "Admin", "admin00");
+			using (DialogDriver dialog = new DialogDriver(new DeviceSettingsValue("127.0.0.33", "Admin", "admin00"), 9103))
+			{
+				dialog.NewWorkflow("Scans A", "127.0.0.5", "scans_a");
+				dialog.Check("radioButton_AccessPassword");
+				dialog.Set("textBox_Password", "1234");
+				dialog.Apply();
+				dialog.NewWorkflow("Scans B", "127.0.0.6", "scans_b");
+				dialog.Apply();
+				Assert.Equal(new[] { "PASSWORD", "FREE" }, new[] { dialog.Access(0), dialog.Access(1) });
+
+				// the device was reset meanwhile, so it no longer knows workflow 1: leaving the row asks
+				SoapDevice.Add("127.0.0.33", 9103, "Admin", "admin00");
+				dialog.SelectRow(0);
+				dialog.Set("textBox_ShareFolder", "scans_a2");
+				dialog.Apply();
+				dialog.ClickRow(1);
+				string done = FrontPanelTemplateDlg.resmgr.GetString("IDS_SET_SUCSESS");
+				Assert.Equal(new[] { done, done, FrontPanelTemplateDlg.resmgr.GetString("exc_cannot_set_workflow"),
+					FrontPanelTemplateDlg.resmgr.GetString("IDS_SAVE_LIST_CHANGE_OK") }, dialog.Messages);
+			}
+		}
+
 		/// <summary>
 		/// Runs the dialog on a UI thread of its own; message boxes are closed as they open and their
 		/// texts kept (Mono's message box is a form of its own).
@@ -124,6 +150,37 @@ namespace FrontPanel.Tests
 				Set("textBox_WorkflowName", name);
 				Set("textBox_IPaddress", address);
 				Set("textBox_ShareFolder", folder);
+			}
+
+			public void Check(string radioButton)
+			{
+				On(() => Find<RadioButton>(radioButton).Checked = true);
+			}
+
+			/// <summary>
+			/// A click on a row of the list while the fields have the focus.
+			/// </summary>
+			public void ClickRow(int row)
+			{
+				On(() =>
+				{
+					DataGridView grid = Find<DataGridView>("dataGridView_WorkflowSettings");
+					MethodInfo raise = typeof(Control).GetMethod("OnEnter", BindingFlags.NonPublic | BindingFlags.Instance);
+					raise.Invoke(grid, new object[] { EventArgs.Empty });
+					grid.CurrentCell = grid.Rows[row].Cells[0];
+					raise = typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance);
+					raise.Invoke(grid, new object[] { EventArgs.Empty });
+				});
+			}
+
+			/// <summary>
+			/// The access the list keeps for a row.
+			/// </summary>
+			public string Access(int row)
+			{
+				string access = null;
+				On(() => access = (string)((System.Data.DataRowView)Find<DataGridView>("dataGridView_WorkflowSettings").Rows[row].DataBoundItem)["AccessPermission"]);
+				return access;
 			}
 
 			public void SelectRow(int row)
