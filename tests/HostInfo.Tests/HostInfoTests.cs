@@ -5,10 +5,12 @@ using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Serialization;
+using Fenvevo.Core.Services.Messaging;
 using Fenvevo.Core.Workbench;
 using Fenvevo.Host.Applications.HostInfo;
 using Fenvevo.Host.Applications.HostInfo.Gui;
 using Fenvevo.Host.Data.HostInfoData;
+using Fenvevo.Host.Services.HostPolling;
 using Xunit;
 
 namespace HostInfo.Tests
@@ -141,6 +143,26 @@ namespace HostInfo.Tests
 				WaitFor(() => detail.Text.Contains("Alpha Queue"));
 				Assert.Contains("127.0.30.1", detail.Text);
 				Assert.Contains("IP_127.0.40.1", detail.Text);
+			}
+
+			// Opened with no host selected, the dialog lets a host's response pass.
+			HostManagerView view = HostInfoManager.Instance.HostView;
+			HostInfoManager.Instance.HostView = null;
+			try
+			{
+				using (QueueInfoDialog dlg = new QueueInfoDialog())
+				{
+					dlg.Show();
+					GlobalEventArgs response = new GlobalEventArgs(PollingManager.EVENT_HOST_POLLING_RESPONSE);
+					response["host"] = HostDataManager.Instance.GetHostById("HOST-A");
+					response["queue-list"] = new List<QueueValue>();
+					dlg.HandlePollingResponse(PollingManager.Instance, response);
+					Assert.Equal("", dlg.Controls["txbDetail"].Text);
+				}
+			}
+			finally
+			{
+				HostInfoManager.Instance.HostView = view;
 			}
 		}
 

@@ -1227,7 +1227,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport.CounterSummary
 
         private void CounterSummary_HelpRequested(object sender, HelpEventArgs hlpevent)
         {
-            Help.ShowHelp(new Form(), WorkbenchForm.Instance.HelpFilePath, HelpNavigator.Topic, "70774.html");
+            Help.ShowHelp(this, WorkbenchForm.Instance.HelpFilePath, HelpNavigator.Topic, "70774.html");
         }
 
 

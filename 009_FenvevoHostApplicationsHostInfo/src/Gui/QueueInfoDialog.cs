@@ -99,14 +99,14 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
 		
 		/// <summary>
 		/// HOST_POLLING_RESPONSE is raised for every polled host, so responses are filtered by
-		/// name, ignoring case.
+		/// name, ignoring case; with no host (no selection) none is shown.
 		/// </summary>
 		public void HandlePollingResponse(object sender, GlobalEventArgs args)
 		{			
 			HostValue hostValue = args["host"] as HostValue;
 			logger.DebugFormat("QueueInfoDialog.HandlePollingResponse(): hostValue.HostName: \"{0}\", hostName: \"{1}\"", hostValue.HostName, hostName);
 			
-			if(hostValue.HostName.ToUpper().Equals(hostName.ToUpper()))
+			if(hostName != null && hostValue.HostName.ToUpper().Equals(hostName.ToUpper()))
 			{
 				List<QueueValue> queueList = args["queue-list"] as List<QueueValue>;
 				
@@ -169,8 +169,12 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
 		{
 			RefreshHost();
 			
-			lblMsg.Visible = true;
-			btnRefresh.Enabled = false;
+			// Without stored login info no poll is sent, so no response would enable Refresh again.
+			if(HostInfoManager.Instance.GetHostLoginInfo(hostName, false) != null)
+			{
+				lblMsg.Visible = true;
+				btnRefresh.Enabled = false;
+			}
 		}
 		
 		/// <summary>
@@ -187,7 +191,7 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
 		void QueueInfoDialog_HelpRequested(object sender, HelpEventArgs hlpevent)
 		{
 			string helpFilePath = WorkbenchForm.Instance.HelpFilePath;
-			Help.ShowHelp(new Form(), helpFilePath, HelpNavigator.Topic, "76315.html");
+			Help.ShowHelp(this, helpFilePath, HelpNavigator.Topic, "76315.html");
 		}
 		
 		void QueueInfoDialog_FormClosed(object sender, FormClosedEventArgs e)
