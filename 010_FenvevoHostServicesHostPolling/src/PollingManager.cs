@@ -417,8 +417,12 @@ namespace Fenvevo.Host.Services.HostPolling
 						}
 						
 						// Not authorized: name and IP come from DNS, and the host is reported as
-						// Disconnected.
-						IPHostEntry hostEntry = Dns.GetHostEntry(param.HostNameOrIP);
+						// Disconnected. A name that cannot be resolved leaves hostEntry null.
+						IPHostEntry hostEntry = null;
+						try {
+							hostEntry = Dns.GetHostEntry(param.HostNameOrIP);
+						} catch (System.Net.Sockets.SocketException) {
+						}
 						logger.DebugFormat("PollingManager: PollHost: hostEntry.HostName: \"{0}\"", (hostEntry == null ? "hostEntry == null" : hostEntry.HostName));
 						
 						if (hostEntry != null) {
@@ -434,7 +438,7 @@ namespace Fenvevo.Host.Services.HostPolling
 									}
 								} else {
 									// this is a real no hostname machine, just handle the ip
-									response.HostValue.HostName = param.HostNameOrIP; 
+									hostEntry.HostName = param.HostNameOrIP;
 								}
 							}
 							
