@@ -14,7 +14,12 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
         public object Owner
         {
             get { return owner; }
-            set { owner = value; }
+            set
+            {
+                owner = value;
+                if (OwnerChanged != null)
+                    OwnerChanged(this, EventArgs.Empty);
+            }
         }
 
         public event EventHandler OwnerChanged;

@@ -26,7 +26,7 @@ namespace Fenvevo.Account.Applications.KMACImport
 		/// </param>
 		public Activator(Object pOwner)
 		{
-			// The owner is only stored; OwnerChanged is not raised here or in the Owner setter.
+			// The owner is only stored; OwnerChanged is raised by the Owner setter, not here.
 			this.pOwner = pOwner;
 		}
 		
@@ -50,9 +50,9 @@ namespace Fenvevo.Account.Applications.KMACImport
 			}
 			set
 			{
-				// Setting the owner does not raise OwnerChanged, so listeners are never told of a
-				// new owner through this property.
 				this.pOwner = value;
+				if (OwnerChanged != null)
+					OwnerChanged(this, EventArgs.Empty);
 			}
 		}
 		#endregion

@@ -14,7 +14,12 @@ namespace Fenvevo.Host.Applications.HostInfo
 		public Object Owner
 		{
 			get { return this.pOwner; }
-			set { this.pOwner = value; }
+			set
+			{
+				this.pOwner = value;
+				if (OwnerChanged != null)
+					OwnerChanged(this, EventArgs.Empty);
+			}
 		}
 
 		public event EventHandler OwnerChanged;
