@@ -358,6 +358,36 @@ namespace InstallWizard.Tests
 			Assert.Contains("HOST-ND/P-4020(LPT1:)/P-4020 installed", report);
 		}
 
+		/// <summary>
+		/// Hosts of both kinds, a 64-bit file only, the list searched and cleared, then Next: the
+		/// missing 32-bit file is reported, and so is the failure that follows it.
+		/// </summary>
+		[Fact]
+		public void HostViewWithoutDeviceReportsAFailedNext()
+		{
+			Drive(Tool("HostView", "InstallPrinterTool", "HOST-64", "HOST-32"),
+				new[] { new Step { Ready = () => Page("SelectionStep"), Act = f => { Find<RadioButton>(f).Parent.Controls.OfType<RadioButton>().Last().Checked = true; Click(f, "buttonNext"); } } }
+				.Concat(HaveDisk("DriverSelection", "textBoxFile_64", "KX_x64.inf"))
+				.Concat(new[]
+				{
+					new Step
+					{
+						Ready = () => Page("DriverSelection"),
+						Act = f =>
+						{
+							Control page = f.Controls.Cast<Control>().First(c => c.GetType().Name == "DriverSelection");
+							object search = page.GetType().GetField("SearchTextBox", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(page);
+							search.GetType().GetProperty("Text").SetValue(search, "4020");
+							search.GetType().GetProperty("Text").SetValue(search, "");
+						}
+					},
+					Check("DriverSelection", "displayCheckedItems", "Jalrovik P-4020 KX"),
+					new Step { Ready = () => messages.Count >= 2 ? Page("DriverSelection") : null, Act = f => Click(f, "buttonCancel") }
+				}).ToArray());
+
+			Assert.Contains(StringResourcesText("error_case_check"), messages);
+		}
+
 		[Fact]
 		public void DeviceViewInstallsPrintersOfTheSelectedDevicesOnTheChosenHosts()
 		{
@@ -384,6 +414,30 @@ namespace InstallWizard.Tests
 
 			Assert.Empty(messages);
 			Assert.Equal(new[] { "C-2550|IP_127.0.80.2|" }, Queues("HOST-NQ"));
+		}
+
+		/// <summary>
+		/// The new queue wizard's file page with two printers: a file for both, then one for the
+		/// second printer only, then Next and Back; each printer's node keeps its own file.
+		/// </summary>
+		[Fact]
+		public void NewQueueFilePageShowsEachPrintersOwnFile()
+		{
+			List<List<string>> trees = new List<List<string>>();
+			Func<Step> tree = () => new Step { Ready = () => Page("SelectINF"), Act = f => trees.Add(Paths(Find<TreeView>(f).Nodes, "").ToList()) };
+			Drive(Tool("HostQueueView", "NewQueueTool"),
+				new[] { Check("HostListControl", "listView_hostlist", "HOST-NQ"), Check("SelectPrinterDevice", "getList", "P-4020", "C-2550") }
+				.Concat(HaveDisk("SelectINF", "textBoxFile_64", "KX_x64.inf"))
+				.Concat(new[] { tree() })
+				.Concat(HaveDisk("SelectINF", "textBoxFile_32", "Mini_x86_x64.inf"))
+				.Concat(new[] { tree(), Next("SelectINF"), new Step { Ready = () => Page("PrinterSettingsControl"), Act = f => Click(f, "buttonBack") }, tree() })
+				.Concat(new[] { new Step { Ready = () => Page("SelectINF"), Act = f => Click(f, "buttonCancel") } }).ToArray());
+
+			string kx = Path.Combine(package, "KX_x64.inf"), mini = Path.Combine(package, "Mini_x86_x64.inf");
+			Assert.Equal(new[] { "C-2550", "C-2550/x64", "C-2550/x64/" + kx, "P-4020", "P-4020/x64", "P-4020/x64/" + kx }, trees[0]);
+			List<string> second = new List<string> { "C-2550", "C-2550/x64", "C-2550/x64/" + mini, "P-4020", "P-4020/x64", "P-4020/x64/" + kx };
+			Assert.Equal(second, trees[1]);
+			Assert.Equal(second, trees[2]);
 		}
 
 		/// <summary>

@@ -709,7 +709,13 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             }
             catch (Exception)
             {
-
+                // A failure keeps the step, reported as the failed checks above are.
+                ShowErrorMessage();
+                if (((BaseHostViewDlg) ParentForm).NextClickExecuted != null)
+                {
+                    NextClickExecutedDelegate nextDelegate = buttonNextClickExecuted;
+                    this.BeginInvoke(nextDelegate, new object[] {this, new NextClickEventArgs {AllowProceed = false}});
+                }
             }
         }
 
@@ -1040,7 +1046,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             /*code to remove extra items*/
             if (displayCheckedItems.Items.Count != dtchecked.Rows.Count && displayCheckedItems.Items.Count > dtchecked.Rows.Count && SearchTextBox.Text.Length > 0 && displayCheckedItems.Items.Count == dt.Rows.Count)
             {
-                foreach (DataRow dr in dtchecked.Rows)
+                foreach (DataRow dr in dtchecked.Select())
                 {
                     bool rowAvail = false;
                     foreach (ListViewItem i in displayCheckedItems.CheckedItems)

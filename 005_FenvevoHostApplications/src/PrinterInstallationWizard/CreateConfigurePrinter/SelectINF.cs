@@ -291,30 +291,27 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
         }
 
         /// <summary>
-        /// In every printer node, puts path under the child whose text equals bittype, replacing
-        /// that child's first grandchild if there is one. A printer node with a single child of
-        /// another kind gets bittype added as its second child, with path beneath it. For example,
-        /// a node holding only the 32-bit label, called with the 64-bit label, ends with both
-        /// labels and the 64-bit one at index 1. A printer node with no children is left as is.
+        /// In the node of printer x, puts path under the child whose text equals bittype,
+        /// replacing that child's first grandchild if there is one. A printer node with a single
+        /// child of another kind gets bittype added as its second child, with path beneath it. For
+        /// example, a node holding only the 32-bit label, called with the 64-bit label, ends with
+        /// both labels and the 64-bit one at index 1. A printer node with no children is left as is.
         /// </summary>
-        public void FindNode(string bittype, string path)
+        public void FindNode(int x, string bittype, string path)
         {
-            for (int x = 0; x < treeView_inf.Nodes.Count; x++)
+            for (int m = 0; m < treeView_inf.Nodes[x].Nodes.Count; m++)
             {
-                for (int m = 0; m < treeView_inf.Nodes[x].Nodes.Count; m++)
+                if (bittype == treeView_inf.Nodes[x].Nodes[m].Text)
                 {
-                    if (bittype == treeView_inf.Nodes[x].Nodes[m].Text)
-                    {
-                        if (treeView_inf.Nodes[x].Nodes[m].Nodes.Count != 0)
-                            treeView_inf.Nodes[x].Nodes[m].Nodes[0].Text = path;
-                        else
-                            treeView_inf.Nodes[x].Nodes[m].Nodes.Add(path);
-                    }
-                    else if (treeView_inf.Nodes[x].Nodes.Count == 1)
-                    {
-                        treeView_inf.Nodes[x].Nodes.Add(bittype);
-                        treeView_inf.Nodes[x].Nodes[1].Nodes.Add(path);
-                    }
+                    if (treeView_inf.Nodes[x].Nodes[m].Nodes.Count != 0)
+                        treeView_inf.Nodes[x].Nodes[m].Nodes[0].Text = path;
+                    else
+                        treeView_inf.Nodes[x].Nodes[m].Nodes.Add(path);
+                }
+                else if (treeView_inf.Nodes[x].Nodes.Count == 1)
+                {
+                    treeView_inf.Nodes[x].Nodes.Add(bittype);
+                    treeView_inf.Nodes[x].Nodes[1].Nodes.Add(path);
                 }
             }
         }
@@ -406,34 +403,34 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
                     {
                         if (pd32)
                         {
-                            if (treeView_inf.Nodes[0].Nodes.Count == 0)
+                            if (treeView_inf.Nodes[m].Nodes.Count == 0)
                             {
                                 var tn1 =
                                     new TreeNode(StringResources.x_thirtytwo_bit);
 
-                                treeView_inf.Nodes[0].Nodes.Add(tn1);
+                                treeView_inf.Nodes[m].Nodes.Add(tn1);
 
                                 var tn2 = new TreeNode(parameters.printerPropertyNames[m].FilePath_32Bit);
-                                treeView_inf.Nodes[0].Nodes[0].Nodes.Add(tn2);
+                                treeView_inf.Nodes[m].Nodes[0].Nodes.Add(tn2);
                             }
                             else
-                                FindNode(StringResources.x_thirtytwo_bit,
+                                FindNode(m, StringResources.x_thirtytwo_bit,
                                     parameters.printerPropertyNames[m].FilePath_32Bit);
                         }
                         if (pdnone)
                         {
-                            if (treeView_inf.Nodes[0].Nodes.Count == 0)
+                            if (treeView_inf.Nodes[m].Nodes.Count == 0)
                             {
                                 var tn1 =
                                     new TreeNode(StringResources.x_thirtytwo_bit);
 
-                                treeView_inf.Nodes[0].Nodes.Add(tn1);
+                                treeView_inf.Nodes[m].Nodes.Add(tn1);
 
                                 var tn2 = new TreeNode(parameters.printerPropertyNames[m].FilePath_32Bit);
-                                treeView_inf.Nodes[0].Nodes[0].Nodes.Add(tn2);
+                                treeView_inf.Nodes[m].Nodes[0].Nodes.Add(tn2);
                             }
                             else
-                                FindNode(StringResources.x_thirtytwo_bit,
+                                FindNode(m, StringResources.x_thirtytwo_bit,
                                     parameters.printerPropertyNames[m].FilePath_32Bit);
                         }
                     }
@@ -441,35 +438,35 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
                     {
                         if (pd64)
                         {
-                            if (treeView_inf.Nodes[0].Nodes.Count == 0)
+                            if (treeView_inf.Nodes[m].Nodes.Count == 0)
                             {
                                 var tn1 =
                                     new TreeNode(StringResources.x_sixtyfour_bit);
 
-                                treeView_inf.Nodes[0].Nodes.Add(tn1);
+                                treeView_inf.Nodes[m].Nodes.Add(tn1);
 
                                 var tn2 = new TreeNode(parameters.printerPropertyNames[m].FilePath_64Bit);
-                                treeView_inf.Nodes[0].Nodes[0].Nodes.Add(tn2);
+                                treeView_inf.Nodes[m].Nodes[0].Nodes.Add(tn2);
                             }
                             else
-                                FindNode(StringResources.x_sixtyfour_bit,
+                                FindNode(m, StringResources.x_sixtyfour_bit,
                                     parameters.printerPropertyNames[m].FilePath_64Bit);
                         }
 
                         if (pdnone)
                         {
-                            if (treeView_inf.Nodes[0].Nodes.Count == 0)
+                            if (treeView_inf.Nodes[m].Nodes.Count == 0)
                             {
                                 var tn1 =
                                     new TreeNode(StringResources.x_sixtyfour_bit);
 
-                                treeView_inf.Nodes[0].Nodes.Add(tn1);
+                                treeView_inf.Nodes[m].Nodes.Add(tn1);
 
                                 var tn2 = new TreeNode(parameters.printerPropertyNames[m].FilePath_64Bit);
-                                treeView_inf.Nodes[0].Nodes[0].Nodes.Add(tn2);
+                                treeView_inf.Nodes[m].Nodes[0].Nodes.Add(tn2);
                             }
                             else
-                                FindNode(StringResources.x_sixtyfour_bit,
+                                FindNode(m, StringResources.x_sixtyfour_bit,
                                     parameters.printerPropertyNames[m].FilePath_64Bit);
                         }
                     }
@@ -480,71 +477,71 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
                         // those positions.
                         if (pd32)
                         {
-                            if (treeView_inf.Nodes[0].Nodes.Count == 0)
+                            if (treeView_inf.Nodes[m].Nodes.Count == 0)
                             {
                                 var tn1 =
                                     new TreeNode(StringResources.x_thirtytwo_bit);
-                                treeView_inf.Nodes[0].Nodes.Add(tn1);
+                                treeView_inf.Nodes[m].Nodes.Add(tn1);
 
                                 var tn2 =
                                     new TreeNode(StringResources.x_sixtyfour_bit);
-                                treeView_inf.Nodes[0].Nodes.Add(tn2);
+                                treeView_inf.Nodes[m].Nodes.Add(tn2);
 
                                 var tn3 = new TreeNode(parameters.printerPropertyNames[m].FilePath_32Bit);
-                                treeView_inf.Nodes[0].Nodes[0].Nodes.Add(tn3);
+                                treeView_inf.Nodes[m].Nodes[0].Nodes.Add(tn3);
                             }
                             else
-                                FindNode(StringResources.x_thirtytwo_bit,
+                                FindNode(m, StringResources.x_thirtytwo_bit,
                                     parameters.printerPropertyNames[m].FilePath_32Bit);
                         }
 
                         if (pdnone)
                         {
-                            if (treeView_inf.Nodes[0].Nodes.Count == 0)
+                            if (treeView_inf.Nodes[m].Nodes.Count == 0)
                             {
                                 var tn1 =
                                     new TreeNode(StringResources.x_thirtytwo_bit);
 
-                                treeView_inf.Nodes[0].Nodes.Add(tn1);
+                                treeView_inf.Nodes[m].Nodes.Add(tn1);
 
                                 var tn2 =
                                     new TreeNode(StringResources.x_sixtyfour_bit);
-                                treeView_inf.Nodes[0].Nodes.Add(tn2);
+                                treeView_inf.Nodes[m].Nodes.Add(tn2);
 
                                 var tn3 = new TreeNode(parameters.printerPropertyNames[m].FilePath_32Bit);
-                                treeView_inf.Nodes[0].Nodes[0].Nodes.Add(tn3);
+                                treeView_inf.Nodes[m].Nodes[0].Nodes.Add(tn3);
                                 var tn4 = new TreeNode(parameters.printerPropertyNames[m].FilePath_64Bit);
-                                treeView_inf.Nodes[0].Nodes[1].Nodes.Add(tn4);
+                                treeView_inf.Nodes[m].Nodes[1].Nodes.Add(tn4);
                             }
                             else
                             {
-                                FindNode(StringResources.x_thirtytwo_bit,
+                                FindNode(m, StringResources.x_sixtyfour_bit,
                                     parameters.printerPropertyNames[m].FilePath_64Bit);
-                                FindNode(StringResources.x_thirtytwo_bit,
+                                FindNode(m, StringResources.x_thirtytwo_bit,
                                     parameters.printerPropertyNames[m].FilePath_32Bit);
                             }
                         }
 
                         if (pd64)
                         {
-                            if (treeView_inf.Nodes[0].Nodes.Count == 0)
+                            if (treeView_inf.Nodes[m].Nodes.Count == 0)
                             {
                                 var tn1 =
                                     new TreeNode(StringResources.x_thirtytwo_bit);
 
-                                treeView_inf.Nodes[0].Nodes.Add(tn1);
+                                treeView_inf.Nodes[m].Nodes.Add(tn1);
 
                                 var tn2 =
                                     new TreeNode(StringResources.x_sixtyfour_bit);
 
-                                treeView_inf.Nodes[0].Nodes.Add(tn2);
+                                treeView_inf.Nodes[m].Nodes.Add(tn2);
 
                                 var tn3 = new TreeNode(parameters.printerPropertyNames[m].FilePath_64Bit);
 
-                                treeView_inf.Nodes[0].Nodes[1].Nodes.Add(tn3);
+                                treeView_inf.Nodes[m].Nodes[1].Nodes.Add(tn3);
                             }
                             else
-                                FindNode(StringResources.x_sixtyfour_bit,
+                                FindNode(m, StringResources.x_sixtyfour_bit,
                                     parameters.printerPropertyNames[m].FilePath_64Bit);
                         }
                     }
@@ -627,7 +624,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
                     {
                         var tn =
                             new TreeNode(StringResources.x_thirtytwo_bit);
-                        treeView_inf.Nodes[0].Nodes.Add(tn);
+                        tn0.Nodes.Add(tn);
                         var tn32 = new TreeNode(parameters.printerPropertyNames[m].FilePath_32Bit);
                         tn.Nodes.Add(tn32);
                     }
@@ -638,7 +635,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
                     {
                         var tn =
                             new TreeNode(StringResources.x_sixtyfour_bit);
-                        treeView_inf.Nodes[0].Nodes.Add(tn);
+                        tn0.Nodes.Add(tn);
                         var tn64 = new TreeNode(parameters.printerPropertyNames[m].FilePath_64Bit);
                         tn.Nodes.Add(tn64);
                     }
@@ -651,7 +648,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
                     {
                         var tn =
                             new TreeNode(StringResources.x_thirtytwo_bit);
-                        treeView_inf.Nodes[0].Nodes.Add(tn);
+                        tn0.Nodes.Add(tn);
                         var tn32 = new TreeNode(parameters.printerPropertyNames[m].FilePath_32Bit);
                         tn.Nodes.Add(tn32);
                     }
@@ -660,7 +657,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
                     {
                         var tn =
                             new TreeNode(StringResources.x_sixtyfour_bit);
-                        treeView_inf.Nodes[0].Nodes.Add(tn);
+                        tn0.Nodes.Add(tn);
                         var tn64 = new TreeNode(parameters.printerPropertyNames[m].FilePath_64Bit);
                         tn.Nodes.Add(tn64);
                     }
