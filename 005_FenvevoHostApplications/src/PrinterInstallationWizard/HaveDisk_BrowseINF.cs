@@ -82,11 +82,11 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 
                 try
                 {
+                    HostController.HostController.EEnvironment EnviromentType =
+                        HostController.HostController.Instance.GetInfDriverType(result);
                     // Opening and closing the stream confirms the file can be read. A failure goes
                     // to the catch, which resets fileOpened.
                     Stream myStream = openFileDialog_browse32.OpenFile();
-                    HostController.HostController.EEnvironment EnviromentType =
-                        HostController.HostController.Instance.GetInfDriverType(result);
 
                     // This is a substring match on the enum value's name, not an equality test.
                     if (EnviromentType.ToString().Contains(StringResources.x_thirtytwo_bit))
@@ -132,11 +132,11 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             {
                 openFileName = openFileDialog_browse64.FileName;
                 string result = Path.GetFullPath(openFileName);
-                HostController.HostController.EEnvironment EnviromentType =
-                    HostController.HostController.Instance.GetInfDriverType(result);
 
                 try
                 {
+                    HostController.HostController.EEnvironment EnviromentType =
+                        HostController.HostController.Instance.GetInfDriverType(result);
                     Stream myStream = openFileDialog_browse64.OpenFile();
                     if (EnviromentType.ToString().Contains(StringResources.x_sixtyfour_bit))
                     {

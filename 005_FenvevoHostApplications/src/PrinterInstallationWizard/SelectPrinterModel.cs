@@ -82,11 +82,11 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         public const uint LVM_GETCOLUMN = (0x1000 + 25);
 
         /// <summary>
-        /// This overload passes plain numbers and handles as lParam; the ref overload below carries
-        /// an LVCOLUMN.
+        /// This overload passes a handle (or none) as lParam; the ref overload below carries an
+        /// LVCOLUMN.
         /// </summary>
         [DllImport("user32.dll")]
-        public static extern IntPtr SendMessage(IntPtr hWnd, uint Msg, uint wParam, uint lParam);
+        public static extern IntPtr SendMessage(IntPtr hWnd, uint Msg, uint wParam, IntPtr lParam);
         [DllImport("User32", CharSet = CharSet.Auto)]
         public static extern IntPtr SendMessage(IntPtr hWnd, UInt32 msg, UInt32 wParam, ref LVCOLUMN lParam);
         #endregion
@@ -542,7 +542,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                         // index 3; with only the 64-bit column it is at index 2.
                                         if (this.displayCheckedItems.Columns.Contains(columnHeader3))
                                         {
-                                            this.displayCheckedItems.Columns[2].Width = haveDiskdlg.FilePath.Length;
+                                            this.displayCheckedItems.Columns[3].Width = TextRenderer.MeasureText(haveDiskdlg.FilePath, this.displayCheckedItems.Font).Width;
                                             this.displayCheckedItems.Items[j].SubItems[3].Text = parameters.printerPropertyNames[i].FilePath_64Bit;
                                         }
                                         else
@@ -888,10 +888,10 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             this.displayCheckedItems.Sort();
 
             //Get the header control
-            IntPtr pHdr = SendMessage(this.displayCheckedItems.Handle, LVM_GETHEADER, 0, 0);
+            IntPtr pHdr = SendMessage(this.displayCheckedItems.Handle, LVM_GETHEADER, 0, IntPtr.Zero);
 
             //Set the header image list. Must use native calls - no bitmap in imagelist!
-            SendMessage(pHdr, HDM_SETIMAGELIST, 0, (uint)(int)this.imageList1.Handle);
+            SendMessage(pHdr, HDM_SETIMAGELIST, 0, this.imageList1.Handle);
 
             //fill in the LVCOLUMN structure
             LVCOLUMN lvc = new LVCOLUMN();
@@ -928,7 +928,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 
 
             // Set the ListViewItemSorter property to a new ListViewItemComparer object.    
-            this.displayCheckedItems.ListViewItemSorter = new ListViewItemComparer(0,
+            this.displayCheckedItems.ListViewItemSorter = new ListViewItemComparer(e.Column,
                this.displayCheckedItems.Sorting);
 
             sortingSkip = false;
