@@ -133,9 +133,11 @@ namespace InstallWizard.Tests
 						{
 							error = error ?? e;
 							next = steps.Length;
+							// Disposed, not closed: a process form refuses to close until its work is
+							// done.
 							foreach (Form open in OpenForms())
 								if (open != workbench)
-									open.Close();
+									open.Dispose();
 						}
 					});
 				};
@@ -396,16 +398,58 @@ namespace InstallWizard.Tests
 		public void ExistingPrinterAndUsedShareNameFollowTheChosenOptions()
 		{
 			List<string> report = new List<string>();
-			Install(StringResourcesText("rio_pexists_ks"), StringResourcesText("rio_snexists_adds"), "FRONT", report, "Lobby", "Second");
+			Install(StringResourcesText("rio_pexists_ks"), StringResourcesText("rio_snexists_adds"), "FRONT", Rules, new[] { Report(report) }, "Lobby", "Second");
 			Assert.Equal(new[] { "Lobby|LPT1:|FRONT", "Second|IP_127.0.80.2|FRONT[1]" }, Queues("HOST-RULES"));
 			Assert.Contains("HOST-RULES/P-4020(127.0.80.1)/Installation failed: the printer already exists", report);
 			Assert.Contains("HOST-DENY/P-4020(127.0.80.1)/Access denied", report);
 			Assert.Contains("Second could not be installed", messages);
 
 			report.Clear();
-			Install(StringResourcesText("rio_pexists_ovr"), StringResourcesText("rio_snexists_noshare"), "FRONT[1]", report, "Lobby", "Third");
+			Install(StringResourcesText("rio_pexists_ovr"), StringResourcesText("rio_snexists_noshare"), "FRONT[1]", Rules, new[] { Report(report) }, "Lobby", "Third");
 			Assert.Equal(new[] { "Lobby|IP_127.0.80.1|", "Second|IP_127.0.80.2|FRONT[1]", "Third|IP_127.0.80.2|" }, Queues("HOST-RULES"));
 			Assert.Contains("HOST-RULES/P-4020(127.0.80.1)/Lobby installed", report);
+		}
+
+		private static readonly string[] Rules = { "HOST-RULES", "HOST-DENY" };
+
+		/// <summary>
+		/// The same host listed twice: its one node in the report gets both entries' results; the
+		/// report is saved, and the form's temp file is gone once the form closes.
+		/// </summary>
+		[Fact]
+		public void AHostListedTwiceReportsUnderItsOneNodeAndTheSavedReportOutlivesTheTempFile()
+		{
+			List<string> report = new List<string>();
+			string saved = Path.Combine(workspace, "install-report.txt");
+			string temp = null;
+			Step done = Report(report);
+			Install(StringResourcesText("rio_pexists_ks"), StringResourcesText("rio_snexists_adds"), "", new[] { "HOST-DENY", "HOST-DENY" }, new[]
+			{
+				new Step
+				{
+					Ready = done.Ready,
+					Act = f =>
+					{
+						temp = (string) f.GetType().GetField("savefilepath", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f);
+						Click(f, "button1");
+					}
+				},
+				new Step
+				{
+					Ready = () => OpenForms().Find(f => f.Visible && f.Text == "Save the Report"),
+					Act = f =>
+					{
+						f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = saved;
+						f.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+					}
+				},
+				done
+			}, "Fourth", "Fifth");
+
+			Assert.Equal(new[] { "HOST-DENY" }, report.Where(path => !path.Contains("/")));
+			Assert.Contains("HOST-DENY/P-4020(127.0.80.1)/Access denied", report);
+			Assert.Contains("HOST-DENY", File.ReadAllText(saved));
+			Assert.False(File.Exists(temp));
 		}
 
 		private static string StringResourcesText(string key)
@@ -416,9 +460,9 @@ namespace InstallWizard.Tests
 
 		/// <summary>
 		/// Runs the install worker through the installation form for the two devices' printers,
-		/// named as given, the second shared under the name, on HOST-RULES and HOST-DENY.
+		/// named as given, the second shared under the name, on the hosts given; then the steps.
 		/// </summary>
-		private static void Install(string printerExists, string sharedName, string share, List<string> report, params string[] names)
+		private static void Install(string printerExists, string sharedName, string share, string[] hosts, Step[] steps, params string[] names)
 		{
 			PrinterInstallParameter parameters = new PrinterInstallParameter();
 			parameters.PrinterExistsOption = printerExists;
@@ -433,7 +477,7 @@ namespace InstallWizard.Tests
 				printer.FilePath_64Bit = Path.Combine(package, "KX_x64.inf");
 				parameters.printerPropertyNames.Add(printer);
 			}
-			foreach (string host in new[] { "HOST-RULES", "HOST-DENY" })
+			foreach (string host in hosts)
 			{
 				HostParam hostParam = new HostParam();
 				hostParam.HostName = host;
@@ -455,7 +499,7 @@ namespace InstallWizard.Tests
 				parameters.hostproperty.Add(hostParam);
 			}
 			Type wizard = typeof(PrinterInstallParameter).Assembly.GetType("Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationWizard");
-			Drive(() => ((Form) System.Activator.CreateInstance(wizard, parameters)).ShowDialog(workbench), Report(report));
+			Drive(() => ((Form) System.Activator.CreateInstance(wizard, parameters)).ShowDialog(workbench), steps);
 		}
 	}
 }

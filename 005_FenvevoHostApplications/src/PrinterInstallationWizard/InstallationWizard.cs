@@ -102,13 +102,16 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         /// <param name="e"></param>
         public void myPrivateEvHandler(object sender, EventArgs e)
         {
+            bool finished;
             lock (threadCount_Lock)
             {
                 threadcount++;
+                finished = threadcount == parameters.hostproperty.Count;
             }
-            // This handler runs on pool threads, once per host whose work ends. The final UI
-            // update and host refresh run when the count reaches the number of hosts.
-            if (threadcount == parameters.hostproperty.Count)      
+            // This handler runs on pool threads, once per host whose work ends. The count is
+            // compared inside the lock, so only the last one runs the final UI update and host
+            // refresh.
+            if (finished)
             {
                 if (button2.InvokeRequired)
                 {
@@ -208,9 +211,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                          hostNode.Nodes.Add(printerNode);
                      }
 
-                         // Nodes[i] is taken by index, so it is host i's node only while every
-                         // host name adds its own new top-level node, in order.
-                         PrinterThreadClass printerOperation = new PrinterThreadClass(i, parameters, progressBarInstall, treeViewInstall.Nodes[i].Nodes, file);
+                         PrinterThreadClass printerOperation = new PrinterThreadClass(i, parameters, progressBarInstall, hostNode.Nodes, file);
                          printerOperation.CheckThread += myPrivateEvHandler;
                          smartThreadPool.QueueWorkItem(new WorkItemCallback(printerOperation.PrinterInstall));
                  }
@@ -267,7 +268,10 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 if (saveFileDialog1.ShowDialog() == DialogResult.OK)
                 {
                     FileInfo fileInfo = new FileInfo(savefilepath);
-                        // An existing file at the chosen path is overwritten.
+                        // Every worker has written its summary by now; the writer is closed so that
+                        // the copy is complete and not refused for sharing. An existing file at the
+                        // chosen path is overwritten.
+                        file.Close();
                         fileInfo.CopyTo(saveFileDialog1.FileName, true);
                 }
 
@@ -278,7 +282,11 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 
         private void InstallationWizard_FormClosed(object sender, FormClosedEventArgs e)
         {
-
+            // Releases the log writer and its temp file, the pool and the exit handler.
+            file?.Close();
+            File.Delete(savefilepath);
+            smartThreadPool.Shutdown();
+            Application.ApplicationExit -= OnApplicationExit;
         }
 
         private void IFormClosing(object sender, FormClosingEventArgs e)

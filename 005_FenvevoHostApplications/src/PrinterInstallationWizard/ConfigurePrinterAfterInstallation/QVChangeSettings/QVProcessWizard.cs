@@ -76,12 +76,12 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
 
     public void myPrivateEvHandler(object sender, EventArgs e)
     {
+      bool finished;
       lock (QVProcessWizard.threadCount_Lock)
-        ++this.threadcount;
-      // Only the last worker's completion carries on past here. The count is read outside the
-      // lock, so two near-simultaneous completions could both see the final value or neither
-      // could; both paths end up here only if the threads interleave that way.
-      if (this.threadcount != this.parameters.hostproperty.Count)
+        finished = ++this.threadcount == this.parameters.hostproperty.Count;
+      // Only the last worker's completion carries on past here: the count is compared inside
+      // the lock, so exactly one completion sees the final value.
+      if (!finished)
         return;
       List<string> stringList = new List<string>();
       for (int index = 0; index < this.parameters.hostproperty.Count; ++index)
@@ -165,8 +165,11 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
 
     private void button2_Click(object sender, EventArgs e)
     {
-      // Waits up to 500 ms for queued work before closing.
+      // Waits up to 500 ms for queued work before closing, then releases the log and its temp
+      // file.
       this.smartThreadPool.Shutdown(true, 500);
+      this.file.Close();
+      File.Delete(this.savefilepath);
       this.close = true;
       this.Close();
     }
@@ -186,7 +189,9 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
       saveFileDialog.RestoreDirectory = true;
       if (saveFileDialog.ShowDialog() != DialogResult.OK)
         return;
-      // Overwrites any existing file at the chosen path.
+      // Every worker has written its block by now; the writer is closed so that the copy is
+      // complete and not refused for sharing. Overwrites any existing file at the chosen path.
+      this.file.Close();
       new FileInfo(this.savefilepath).CopyTo(saveFileDialog.FileName, true);
     }
 
