@@ -304,8 +304,9 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                 {
                     FileInfo info = new FileInfo(savefilepath);
                     // Overwrites the chosen file; the source is the temp report that workers write
-                    // through the open writer, flushed first so that the copy is complete.
-                    file.Flush();
+                    // through the writer. Every worker has written its block by now, so the writer
+                    // is closed first: the copy is complete and not refused for sharing.
+                    file.Close();
                     info.CopyTo(dialog.FileName, true);
                 }
             }
@@ -333,8 +334,12 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
         }
         private void DVUpgradeProcess_FormClosed(object sender, FormClosedEventArgs e)
         {
-            // Flushes and releases the report file; anything written after this fails.
+            // Flushes and releases the report file and deletes it; anything written after this
+            // fails. The pool and the exit handler are released too.
             file.Close();
+            File.Delete(savefilepath);
+            smartThreadPool.Shutdown();
+            Application.ApplicationExit -= OnApplicationExit;
         }
         #endregion 
 

@@ -300,8 +300,10 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
         }
         private void DVUnInstallationProcessWizard_FormClosed(object sender, FormClosedEventArgs e)
         {
-
-
+            // Releases the pool, the exit handler and the temp log once the form is closed.
+            smartThreadPool.Shutdown();
+            Application.ApplicationExit -= OnApplicationExit;
+            File.Delete(savefilepath);
         }
 
         private void button2_Click(object sender, EventArgs e)

@@ -243,9 +243,10 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 				if (result == DialogResult.OK)
 				{
 					FileInfo info = new FileInfo(this.savefilepath);
-					// Copies the temporary log, overwriting the chosen file. The writer is still
-					// open, so it is flushed first.
-					file.Flush();
+					// Copies the temporary log, overwriting the chosen file. Every work item has
+					// written its block by now, so the writer is closed first: the copy is complete
+					// and not refused for sharing.
+					file.Close();
 					info.CopyTo(fileDialog.FileName, true);
 				}
 			}
@@ -253,8 +254,12 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 
 		private void UpgardeInstallProcess_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
 		{
-			// The log writer is closed only here, after the form is gone.
+			// Once the form is gone the log writer is closed (a save may have closed it already)
+			// and its file deleted; the pool and the exit handler are released too.
 			file.Close();
+			File.Delete(savefilepath);
+			smartThreadPool.Shutdown();
+			Application.ApplicationExit -= OnApplicationExit;
 		}
 
 		/// <summary>

@@ -101,8 +101,8 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
 
         #region EventHandlers
         /// <summary>
-        /// Called from pool threads, once per host. The count is compared outside the lock, so the
-        /// completion block assumes exactly one caller sees the total.
+        /// Called from pool threads, once per host. The count is compared inside the lock, so
+        /// exactly one caller, the last, sees the total and runs the completion block.
         /// </summary>
         public void myPrivateEvHandler(Object sender, EventArgs e)
         {
@@ -306,8 +306,10 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
                 if (result == DialogResult.OK)
                 {
                     FileInfo info = new FileInfo(savefilepath);
-                    // Overwrites the chosen file with the temp report, flushed first.
-                    file.Flush();
+                    // Overwrites the chosen file with the temp report. Every host has written its
+                    // block by now, so the writer is closed first: the copy is complete and not
+                    // refused for sharing.
+                    file.Close();
                     info.CopyTo(dialog.FileName, true);
                 }
             }
@@ -316,8 +318,12 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
 
         private void QVUpgradeProcess_FormClosed(object sender, FormClosedEventArgs e)
         {
-            // Flushes and releases the report writer; writes after this fail.
+            // Flushes and releases the report writer and deletes its file; writes after this
+            // fail. The pool and the exit handler are released too.
             file.Close();
+            File.Delete(savefilepath);
+            smartThreadPool.Shutdown();
+            Application.ApplicationExit -= OnApplicationExit;
         }
         #endregion 
 
