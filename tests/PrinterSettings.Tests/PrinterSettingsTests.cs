@@ -153,6 +153,47 @@ namespace PrinterSettings.Tests
 			security.Dispose();
 		}
 
+		/// <summary>
+		/// The dialogs load what they are given as it is: an account without a user-name list, a
+		/// stored colour page count of a driver other than 5.0, an option without a value, and the
+		/// colour capability of the printer picked among other changed printers of the host.
+		/// </summary>
+		[Fact]
+		public void SettingsDialogsShowAndKeepWhatTheyAreGiven()
+		{
+			AccountProperties account = Open(new AccountProperties(new List<AccountValue> { new AccountValue { AccountID = "1", UserNames = null } }, "7.2.1015.0"));
+			Field<TextBox>(account, "txtbxUserName").Text = "ann";
+			Drive(() => Click(account, "btnAddUserName"));
+			Assert.Equal(new[] { "ann" }, Field<ListBox>(account, "lstbxUserNames").Items.Cast<string>());
+			account.Dispose();
+
+			AdministrationSettings settings = new AdministrationSettings { ColorPageCount = true };
+			AdministrationSettingsDlg administration = new AdministrationSettingsDlg("7.2.1015.0", false) { Settings = settings };
+			Open(administration);
+			Application.DoEvents();
+			Click(administration, "btnOk");
+			Assert.True(settings.ColorPageCount);
+			administration.Dispose();
+
+			DeviceOptionsDlg options = Open(new DeviceOptionsDlg { Options = new List<DeviceOption> { new DeviceOption { ID = "PF1", Name = "PF1", Value = "" }, new DeviceOption { ID = "HDD", Name = "HDD", Value = "1" } } });
+			Assert.Equal(new[] { false, true }, Field<Panel>(options, "pnlDeviceOptions").Controls.OfType<CustomCheckBox>().Select(b => b.Checked));
+			options.Dispose();
+
+			PrinterInstallParameter parameters = new PrinterInstallParameter();
+			HostParam host = new HostParam { HostName = "HOST-A" };
+			foreach (string name in new[] { "Colour", "Mono" })
+			{
+				HostPrinterProperty printer = new HostPrinterProperty { Key_PrinterName = name };
+				printer.PlugInValues.ChangeSetting = true;
+				printer.PlugInValues.ColorEnabled = name == "Colour";
+				host.Host_PrinterProperty.Add(printer);
+			}
+			parameters.hostproperty.Add(host);
+			PlugInSetting plugIns = Open(new PlugInSetting(DeviceSettingsHelper.DriverManufacturer.Jalrovik) { plparameters = parameters, HostName = "HOST-A", PrinterName = "Colour" });
+			Assert.True(plugIns.ColorOptimizier.Enabled);
+			plugIns.Dispose();
+		}
+
 		[Fact]
 		public void LoginListAddsEditsRemovesAndBringsItsUsersBackFromCsv()
 		{
@@ -374,6 +415,13 @@ namespace PrinterSettings.Tests
 			answers.Enqueue(PickFile(kvp));
 			Drive(() => Click(save, "buttonSavesetting"));
 			Assert.True(File.Exists(kvp));
+			// A profile file removed since it was picked: the save fails and says so.
+			save.ProfilePath = Path.Combine(folder, "gone.kxp");
+			string failed = Path.Combine(folder, "failed.kvp");
+			answers.Enqueue(PickFile(failed));
+			Drive(() => Click(save, "buttonSavesetting"));
+			Assert.False(File.Exists(failed));
+			Assert.Equal(new[] { "The printer settings could not be exported." }, messages);
 
 			PrinterInstallParameter second = Install("Multi B", "127.0.40.12");
 			MultiSetting load = Open(new MultiSetting { mparameters = second });

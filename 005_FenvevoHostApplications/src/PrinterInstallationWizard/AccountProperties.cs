@@ -125,9 +125,9 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 
             // A name is refused if it is already in this list or belongs to any account whose ID
             // differs from the one this dialog opened with. The ID compared is the stored one, not
-            // what is typed in the ID box.
+            // what is typed in the ID box. An account without a user-name list has no names.
             if (lstbxUserNames.Items.Contains(userName) ||
-                _accounts.Count(acc => acc.UserNames.Contains(userName) && acc.AccountID != _account.AccountID) > 0)
+                _accounts.Count(acc => acc.UserNames != null && acc.UserNames.Contains(userName) && acc.AccountID != _account.AccountID) > 0)
             {
                 MessageBox.Show(LocalizeManager.GetLocalized("user_name_computer_already_registered"), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;

@@ -159,13 +159,12 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 chkEnableStatusMonitor.Enabled = false;
             }
 
-            // This is an exact string match. Only "5.0" enables colour page counting and shows its
-            // stored value. Otherwise the box keeps its designer state and ColorPageCount is not
-            // shown.
+            // The box shows the stored ColorPageCount for every version, so OK writes it back
+            // unchanged. This is an exact string match: only "5.0" enables colour page counting.
+            chkColorPageCount.Checked = userSettings.ColorPageCount;
             if (minimumDriverVersion == "5.0")
             {
                 chkColorPageCount.Enabled = true;
-                chkColorPageCount.Checked = userSettings.ColorPageCount;
             }
 
             if (isAfterInstallation)

@@ -116,13 +116,14 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         }
 
         /// <summary>
-        /// Every Value must parse as an integer here. Only 1 checks the box.
+        /// Only 1 checks the box; a Value that is not an integer leaves it unchecked, as at load.
         /// </summary>
         private void SetCheckedCheckBoxes()
         {
             for (int i = 0; i < _checkBoxes.Count; i++)
             {
-                _checkBoxes[i].Checked = (int.Parse(_deviceOptions[i].Value) == 1);
+                int checkState;
+                _checkBoxes[i].Checked = Int32.TryParse(_deviceOptions[i].Value, out checkState) && checkState == 1;
             }
         }
 

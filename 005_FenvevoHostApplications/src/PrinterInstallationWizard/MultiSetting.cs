@@ -300,7 +300,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 					if(ProfilePath != null && ProfilePath !="")
 					{
                         // SelectedItem must be set here; a null item throws, and the catch below
-                        // only logs it.
+                        // reports it.
                         logger.Debug("HM printer installation multiset save a kvp file" + ProfilePath + comboBoxDefault.SelectedItem.ToString() + checkboxColorOptimizier.Checked.ToString() + checkBoxOutput.Checked.ToString() + checkboxSecurity.Checked.ToString());
 						FileInfo fileInfo = new FileInfo(ProfilePath);
 						string filename = Path.GetFileName(ProfilePath);
@@ -332,8 +332,9 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 			}
 			catch(Exception ex)
 			{
-                // Save failures reach only the debug log; the user sees no message.
+                // Save failures are logged and shown to the user.
                 logger.Debug("HM printer installation multiset save a kvp file" + ex.Message);
+				MessageBox.Show(StringResources.kvp_export_failed, StringResources.driver_installation_msg_title, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 			finally
 			{
@@ -705,6 +706,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 					width = newWidth;
 				}
 			}
+			g.Dispose();
 
 			senderComboBox.Width = width;
 		}
@@ -746,6 +748,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 					width = newWidth;
 				}
 			}
+			g.Dispose();
 
 			senderComboBox.DropDownWidth = width;
 			senderComboBox.Width = width;

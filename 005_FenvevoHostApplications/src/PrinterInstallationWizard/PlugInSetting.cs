@@ -514,10 +514,6 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 					{
 						if (plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ChangeSetting)
 						{
-							// Set for every ChangeSetting entry on this host, before the
-							// printer-name filter. If no entry matches PrinterName, the checkbox
-							// keeps the ColorEnabled value of the last entry it visited.
-							ColorOptimizier.Enabled = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorEnabled;
 							// Entries flagged ChangeSetting are matched by printer name only.
 							// Entries without the flag are matched further down by name, plus
 							// device IP when the source is a device.
@@ -525,6 +521,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 							{
 								continue;
 							}
+							ColorOptimizier.Enabled = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorEnabled;
 							KNPM.Enabled = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.KNPMEnabled;
 							// The SettingChanged_* flags come from an earlier OK on this dialog.
 							// When a flag is set, the stored choice is loaded back into the
