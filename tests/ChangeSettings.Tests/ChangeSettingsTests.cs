@@ -234,9 +234,11 @@ namespace ChangeSettings.Tests
 		public void HostViewChangesTheSettingOfThePickedPrintersOfTheHost()
 		{
 			List<string> tree = new List<string>();
+			List<DialogResult> closedWith = new List<DialogResult>();
 			Run("HostView", "HostViewChangeSettingsTool", new[] { "HOST-H" },
 				On("BaseHVChangeSettingDlg", form =>
 				{
+					form.FormClosed += delegate { closedWith.Add(form.DialogResult); };
 					TreeView printers = Find<TreeView>(form, "treeViewPrinters");
 					Assert.Equal(new[] { "H One", "H Two", "H Three" }, printers.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
 					printers.Nodes[0].Nodes[0].Checked = printers.Nodes[0].Nodes[2].Checked = true;
@@ -248,6 +250,8 @@ namespace ChangeSettings.Tests
 				Click(PROCESS, "button2"));
 
 			Assert.Equal(2, tree.Count);
+			// Finish closes the dialog once, as accepted, not first as cancelled.
+			Assert.Equal(new[] { "OK" }, closedWith.Select(r => r.ToString()));
 			Assert.Equal(new[] { "Picked", "", "Picked" }, new[] { "H One", "H Two", "H Three" }.Select(q => Printer("HOST-H", q).Comment));
 		}
 	}

@@ -96,8 +96,10 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         public BaseHostViewControl()
         {
             InitializeComponent();
-            // The Next button starts enabled until a page sets NextButtonEnable to false.
+            // The Next and Back buttons start enabled until a page sets NextButtonEnable or
+            // BackButtonEnable to false.
             this.btnNext = true;
+            this.btnBack = true;
         }
 
         public bool IsFinishDialog
@@ -233,7 +235,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         {
             get
             {
-                return true;
+                return btnBack;
             }
             set
             {

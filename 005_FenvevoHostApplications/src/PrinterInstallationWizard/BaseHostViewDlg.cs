@@ -154,7 +154,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             set
             {
                 this.buttonBack.Visible = value;
-                this.buttonNext.Enabled = value;
+                this.buttonNext.Visible = value;
             }
         }
 
@@ -236,8 +236,8 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 
                 this.buttonBack.Enabled = true;
                 this.buttonNext.Focus();
-                // This runs before the two lines below, so the step's own NextButtonEnable and
-                // BackButtonEnable win over what this setter and the line above set.
+                // This shows or hides the buttons; the step's own NextButtonEnable and
+                // BackButtonEnable, set below, win over the line above.
                 this.NavigationButtonsVisible = hostStep.NavigationButtonsVisible;
 
                 // The last page shows Finish instead of Next, with the text taken from the string

@@ -100,7 +100,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
             set
             {
                 this.buttonBack.Visible = value;
-                this.buttonNext.Enabled = value;
+                this.buttonNext.Visible = value;
             }
             get
             {

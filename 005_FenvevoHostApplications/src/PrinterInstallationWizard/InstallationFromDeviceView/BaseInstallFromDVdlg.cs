@@ -117,7 +117,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 			set
 			{
 				buttonBack.Visible = value;
-				buttonNext.Enabled = value;
+				buttonNext.Visible = value;
 			}
 		}
 		#endregion Properties
@@ -177,8 +177,8 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 			this.Controls.Add(hostStep);
 			buttonBack.Enabled = true;
 			 
-			// The NavigationButtonsVisible setter also writes buttonNext.Enabled, so the step's
-			// own Next state must be applied after it.
+			// The NavigationButtonsVisible setter shows or hides the buttons; the step's own Next
+			// and Back states are applied below.
 			NavigationButtonsVisible = hostStep.NavigationButtonsVisible;
 
 			buttonNext.Text = hostStep.NextStepType == null ? StringResources.finish : StringResources.next;

@@ -72,7 +72,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
             set
             {
                 buttonBack.Visible = value;
-                buttonNext.Enabled = value;
+                buttonNext.Visible = value;
             }
 
         }
@@ -85,9 +85,12 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
             //HostStep dataから取得
             parameters = hostStep.Parameters;
             //最終ダイアログの場合
-            if (buttonNext.Text == StringResources.finish)//添付ファイル5.3：最終画面で"完了"が表示される
+            // A page without a next step runs the progress window below and closes the dialog
+            // only after it.
+            if (buttonNext.Text == StringResources.finish && hostStep.NextStepType != null)//添付ファイル5.3：最終画面で"完了"が表示される
             {
                 Close();
+                return;
             }
             // 次のページがあるかどうか？
             if (hostStep.NextStepType == null)//「完了」クリック時の処理後
