@@ -63,6 +63,7 @@ namespace InstallWizard.Tests
 			File.WriteAllText(hosts, "<RemoteHosts>" + Host("HOST-64", 1, true, "") + Host("HOST-32", 2, false, "") + Host("HOST-ND", 3, true, "")
 				+ Host("HOST-DV", 4, true, "") + Host("HOST-NQ", 5, true, "") + Host("HOST-DENY", 6, true, "")
 				+ Host("HOST-RULES", 7, true, "<Driver name='Old KX' version='1.0.0.0' category='KX' manufacturer='Jalrovik' />"
+					+ "<Driver name='Jalrovik P-4020 KX' version='8.0.0.0' category='KX' manufacturer='Jalrovik' />"
 					+ "<Queue name='Lobby' driver='Old KX' port='LPT1:' share='FRONT' comment='' default='false' />")
 				+ "</RemoteHosts>");
 			string devices = Path.Combine(workspace, "devices.xml");
@@ -387,10 +388,39 @@ namespace InstallWizard.Tests
 		}
 
 		/// <summary>
-		/// The install worker on a host that has the printer "Lobby" shared as FRONT, and on one
-		/// that refuses the account: first keeping existing printers and numbering a used share
-		/// name, then taking over the existing printer (whose share is dropped) and installing
-		/// without a share when the name is used.
+		/// A page keeps the Back state set on it, and the new-queue dialog hides and shows its
+		/// buttons as a page asks, leaving Next enabled.
+		/// </summary>
+		[Fact]
+		public void PagesAndDialogsKeepTheButtonStatesSetOnThem()
+		{
+			OnUi(delegate
+			{
+				System.Reflection.Assembly wizard = typeof(PrinterInstallParameter).Assembly;
+				using (Control page = (Control) System.Activator.CreateInstance(wizard.GetType("Fenvevo.Host.Applications.PrinterInstallationWizard.SelectionStep")))
+				{
+					page.GetType().GetProperty("BackButtonEnable").SetValue(page, false);
+					Assert.False((bool) page.GetType().GetProperty("BackButtonEnable").GetValue(page));
+				}
+				using (Form dialog = (Form) System.Activator.CreateInstance(wizard.GetType("Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePrinter.CreateQueueDlg")))
+				{
+					dialog.Show();
+					Button next = Find<Button>(dialog, "buttonNext");
+					System.Reflection.PropertyInfo visible = dialog.GetType().GetProperty("NavigationButtonsVisible", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+					visible.SetValue(dialog, false);
+					Assert.Equal(new[] { false, true }, new[] { next.Visible, next.Enabled });
+					visible.SetValue(dialog, true);
+					Assert.True((bool) visible.GetValue(dialog));
+				}
+			});
+		}
+
+		/// <summary>
+		/// The install worker on a host that has the printer "Lobby" shared as FRONT and a P-4020
+		/// driver newer than the INF's (8.0.0.0 against 7.2.1015.0), and on one that refuses the
+		/// account: first keeping existing printers and numbering a used share name, then taking
+		/// over the existing printer (whose share is dropped) and installing without a share when
+		/// the name is used; the newer driver is never replaced by the older file.
 		/// </summary>
 		[Fact]
 		public void ExistingPrinterAndUsedShareNameFollowTheChosenOptions()
@@ -401,6 +431,10 @@ namespace InstallWizard.Tests
 			Assert.Contains("HOST-RULES/P-4020(127.0.80.1)/Installation failed: the printer already exists", report);
 			Assert.Contains("HOST-DENY/P-4020(127.0.80.1)/Access denied", report);
 			Assert.Contains("Second could not be installed", messages);
+			Assert.Contains("HOST-RULES/P-4020(127.0.80.1)/" + StringResourcesText("driver_upgrade_lowerfile"), report);
+			List<RemoteDriver> drivers;
+			RemoteHostNetwork.Instance.EnumDrivers("HOST-RULES", "admin", "Right-1", "LAB", null, out drivers);
+			Assert.Equal("8.0.0.0", drivers.Single(d => d.Name == "Jalrovik P-4020 KX").Version);
 
 			report.Clear();
 			Install(StringResourcesText("rio_pexists_ovr"), StringResourcesText("rio_snexists_noshare"), "FRONT[1]", report, "Lobby", "Third");
@@ -416,13 +450,15 @@ namespace InstallWizard.Tests
 
 		/// <summary>
 		/// Runs the install worker through the installation form for the two devices' printers,
-		/// named as given, the second shared under the name, on HOST-RULES and HOST-DENY.
+		/// named as given, the second shared under the name, on HOST-RULES and HOST-DENY,
+		/// upgrading installed drivers.
 		/// </summary>
 		private static void Install(string printerExists, string sharedName, string share, List<string> report, params string[] names)
 		{
 			PrinterInstallParameter parameters = new PrinterInstallParameter();
 			parameters.PrinterExistsOption = printerExists;
 			parameters.SharedNameOptions = sharedName;
+			parameters.DriverExistsOption = StringResourcesText("rio_dexists_up");
 			string[] models = { "P-4020", "C-2550" };
 			for (int i = 0; i < 2; i++)
 			{

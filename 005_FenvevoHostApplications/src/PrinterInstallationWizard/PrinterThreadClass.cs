@@ -108,6 +108,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 if (infver[i] < driv[i])
                 {
                     driverincluded = false;
+                    break;
                 }
             }
             return driverincluded;
@@ -462,10 +463,8 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                         }
                                         else
                                         {
-                                            // Unlike the 32-bit branch, the result of this retry
-                                            // is not stored, so perrorcode keeps 1796 and the
-                                            // printer is later reported as not installed.
-                                            pic.PrinterInstallation(parameters.hostproperty[hostpropertyindex].HostName, parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].User_PrinterName, parameters.printerPropertyNames[i].FilePath_64Bit, parameters.printerPropertyNames[i].DriverName_64Bit, parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].PortName, false, "", false, "");
+                                            // As in the 32-bit branch, the retry's result is kept.
+                                            perrorcode = pic.PrinterInstallation(parameters.hostproperty[hostpropertyindex].HostName, parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].User_PrinterName, parameters.printerPropertyNames[i].FilePath_64Bit, parameters.printerPropertyNames[i].DriverName_64Bit, parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].PortName, false, "", false, "");
                                             TreeNode temp = new TreeNode(StringResources.printer_install_failed_due_to_port, 1, 1);
                                             line = line + "\\" + temp.Text;
                                             if (rootnode[j].TreeView.InvokeRequired)
@@ -515,14 +514,18 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                     else
                                     {
                                         int error = -1;
-                                        // Repeats until SetPrinterName returns 0. Each pass also
-                                        // rebuilds PortName from PrinterPort and tries to set it.
-                                        // A port failure only adds a node and does not end the
-                                        // loop.
+                                        // Renames the printer, then rebuilds PortName from
+                                        // PrinterPort and tries to set it. A port failure only
+                                        // adds a node. A failed rename ends the loop, as the same
+                                        // call would fail again.
                                         while (error != 0)
                                         {
                                             string printername = parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].User_PrinterName;
                                             error = pic.SetPrinterName(parameters.hostproperty[hostpropertyindex].HostName, printername, parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].User_PrinterName);
+                                            if (error != 0)
+                                            {
+                                                break;
+                                            }
                                             parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].PortName = pic.CreatePortName(parameters.hostproperty[hostpropertyindex].HostName, parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].PrinterPort);
                                             if (pic.setPrinterPort(parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].User_PrinterName, parameters.hostproperty[hostpropertyindex].HostName, parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].PortName) != 0)
                                             {
@@ -533,9 +536,10 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                                 }
                                             }
                                         }
-                                        // After the loop, error is always 0, so perrorcode is
-                                        // reset. The printer is then treated as installed for the
-                                        // share, comment and final status steps.
+                                        // After a rename, perrorcode is reset. The printer is then
+                                        // treated as installed for the share, comment and final
+                                        // status steps; after a failed one it stays 1802 and is
+                                        // reported as not installed.
                                         if (error == 0)
                                         {
                                             perrorcode = 0;
