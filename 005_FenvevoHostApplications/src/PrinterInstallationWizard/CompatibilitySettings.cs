@@ -165,6 +165,11 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 					newEnumValue = "65535";
 					txtEnumeratedValue.Text = "65535";
 					toolTipWrongValue.Show(LocalizeManager.GetLocalized("enum_val_out_of_range"), txtEnumeratedValue,2000);
+					// The clamped value must be unused too.
+					if (IsExistsEnumValue(newEnumValue))
+					{
+						return;
+					}
 				}
 				selectedItems[0].SubItems[1].Text = String.Format("<{0}>", newEnumValue);
 				_currentEnumItem.value = newEnumValue;

@@ -115,8 +115,10 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         {
             // The sub-dialog gets the same PdlOption, so changes it makes land in the shared
             // object right away; Cancel on this form does not undo them.
-            PdfSecuritySettings pdfSecuritySettings = new PdfSecuritySettings(this.pdlOption, this.pdfEncryptionType);
-            pdfSecuritySettings.ShowDialog(this);
+            using (PdfSecuritySettings pdfSecuritySettings = new PdfSecuritySettings(this.pdlOption, this.pdfEncryptionType))
+            {
+                pdfSecuritySettings.ShowDialog(this);
+            }
         }
 
         /// <summary>
@@ -128,8 +130,10 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         {
             // Works on the shared PdlOption directly, as the security dialog does; its edits stay
             // even if this form is later cancelled.
-            PdfPrintSaveSettings pdfPrintSaveSettings = new PdfPrintSaveSettings(this.pdlOption);
-            pdfPrintSaveSettings.ShowDialog(this);
+            using (PdfPrintSaveSettings pdfPrintSaveSettings = new PdfPrintSaveSettings(this.pdlOption))
+            {
+                pdfPrintSaveSettings.ShowDialog(this);
+            }
         }
 
         /// <summary>

@@ -36,15 +36,21 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             }
 
             // Now draw red cross with box
-            graph.FillRectangle(new SolidBrush(Color.White), boxX, height + ovalY, ovalSize, ovalSize);                       //fill check box
-            graph.DrawRectangle(new Pen(Color.Black, 1f), boxX, height + ovalY, ovalSize, ovalSize);                          //draw check box
-            // The cross uses fixed points. With no padding, height 32 and 13 px text, the box
-            // spans x 2-13 and y 15-26, and the cross sits inside it.
-            graph.DrawLine(new Pen(Color.Red, 2), new Point(4, 17), new Point(11, 23));                             //first diagonal line for cross
-            graph.DrawLine(new Pen(Color.Red, 2), new Point(4, 23), new Point(11, 17));                             //second diagonal line for cross
+            graph.FillRectangle(Brushes.White, boxX, height + ovalY, ovalSize, ovalSize);                       //fill check box
+            graph.DrawRectangle(Pens.Black, boxX, height + ovalY, ovalSize, ovalSize);                          //draw check box
+            // The cross sits inside the box: with no padding, height 32 and 13 px text, the box
+            // spans x 2-13 and y 15-26, and the cross runs from (4, 17) to (11, 23).
+            using (Pen cross = new Pen(Color.Red, 2))
+            {
+                graph.DrawLine(cross, new Point(boxX + 2, height + ovalY + 2), new Point(boxX + 9, height + ovalY + 8));                             //first diagonal line for cross
+                graph.DrawLine(cross, new Point(boxX + 2, height + ovalY + 8), new Point(boxX + 9, height + ovalY + 2));                             //second diagonal line for cross
+            }
 
             //Write Text
-            graph.DrawString(checkBox.Text, checkBox.Font, new SolidBrush(checkBox.ForeColor), new PointF(boxX + ovalSize + textIndent, height + ovalY));   //draw text
+            using (SolidBrush text = new SolidBrush(checkBox.ForeColor))
+            {
+                graph.DrawString(checkBox.Text, checkBox.Font, text, new PointF(boxX + ovalSize + textIndent, height + ovalY));   //draw text
+            }
         }
 
         /// <summary>
