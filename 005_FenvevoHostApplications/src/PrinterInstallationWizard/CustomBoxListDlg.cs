@@ -226,6 +226,9 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 			// with group separators in the UI culture, for example "1,000".
 			lblBoxesAllowed.Text = String.Format( LocalizeManager.GetLocalized("boxes_allowed"),
 				zero, zero, maximumAllowedBoxes.ToString("N0", Thread.CurrentThread.CurrentUICulture) );
+			// The list-changing buttons stay disabled from here until LoadData has read the list.
+			dataLoaded = false;
+			UpdateControls();
 	
 			ThreadPool.QueueUserWorkItem(LoadData);
 		}

@@ -146,6 +146,9 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         {
             //update user account # label
             this.lblUsersAllowed.Text = string.Format(LocalizeManager.GetLocalized("users_allowed"), zero, zero, maximumAllowedBoxes.ToString("N0", Thread.CurrentThread.CurrentUICulture));
+            // The list-changing buttons stay disabled from here until LoadData has read the list.
+            this.dataLoaded = false;
+            this.UpdateControls();
             ThreadPool.QueueUserWorkItem(new WaitCallback(this.LoadData));
         }
 
