@@ -83,7 +83,8 @@ namespace HostInfo.Tests
 			discovered = true;
 			HostInfoManager.Instance.DiscoverHosts(new List<string> { "HOST-A", "127.0.30.2", "HOST-C" }, admin);
 
-			WaitFor(() => HostInfoManager.Instance.GetAllHosts().Count == 3);
+			// With no workbench window the responses are stored on the polling threads, under the manager.
+			WaitFor(() => { lock (HostInfoManager.Instance) return HostInfoManager.Instance.GetAllHosts().Count == 3; });
 		}
 
 		[Fact]

@@ -49,7 +49,8 @@ namespace PrinterInstallation.Tests
 
 				// HOST-C refuses the account, so it is listed as disconnected.
 				HostInfoManager.Instance.DiscoverHosts(new List<string> { "HOST-A", "HOST-C" }, new HostLoginInfo { UserName = "admin", Password = "Right-1", Domain = "LAB" });
-				WaitFor(() => HostInfoManager.Instance.GetAllHosts().Count == 2);
+				// No workbench window yet: the responses are stored on the polling threads, under the manager.
+				WaitFor(() => { lock (HostInfoManager.Instance) return HostInfoManager.Instance.GetAllHosts().Count == 2; });
 				form = new WorkbenchForm();
 				form.LoadAddIns(AppDomain.CurrentDomain.BaseDirectory);
 				form.Show();
