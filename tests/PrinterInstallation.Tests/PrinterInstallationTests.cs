@@ -57,16 +57,18 @@ namespace PrinterInstallation.Tests
 			return Workbench.Holds(evaluator, out action) ? "holds" : action.ToString();
 		}
 
-		[Fact]
-		public void RenameQueueRefusesBadAndUsedNamesThenRenamesTheHostsPrinter()
+		/// <summary>
+		/// Types each name into the rename dialog of the queue and clicks Change (Finish at the
+		/// end), and answers its message boxes, from the modal loops the clicks open; the
+		/// messages shown.
+		/// </summary>
+		private static List<string> Rename(string queue, params string[] names)
 		{
-			Select("HostQueueView", "Alpha Text,HOST-A");
-			Queue<string> names = new Queue<string>(new[] { " ", "Text, A", "Hi!", "alpha\\b", "Alpha Queue", "Alpha Renamed" });
+			Select("HostQueueView", queue);
+			Queue<string> pending = new Queue<string>(names);
 			List<string> messages = new List<string>();
 			HashSet<Form> answered = new HashSet<Form>();
-			bool pending = false;
-			// Types each name into the dialog and clicks Change (Finish at the end), and answers
-			// its message boxes, from the modal loops the clicks open.
+			bool clicking = false;
 			Timer driver = new Timer { Interval = 200 };
 			driver.Tick += delegate
 			{
@@ -77,23 +79,45 @@ namespace PrinterInstallation.Tests
 				}
 				Form dialog = Application.OpenForms["EditQueueName"];
 				Button edit = dialog == null ? null : (Button) dialog.Controls.Find("buttonEdit", true)[0];
-				if (pending || edit == null || !edit.Enabled || (edit.Text != "Finish" && names.Count == 0))
+				if (clicking || edit == null || !edit.Enabled || (edit.Text != "Finish" && pending.Count == 0))
 					return;
 				if (edit.Text != "Finish")
-					dialog.Controls.Find("textBoxQueueName", true)[0].Text = names.Dequeue();
-				pending = true;
+					dialog.Controls.Find("textBoxQueueName", true)[0].Text = pending.Dequeue();
+				clicking = true;
 				dialog.BeginInvoke((MethodInvoker) delegate
 				{
 					edit.PerformClick();
-					pending = false;
+					clicking = false;
 				});
 			};
 			driver.Start();
 			Workbench.MenuItem("ConfigurePrinterName").PerformClick();
 			driver.Stop();
+			return messages;
+		}
 
-			string badName = "The queue name must not contain the characters \\ , or !.";
-			Assert.Equal(new[] { "Enter a new queue name.", badName, badName, badName, "The printer \"Alpha Queue\" already exists on HOST-A." }, messages);
+		/// <summary>
+		/// The rename's host call runs on a worker thread: the dialog's controls and its message
+		/// boxes are handled on the dialog's own thread, which the check of cross-thread calls
+		/// holds to.
+		/// </summary>
+		[Fact]
+		public void RenameQueueRefusesBadAndUsedNamesRenamesTheHostsPrinterAndReportsTheHostsRefusal()
+		{
+			bool check = Control.CheckForIllegalCrossThreadCalls;
+			Control.CheckForIllegalCrossThreadCalls = true;
+			try
+			{
+				List<string> messages = Rename("Alpha Text,HOST-A", " ", "Text, A", "Hi!", "alpha\\b", "Alpha Queue", "Alpha Renamed");
+				string badName = "The queue name must not contain the characters \\ , or !.";
+				Assert.Equal(new[] { "Enter a new queue name.", badName, badName, badName, "The printer \"Alpha Queue\" already exists on HOST-A." }, messages);
+				// A name that differs from a printer's only in case passes the dialog; the host refuses it.
+				Assert.Equal(new[] { "The queue name could not be changed." }, Rename("Alpha Fax,HOST-A", "alpha queue"));
+			}
+			finally
+			{
+				Control.CheckForIllegalCrossThreadCalls = check;
+			}
 			List<RemoteHosts.RemotePrinter> printers;
 			RemoteHosts.RemoteHostNetwork.Instance.EnumPrinters("HOST-A", "admin", "Right-1", "LAB", out printers);
 			Assert.Equal(new[] { "Alpha Queue", "Alpha Fax", "Alpha Renamed" }, printers.Select(p => p.Name));

@@ -163,7 +163,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 		public void BackgroundThread()
 		{
             // Below Condition Checks the Printername Has Changed from Setprintername Method
-            if (pic.SetPrinterName(HostName, old_QueueName, textBoxQueueName.Text) == 0)
+            if (pic.SetPrinterName(HostName, old_QueueName, (string)Invoke(new Func<string>(() => textBoxQueueName.Text))) == 0)
 			{
                 // Once the Setprintername is Success, Refreshing the Host and Updating the Modal
 	            HostInfoManager.Instance.RefreshHost(HostName);
@@ -179,13 +179,13 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 			{
 					if(InvokeRequired)
 					{
-						MessageBox.Show(this, StringResources.new_queue_changed, StringResources.configure_queue_msg_title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+						Invoke(new MethodInvoker(() => MessageBox.Show(this, StringResources.new_queue_changed, StringResources.configure_queue_msg_title, MessageBoxButtons.OK, MessageBoxIcon.Error)));
 						
 						//call the method for not threading exception
 						BeginInvoke(new InvokeDelegate(InvokeMethod), new object[] {""});
 					}				
 			}
-			lbMsg.Visible=false;
+			Invoke(new MethodInvoker(() => lbMsg.Visible=false));
 		}
 		#region Invoke Methods
 		public delegate void InvokeDelegate(string x);
