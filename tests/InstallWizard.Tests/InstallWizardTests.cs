@@ -67,7 +67,8 @@ namespace InstallWizard.Tests
 				+ "</RemoteHosts>");
 			string devices = Path.Combine(workspace, "devices.xml");
 			File.WriteAllText(devices, "<Devices><Device DEVICE_ID='dev-1' DISPLAY_NAME='Hall' IP_ADDRESS='127.0.80.1' MODEL_NAME='P-4020' BRAND_NAME='Jalrovik' />"
-				+ "<Device DEVICE_ID='dev-2' DISPLAY_NAME='Office' IP_ADDRESS='127.0.80.2' MODEL_NAME='C-2550' BRAND_NAME='Jalrovik' /></Devices>");
+				+ "<Device DEVICE_ID='dev-2' DISPLAY_NAME='Office' IP_ADDRESS='127.0.80.2' MODEL_NAME='C-2550' BRAND_NAME='Jalrovik' />"
+				+ "<Device DEVICE_ID='dev-3' DISPLAY_NAME='Store' IP_ADDRESS='127.0.80.3' MODEL_NAME='M-3050[KX]' BRAND_NAME='Jalrovik' /></Devices>");
 			Environment.SetEnvironmentVariable("FENVEVO_REMOTE_HOSTS", hosts);
 			Environment.SetEnvironmentVariable("FENVEVO_DEVICE_DATA", devices);
 			Environment.SetEnvironmentVariable("FENVEVO_WORKSPACE", workspace);
@@ -208,6 +209,26 @@ namespace InstallWizard.Tests
 		private static Step Next(string page)
 		{
 			return new Step { Ready = () => Page(page), Act = f => Click(f, "buttonNext") };
+		}
+
+		/// <summary>
+		/// Once a message box has been shown: notes the pages of the open forms at that moment.
+		/// </summary>
+		private static Step Shown(List<string> pages)
+		{
+			return new Step
+			{
+				Ready = () =>
+				{
+					if (messages.Count == 0)
+						return null;
+					foreach (Form open in OpenForms())
+						foreach (Control page in open.Controls)
+							pages.Add(page.GetType().Name);
+					return workbench;
+				},
+				Act = f => { }
+			};
 		}
 
 		/// <summary>
@@ -384,6 +405,72 @@ namespace InstallWizard.Tests
 
 			Assert.Empty(messages);
 			Assert.Equal(new[] { "C-2550|IP_127.0.80.2|" }, Queues("HOST-NQ"));
+		}
+
+		/// <summary>
+		/// The first pages check the chosen hosts on worker threads, which hand the pages' controls
+		/// and message boxes back to the dialog's thread (as the check of cross-thread calls holds
+		/// them to): a host that refuses the account stops the wizard at that page, with its
+		/// message.
+		/// </summary>
+		[Fact]
+		public void FirstPagesStopAtAHostThatRefusesTheAccount()
+		{
+			bool check = Control.CheckForIllegalCrossThreadCalls;
+			Control.CheckForIllegalCrossThreadCalls = true;
+			try
+			{
+				List<string> pages = new List<string>();
+				Drive(Tool("Device", "InstallPrinterFromDeviceTool", "dev-1"), Check("HostList", "getList", "HOST-DENY"), Shown(pages));
+				Assert.Equal(new[] { "The operation could not be completed. Check the host and try again." }, messages);
+				Assert.Contains("HostList", pages);
+
+				messages.Clear();
+				Drive(Tool("HostQueueView", "NewQueueTool"), Check("HostListControl", "listView_hostlist", "HOST-DENY"), Shown(pages));
+				Assert.Equal(new[] { "Access was denied on all the selected hosts. Check the user name and password and try again." }, messages);
+			}
+			finally
+			{
+				Control.CheckForIllegalCrossThreadCalls = check;
+			}
+		}
+
+		/// <summary>
+		/// A device whose model text holds a '[' (stored as the text before it) stays checked when
+		/// the user comes back to the device page; Next on that page, whose checks run on a worker
+		/// thread, stops the wizard with its message when the host no longer takes the account.
+		/// </summary>
+		[Fact]
+		public void DevicePageKeepsItsChoiceAndStopsAtAHostThatNoLongerAnswers()
+		{
+			List<string> chosen = new List<string>();
+			bool check = Control.CheckForIllegalCrossThreadCalls;
+			try
+			{
+				Drive(Tool("HostView", "InstallPrinterTool", "HOST-ND"),
+					Next("SelectionStep"),
+					Check("DeviceListControl", "getList", "M-3050"),
+					new Step { Ready = () => Page("SelectPrinterModel"), Act = f => Click(f, "buttonBack") },
+					new Step
+					{
+						Ready = () => Page("DeviceListControl"),
+						Act = f =>
+						{
+							chosen.AddRange(Find<ListView>(f, "getList").CheckedItems.Cast<ListViewItem>().Select(i => i.Text));
+							Assert.Equal(new[] { "M-3050[KX]" }, chosen);
+							HostInfoManager.Instance.SetHostLoginInfo("HOST-ND", new HostLoginInfo { UserName = "admin", Password = "Old-1", Domain = "LAB" });
+							Control.CheckForIllegalCrossThreadCalls = true;
+							Click(f, "buttonNext");
+						}
+					},
+					Shown(new List<string>()));
+			}
+			finally
+			{
+				Control.CheckForIllegalCrossThreadCalls = check;
+				HostInfoManager.Instance.SetHostLoginInfo("HOST-ND", new HostLoginInfo { UserName = "admin", Password = "Right-1", Domain = "LAB" });
+			}
+			Assert.Equal(new[] { "The operation could not be completed. Check the host and try again." }, messages);
 		}
 
 		/// <summary>

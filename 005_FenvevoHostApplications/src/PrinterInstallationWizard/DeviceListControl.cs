@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using System.Threading;
 using System.Runtime.InteropServices;
@@ -102,18 +103,18 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 this.Invoke(new AddLabel(AddLabelToUI));
                 // With nothing checked, the user is asked to select a device, and the parent, if
                 // it has a handler, is told not to proceed.
-                if (this.getList.CheckedItems.Count == 0)
+                if ((int)this.Invoke(new Func<int>(() => this.getList.CheckedItems.Count)) == 0)
                 {
                     this.Invoke(new AddLabel(HideLabelToUI));
 
                     if (parameters.ViewType == ViewType.DeviceView)
                     {
-                        MessageBox.Show((InstallationFromDeviceView.BaseInstallFromDVdlg)this.ParentForm, StringResources.select_some_printer_devices, StringResources.driver_installation_msg_title, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        this.Invoke(new MethodInvoker(() => MessageBox.Show((InstallationFromDeviceView.BaseInstallFromDVdlg)this.ParentForm, StringResources.select_some_printer_devices, StringResources.driver_installation_msg_title, MessageBoxButtons.OK, MessageBoxIcon.Asterisk)));
                     }
 
                     if (parameters.ViewType == ViewType.HostView)
                     {
-                        MessageBox.Show((BaseHostViewDlg)this.ParentForm, StringResources.select_some_printer_devices, StringResources.driver_installation_msg_title, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        this.Invoke(new MethodInvoker(() => MessageBox.Show((BaseHostViewDlg)this.ParentForm, StringResources.select_some_printer_devices, StringResources.driver_installation_msg_title, MessageBoxButtons.OK, MessageBoxIcon.Asterisk)));
                     }
 
                     // The message has already been shown at this point. The parent is notified
@@ -134,7 +135,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                     if (pic.IsRPCsupported(parameters.hostproperty[i].HostName) == false)
                     {
                         this.Invoke(new AddLabel(HideLabelToUI));
-                        ShowErrorMessage();
+                        this.Invoke(new MethodInvoker(ShowErrorMessage));
                         if (parameters.ViewType == ViewType.DeviceView)
                         {
                             Form CheckMyConnectionDlg = ((InstallationFromDeviceView.BaseInstallFromDVdlg)this.ParentForm);
@@ -144,7 +145,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                 buttonNextclickArgs.AllowProceed = false;
                                 this.BeginInvoke(new NextClickExecutedDelegate(buttonNextClickExecuted), new Object[] { this, buttonNextclickArgs });
                             }
-                            CheckMyConnectionDlg.Close();
+                            CheckMyConnectionDlg.Invoke(new MethodInvoker(CheckMyConnectionDlg.Close));
                         }
 
                         if (parameters.ViewType == ViewType.HostView)
@@ -156,14 +157,15 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                 buttonNextclickArgs.AllowProceed = false;
                                 this.BeginInvoke(new NextClickExecutedDelegate(buttonNextClickExecuted), new Object[] { this, buttonNextclickArgs });
                             }
-                            CheckMyConnectionDlg.Close();
+                            CheckMyConnectionDlg.Invoke(new MethodInvoker(CheckMyConnectionDlg.Close));
                         }
                         return;
                     }
                 }
-                ListView.CheckedListViewItemCollection cdi = this.getList.CheckedItems;
-                    // Drops stored selections that no longer match a checked row by both name and
-                    // IP. The j-- keeps the index on the element that slid into the removed slot.
+                ListViewItem[] cdi = (ListViewItem[])this.Invoke(new Func<ListViewItem[]>(() => this.getList.CheckedItems.Cast<ListViewItem>().ToArray()));
+                    // Drops stored selections that no longer match a checked row by both name (the
+                    // row's text, or its text before the first '[' as stored below) and IP, and their
+                    // rows' models. The j-- keeps the index on the element that slid into the removed slot.
                     // Example: with A, B and C stored and B unchecked, B is removed at j = 1, j
                     // drops to 0, and the loop's increment then checks C at j = 1.
                     for (int j = 0; j < parameters.printerPropertyNames.Count; j++)
@@ -171,7 +173,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                         bool validModel = false;
                         foreach (ListViewItem item in cdi)
                         {
-                            if (item.Text == parameters.printerPropertyNames[j].PrinterName && item.SubItems[1].Text == parameters.printerPropertyNames[j].DeviceIp)
+                            if ((item.Text == parameters.printerPropertyNames[j].PrinterName || item.Text.Split('[')[0] == parameters.printerPropertyNames[j].PrinterName) && item.SubItems[1].Text == parameters.printerPropertyNames[j].DeviceIp)
                             {
                                 validModel = true;
                                 break;
@@ -179,6 +181,13 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                         }
                         if (validModel == false)
                         {
+                            // The row's model goes with it.
+                            for (int m = parameters.printermodels.Count - 1; m >= 0; m--)
+                            {
+                                ListViewItem model = (ListViewItem)parameters.printermodels[m];
+                                if (model.Text.Split('[')[0] == parameters.printerPropertyNames[j].PrinterName && model.SubItems[1].Text == parameters.printerPropertyNames[j].DeviceIp)
+                                    parameters.printermodels.RemoveAt(m);
+                            }
                             parameters.printerPropertyNames.Remove(parameters.printerPropertyNames[j]);
                             j--;
                         }
@@ -194,7 +203,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                     bool flag = false;
                     for (int k = 0; k < parameters.printerPropertyNames.Count; k++)
                     {
-                        if (item.Text == parameters.printerPropertyNames[k].PrinterName && item.SubItems[1].Text == parameters.printerPropertyNames[k].DeviceIp)
+                        if ((item.Text == parameters.printerPropertyNames[k].PrinterName || item.Text.Split('[')[0] == parameters.printerPropertyNames[k].PrinterName) && item.SubItems[1].Text == parameters.printerPropertyNames[k].DeviceIp)
                         {
                             flag = true;
                             break;
@@ -230,7 +239,20 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             }
             catch (Exception)
             {
-                // Any exception ends the step without notifying the parent.
+                // A failure keeps the wizard on this step, with the error shown, unless the dialog
+                // has closed meanwhile.
+                if (this.IsHandleCreated)
+                {
+                    this.Invoke(new AddLabel(HideLabelToUI));
+                    this.Invoke(new MethodInvoker(ShowErrorMessage));
+                    if (CheckForNull() == true)
+                    {
+                        NextClickEventArgs buttonNextclickArgs = new NextClickEventArgs();
+                        buttonNextclickArgs.AllowProceed = false;
+                        this.BeginInvoke(new NextClickExecutedDelegate(buttonNextClickExecuted),
+                            new Object[] { this, buttonNextclickArgs });
+                    }
+                }
                 return;
             }
         }
@@ -306,7 +328,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         public void HostAuthorizationProcess(IProgressSender progress)
         {
             
-            Thread.CurrentThread.CurrentUICulture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture;
                 if (parameters.ViewType == ViewType.HostView)
                 {
                     gethostList();
@@ -363,7 +385,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 // some are, it is acess_denied. The load handler closes the wizard in both cases.
                 if (authcount.Count == parameters.hostproperty.Count)
                 {
-                    lbMsg.Visible = false;
+                    this.Invoke(new AddLabel(HideLabelToUI));
                     progress.Result = (object)ClosingType.access_denied_for_all_hosts;                 
                     progress.CloseProgress();
                     logger.Debug("HM printer installation Device selection  hosts access_denied_to_all");
@@ -371,7 +393,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 }
                 else
                 {
-                        lbMsg.Visible = false;
+                        this.Invoke(new AddLabel(HideLabelToUI));
                         progress.Result = (object)ClosingType.acess_denied;
                         progress.CloseProgress();
                         return;
@@ -577,7 +599,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             LVCOLUMN lvColumn = new LVCOLUMN();
             // LVM_GETHEADER returns the header control's handle. The image list is attached to
             // that header so its columns can show the sort arrows.
-            SendMessage(SendMessage(getList.Handle, LVM_GETHEADER, 0, 0), HDM_SETIMAGELIST, 0, (uint)(int)imageList1.Handle);
+            SendMessage(SendMessage(getList.Handle, LVM_GETHEADER, 0, IntPtr.Zero), HDM_SETIMAGELIST, 0, imageList1.Handle);
 
             // With these mask bits the control reads only fmt and iImage. An iImage of -1 removes
             // the arrow from the other column. Only columns 0 and 1 are handled.
@@ -636,7 +658,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         public static extern IntPtr SendMessage(IntPtr hWnd, uint msg, uint wParam, ref LVCOLUMN lParam);
 
         [DllImport("user32.dll")]
-        public static extern IntPtr SendMessage(IntPtr hWnd, uint Msg, uint wParam, uint lParam);
+        public static extern IntPtr SendMessage(IntPtr hWnd, uint Msg, uint wParam, IntPtr lParam);
 
         public void getdeviceList()
         {
@@ -860,7 +882,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 {
                     for (int j = 0; j < getList.Items.Count; j++)
                     {
-                        if (parameters.printerPropertyNames[i].PrinterName == getList.Items[j].Text && parameters.printerPropertyNames[i].DeviceIp == getList.Items[j].SubItems[1].Text)
+                        if ((parameters.printerPropertyNames[i].PrinterName == getList.Items[j].Text || parameters.printerPropertyNames[i].PrinterName == getList.Items[j].Text.Split('[')[0]) && parameters.printerPropertyNames[i].DeviceIp == getList.Items[j].SubItems[1].Text)
                             getList.Items[j].Checked = true;
                     }
                 }

@@ -39,7 +39,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
         /// into a ListView column header.
         /// </summary>
         [DllImport("user32.dll")]
-        public static extern IntPtr SendMessage(IntPtr hWnd, uint Msg, uint wParam, uint lParam);
+        public static extern IntPtr SendMessage(IntPtr hWnd, uint Msg, uint wParam, IntPtr lParam);
         [DllImport("User32", EntryPoint = "SendMessage", CharSet = System.Runtime.InteropServices.CharSet.Auto)]
         public static extern IntPtr SendMessage(IntPtr hWnd, uint msg, uint wParam, ref LVCOLUMN lParam);
         public const UInt32 LVM_GETHEADER = (0x1000 + 31);
@@ -151,14 +151,14 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
 
         #region buttonNextExecute
         /// <summary>
-        /// Runs on a worker thread. Every UI change goes through Invoke or BeginInvoke, but
-        /// ListView state and ParentForm are still read directly from this thread.
+        /// Runs on a worker thread. Every UI change and the ListView's checked items go through
+        /// Invoke or BeginInvoke, but ParentForm is still read directly from this thread.
         /// </summary>
         private void buttonNextExecute()
         {
             // Makes the culture match the UI culture so localized messages shown from this thread
             // use the user's language.
-            Thread.CurrentThread.CurrentUICulture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture;
             try
             {
                 this.Invoke((AddLabel)AddLabelToUI);
@@ -166,11 +166,11 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
                 nextClickStatus.AllowProceed = true;
                 // With nothing checked, AllowProceed is false, so the dialog keeps the current
                 // step after the warning.
-                if (this.listView_hostlist.CheckedItems.Count == 0)
+                if ((int)this.Invoke(new Func<int>(() => this.listView_hostlist.CheckedItems.Count)) == 0)
                 {
                     this.Invoke((AddLabel)HideLabelToUI);
                     nextClickStatus.AllowProceed = false;
-                    MessageBox.Show((CreateQueueDlg)this.ParentForm, Fenvevo.Host.Applications.PrinterInstallationWizard.Resources.StringResources.select_host, WorkbenchForm.Instance.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    this.Invoke(new MethodInvoker(() => MessageBox.Show((CreateQueueDlg)this.ParentForm, Fenvevo.Host.Applications.PrinterInstallationWizard.Resources.StringResources.select_host, WorkbenchForm.Instance.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning)));
                     if (((CreateQueueDlg)this.ParentForm).NextClickExecuted != null)
                     {
                         NextClickExecutedDelegate nextClickExecuted = new NextClickExecutedDelegate(buttonNextClickExecuted);
@@ -178,7 +178,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
                     }
                     return;
                 }
-                ListView.CheckedListViewItemCollection checkedItems = listView_hostlist.CheckedItems;
+                ListViewItem[] checkedItems = (ListViewItem[])this.Invoke(new Func<ListViewItem[]>(() => listView_hostlist.CheckedItems.Cast<ListViewItem>().ToArray()));
 
                 // Adds each newly checked host that is not already in hostproperty, so revisiting
                 // this step never adds a duplicate. The bit type comes from the second column's
@@ -215,10 +215,12 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
                         this.parameters.hostproperty.Add(hostadd1);
                     }
                 }
-                // Checks every host in hostproperty, which at this point may still hold hosts that
-                // were unchecked in an earlier visit. Any failing host ends the wizard below.
+                // Checks the checked hosts of hostproperty, which at this point may still hold hosts
+                // that were unchecked in an earlier visit. Any failing host ends the wizard below.
                 for (int j = 0; j < this.parameters.hostproperty.Count; j++)
                 {
+                    if (!checkedItems.Any(item => item.Text == this.parameters.hostproperty[j].HostName))
+                        continue;
                     try
                     {
                         if (!pic.IsHostAuthorized(this.parameters.hostproperty[j].HostName))
@@ -229,11 +231,13 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
                     }
                     catch (NullReferenceException)
                     {
-                        ((CreateQueueDlg)this.ParentForm).Close();
+                        this.ParentForm.Invoke(new MethodInvoker(this.ParentForm.Close));
                         return;
                     }
                     catch (Exception)
                     {
+                        // A host whose check fails is not taken as authorized.
+                        authcount.Add(this.parameters.hostproperty[j].HostName);
                     }
                 }
 
@@ -245,18 +249,27 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
                     {
                         CreateQueueDlg createQueueDlg = (CreateQueueDlg)this.ParentForm;
                         // Disabling the dialog before the modal message box stops further clicks
-                        // while the box is open.
-                        createQueueDlg.Enabled = false;
-                        MessageBox.Show((CreateQueueDlg)this.ParentForm, StringResources.access_denied_to_all, WorkbenchForm.Instance.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        createQueueDlg.Close();
+                        // while the box is open; it is enabled again to close, as Mono closes no
+                        // disabled form.
+                        createQueueDlg.Invoke(new MethodInvoker(() =>
+                        {
+                            createQueueDlg.Enabled = false;
+                            MessageBox.Show(createQueueDlg, StringResources.access_denied_to_all, WorkbenchForm.Instance.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            createQueueDlg.Enabled = true;
+                            createQueueDlg.Close();
+                        }));
                         return;
                     }
                     else
                     {
                         CreateQueueDlg createQueueDlg = (CreateQueueDlg)this.ParentForm;
-                        createQueueDlg.Enabled = false;
-                        MessageBox.Show((CreateQueueDlg)this.ParentForm, LocalizeManager.GetLocalized("acess_denied"), WorkbenchForm.Instance.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        createQueueDlg.Close();
+                        createQueueDlg.Invoke(new MethodInvoker(() =>
+                        {
+                            createQueueDlg.Enabled = false;
+                            MessageBox.Show(createQueueDlg, LocalizeManager.GetLocalized("acess_denied"), WorkbenchForm.Instance.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            createQueueDlg.Enabled = true;
+                            createQueueDlg.Close();
+                        }));
                         return;
                     }
                 }
@@ -269,7 +282,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
                     {
                         if (!pic.IsRPCsupported(ll.Text))
                         {
-                            ShowErrorMessage();
+                            this.Invoke(new MethodInvoker(ShowErrorMessage));
                             nextClickStatus.AllowProceed = false;
                             Form f = (CreateQueueDlg)this.ParentForm;
                             if (((CreateQueueDlg)this.ParentForm).NextClickExecuted != null)
@@ -277,14 +290,14 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
                                 NextClickExecutedDelegate nextClickExecuted = new NextClickExecutedDelegate(buttonNextClickExecuted);
                                 this.BeginInvoke(nextClickExecuted, new object[] { this, nextClickStatus });
                             }
-                            f.Close();
+                            f.Invoke(new MethodInvoker(f.Close));
                             return;
 
                         }
                     }
                     catch (NullReferenceException)
                     {
-                        ((CreateQueueDlg)this.ParentForm).Close();
+                        this.ParentForm.Invoke(new MethodInvoker(this.ParentForm.Close));
                         return;
                     }
                 }
@@ -317,6 +330,19 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
             }
             catch (Exception)
             {
+                // A failure keeps the wizard on this step, with the error shown, unless the dialog
+                // has closed meanwhile.
+                if (this.IsHandleCreated)
+                {
+                    this.Invoke((AddLabel)HideLabelToUI);
+                    this.Invoke(new MethodInvoker(ShowErrorMessage));
+                    NextClickEventArgs failedStatus = new NextClickEventArgs();
+                    failedStatus.AllowProceed = false;
+                    if (((CreateQueueDlg)this.ParentForm).NextClickExecuted != null)
+                    {
+                        this.BeginInvoke(new NextClickExecutedDelegate(buttonNextClickExecuted), new object[] { this, failedStatus });
+                    }
+                }
             }
         }
         #endregion
@@ -400,14 +426,14 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
             {
                 if (authcount.Count == this.parameters.hostproperty.Count)
                 {
-                    this.lbMsg.Visible = false;
+                    this.Invoke((AddLabel)HideLabelToUI);
                     progress.Result = (int)PrinterInstallationWizard.STATUS.ALLDENIED;
                     progress.CloseProgress();
                     return;
                 }
                 else
                 {
-                    this.lbMsg.Visible = false;
+                    this.Invoke((AddLabel)HideLabelToUI);
                     progress.Result = (int)PrinterInstallationWizard.STATUS.DENIED;
                     progress.CloseProgress();
                     return;
@@ -415,7 +441,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
             }
             progress.Result = (int)PrinterInstallationWizard.STATUS.SUCCESS;
             progress.CloseProgress();
-            this.lbMsg.Visible = false;
+            this.Invoke((AddLabel)HideLabelToUI);
         }
         
 
@@ -452,8 +478,8 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
 
             // The column header is a separate native window; its image list must be set before any
             // column can show an image.
-            IntPtr headerhwnd = SendMessage(listView_hostlist.Handle, LVM_GETHEADER, 0, 0);
-            SendMessage(headerhwnd, HDM_SETIMAGELIST, 0, (uint)imageList1.Handle);
+            IntPtr headerhwnd = SendMessage(listView_hostlist.Handle, LVM_GETHEADER, 0, IntPtr.Zero);
+            SendMessage(headerhwnd, HDM_SETIMAGELIST, 0, imageList1.Handle);
 
             LVCOLUMN col;
             col = new LVCOLUMN();
@@ -548,6 +574,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
                 CreateQueueDlg createQueueDlg = (CreateQueueDlg)this.ParentForm;
                 createQueueDlg.Enabled = false;
                 MessageBox.Show(StringResources.discover_host, WorkbenchForm.Instance.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                createQueueDlg.Enabled = true;
                 createQueueDlg.Close();
             }
             else

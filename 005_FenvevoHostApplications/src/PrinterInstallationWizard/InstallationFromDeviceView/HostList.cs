@@ -5,6 +5,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 	using System.Collections.Generic;
 	using System.ComponentModel;
 	using System.Drawing;
+	using System.Linq;
 	using System.Runtime.InteropServices;
 	using System.Threading;
 	using System.Windows.Forms;
@@ -44,7 +45,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 		}
 
 		[DllImport("user32.dll", EntryPoint = "SendMessage")]
-		public extern static  IntPtr SendMessage(IntPtr hWnd, uint Msg, uint wParam, uint lParam);
+		public extern static  IntPtr SendMessage(IntPtr hWnd, uint Msg, uint wParam, IntPtr lParam);
 
 		[DllImport("User32", EntryPoint = "SendMessage", CharSet = CharSet.Auto)]
 		public extern static IntPtr SendMessage(IntPtr hWnd, uint msg, uint wParam, ref LVCOLUMN lParam);
@@ -92,12 +93,12 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 			try
 			{
 				this.Invoke(new AddLabel(AddLabelToUI));
-				if (this.getList.CheckedItems.Count == 0)
+				if ((int)this.Invoke(new Func<int>(() => this.getList.CheckedItems.Count)) == 0)
 				{
 					this.Invoke(new AddLabel(HideLabelToUI));
-					MessageBox.Show(this.ParentForm, StringResources.select_host,
+					this.Invoke(new MethodInvoker(() => MessageBox.Show(this.ParentForm, StringResources.select_host,
 						WorkbenchForm.Instance.ApplicationName, MessageBoxButtons.OK,
-						MessageBoxIcon.Information);
+						MessageBoxIcon.Information)));
 					// Every exit path reports to the parent form with AllowProceed set; false
 					// keeps the wizard on this step, true lets it move on.
 					if (((BaseInstallFromDVdlg)(this.ParentForm)).NextClickExecuted != null)
@@ -112,7 +113,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 				}
 				else
 				{
-					ListView.CheckedListViewItemCollection checkedItems = this.getList.CheckedItems;
+					ListViewItem[] checkedItems = (ListViewItem[])this.Invoke(new Func<ListViewItem[]>(() => this.getList.CheckedItems.Cast<ListViewItem>().ToArray()));
 					foreach (ListViewItem item in checkedItems)
 					{
 						try
@@ -121,7 +122,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 							if (!this.pic.IsRPCsupported(item.Text))
 							{
 								this.Invoke(new AddLabel(HideLabelToUI));
-								ShowErrorMessage();
+								this.Invoke(new MethodInvoker(ShowErrorMessage));
 								var frm = (BaseInstallFromDVdlg)(this.ParentForm);
 								if(((BaseInstallFromDVdlg)(this.ParentForm)).NextClickExecuted != null)
 								{
@@ -133,7 +134,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 								}
 								// A host without remote installation support closes the whole
 								// dialog rather than only this step.
-								frm.Close();
+								frm.Invoke(new MethodInvoker(frm.Close));
 								return;
 							}
 						}
@@ -149,11 +150,15 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 									buttonNextClickExecuted);
 								BeginInvoke(dlg, new Object[] {this, args2});
 							}
-							frm.Close();
+							frm.Invoke(new MethodInvoker(frm.Close));
 							return;
 						}
 						catch (Exception error)
-						{ }
+						{
+							// Any other failure of the check is no proof of support: reported
+							// below as the step's failure.
+							throw;
+						}
 
 					}
 
@@ -217,7 +222,22 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 				}
 			}
 			catch (Exception error)
-			{}
+			{
+				// A failure keeps the wizard on this step, with the error shown, unless the dialog
+				// has closed meanwhile.
+				if (this.IsHandleCreated)
+				{
+					this.Invoke(new AddLabel(HideLabelToUI));
+					this.Invoke(new MethodInvoker(ShowErrorMessage));
+					if (((BaseInstallFromDVdlg)(this.ParentForm)).NextClickExecuted != null)
+					{
+						NextClickEventArgs args3 = new NextClickEventArgs();
+						args3.AllowProceed = false;
+						BeginInvoke(new HostList.NextClickExecutedDelegate(buttonNextClickExecuted),
+							new Object[] {this, args3});
+					}
+				}
+			}
 		}
 
 		private void buttonNext_Click(object sender, NextClickEventArgs e)
@@ -417,10 +437,10 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 			LVCOLUMN lvColumn = new LVCOLUMN();
 
 			IntPtr imagelisthndl = (IntPtr)imageList1.Handle;
-			IntPtr x1 = SendMessage(getList.Handle, HostList.LVM_GETHEADER, 0, 0);
+			IntPtr x1 = SendMessage(getList.Handle, HostList.LVM_GETHEADER, 0, IntPtr.Zero);
 			// Gives the header the arrow images: index 0 is the descending arrow and index 1 the
 			// ascending arrow, as set in InitializeComponent.
-			SendMessage(x1, HostList.HDM_SETIMAGELIST, 0, (uint)(int)imagelisthndl);
+			SendMessage(x1, HostList.HDM_SETIMAGELIST, 0, imagelisthndl);
 
 			lvColumn.mask = HostList.LVCF_IMAGE | HostList.LVCF_FMT;
 			lvColumn.fmt = HostList.LVCFMT_IMAGE | HostList.LVCFMT_BITMAP_ON_RIGHT;
