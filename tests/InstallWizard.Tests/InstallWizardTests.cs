@@ -134,9 +134,13 @@ namespace InstallWizard.Tests
 						{
 							error = error ?? e;
 							next = steps.Length;
+							// Enabled first: Mono closes no disabled form.
 							foreach (Form open in OpenForms())
 								if (open != workbench)
+								{
+									open.Enabled = true;
 									open.Close();
+								}
 						}
 					});
 				};
@@ -411,7 +415,7 @@ namespace InstallWizard.Tests
 		/// The first pages check the chosen hosts on worker threads, which hand the pages' controls
 		/// and message boxes back to the dialog's thread (as the check of cross-thread calls holds
 		/// them to): a host that refuses the account stops the wizard at that page, with its
-		/// message.
+		/// message, and the wizard closes.
 		/// </summary>
 		[Fact]
 		public void FirstPagesStopAtAHostThatRefusesTheAccount()
@@ -428,6 +432,10 @@ namespace InstallWizard.Tests
 				messages.Clear();
 				Drive(Tool("HostQueueView", "NewQueueTool"), Check("HostListControl", "listView_hostlist", "HOST-DENY"), Shown(pages));
 				Assert.Equal(new[] { "Access was denied on all the selected hosts. Check the user name and password and try again." }, messages);
+
+				messages.Clear();
+				Drive(Tool("HostView", "InstallPrinterTool", "HOST-DENY"), Next("SelectionStep"), Shown(pages));
+				Assert.Equal(new[] { "The operation could not be completed. Check the host and try again." }, messages);
 			}
 			finally
 			{

@@ -775,6 +775,8 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                     {
                         ParentFrm.Enabled = false;
                         MessageBox.Show(LocalizeManager.GetLocalized("error_case_check"), LocalizeManager.GetLocalized("driver_installation_msg_title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        // Enabled again to close, as Mono closes no disabled form.
+                        ParentFrm.Enabled = true;
                         ((BaseHostViewDlg)this.ParentForm).Close();
                         return;
                     }
@@ -782,14 +784,16 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                     {
                         ParentFrm.Enabled = false;
                         MessageBox.Show(LocalizeManager.GetLocalized("acess_denied"), WorkspaceManager.Instance.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        ParentFrm.Enabled = true;
                         ((BaseHostViewDlg)this.ParentForm).Close();
                         return;
                     }
                     if (lwin.Result != null && (ClosingType)lwin.Result == ClosingType.access_denied_for_all_hosts)
                     {
                         ParentFrm.Enabled = false;
-                        ((BaseHostViewDlg)this.ParentForm).Close();
                         MessageBox.Show(StringResources.access_denied_to_all, WorkbenchForm.Instance.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        ParentFrm.Enabled = true;
+                        ((BaseHostViewDlg)this.ParentForm).Close();
                         return;
                     }
                     if (lwin.Result != null && (ClosingType)lwin.Result == ClosingType.Cancel)
@@ -837,6 +841,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                         ParentFrm.Enabled = false;
                         MessageBox.Show(LocalizeManager.GetLocalized("error_case_check"), LocalizeManager.GetLocalized("driver_installation_msg_title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                         lbMsg.Visible = false;
+                        ParentFrm.Enabled = true;
                         ((InstallationFromDeviceView.BaseInstallFromDVdlg)this.ParentForm).Close();
                         return;
                     }
@@ -845,14 +850,16 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                         ParentFrm.Enabled = false;
                         MessageBox.Show( LocalizeManager.GetLocalized("acess_denied"), WorkspaceManager.Instance.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         lbMsg.Visible = false;
+                        ParentFrm.Enabled = true;
                         ((InstallationFromDeviceView.BaseInstallFromDVdlg)this.ParentForm).Close();
                         return;
                     }
                     if (lwin.Result != null && (ClosingType)lwin.Result == ClosingType.access_denied_for_all_hosts)
                     {
                         ParentFrm.Enabled = false;
-                        ((InstallationFromDeviceView.BaseInstallFromDVdlg)this.ParentForm).Close();
                         MessageBox.Show(StringResources.access_denied_to_all, WorkbenchForm.Instance.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        ParentFrm.Enabled = true;
+                        ((InstallationFromDeviceView.BaseInstallFromDVdlg)this.ParentForm).Close();
                         return;
                     }
                     if (lwin.Result != null && (ClosingType)lwin.Result == ClosingType.Cancel)
