@@ -574,7 +574,6 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
                 CreateQueueDlg createQueueDlg = (CreateQueueDlg)this.ParentForm;
                 createQueueDlg.Enabled = false;
                 MessageBox.Show(StringResources.discover_host, WorkbenchForm.Instance.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                createQueueDlg.Enabled = true;
                 createQueueDlg.Close();
             }
             else
