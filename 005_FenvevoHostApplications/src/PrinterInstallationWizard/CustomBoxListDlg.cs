@@ -588,12 +588,12 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 		    // The help topic title depends on which help file language is in use.
 		    if (WorkbenchForm.Instance.IsHelpFileENorJA)
 		    {
-		        Help.ShowHelp(new Form(), WorkbenchForm.Instance.HelpFilePath, HelpNavigator.Topic,
+		        Help.ShowHelp(this, WorkbenchForm.Instance.HelpFilePath, HelpNavigator.Topic,
 		            HelpTopicTitles.GetNewTopicTitle(GetType().Name));
 		    }
 		    else
 		    {
-		        Help.ShowHelp(new Form(), WorkbenchForm.Instance.HelpFilePath, HelpNavigator.Topic,
+		        Help.ShowHelp(this, WorkbenchForm.Instance.HelpFilePath, HelpNavigator.Topic,
 		            HelpTopicTitles.GetOldTopicTitle(GetType().Name));
 		    }
 		}
