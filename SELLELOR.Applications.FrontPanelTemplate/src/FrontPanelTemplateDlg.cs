@@ -88,7 +88,7 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
                 // and only logs.
                 WorkflowSettingsValue settingsValue = new WorkflowSettingsValue();
                 //スキャン情報の収集
-                bool bAccessConditionChanged = checkUpdateMainList();
+                bool bUpdate = checkUpdateMainList();
                 //スペックチェック
                 if (!checkAuthentication(true))
                 {
@@ -136,7 +136,7 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
                     return;
                 }
                 //Check allow Owner/User/Administrator can change setting or not
-                if (!checkAccessCondition(bAccessConditionChanged, false))
+                if (!checkAccessCondition(bUpdate, false))
                 {
                     return;
                 }
@@ -144,12 +144,12 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
                 // generateSettingValue; it is stored in column 9 of the row, and -1 stays if
                 // nothing sets it.
                 int radio = -1;                
-                settingsValue = generateSettingValue(settingsValue, ref radio, bAccessConditionChanged);
+                settingsValue = generateSettingValue(settingsValue, ref radio, bUpdate);
                 bChangedItem = false;
-                // When the access condition is unchanged, the form is treated as a new workflow;
-                // when it changed, the existing row whose number matches the number box is
+                // When the fields show no workflow of the list, the form is treated as a new
+                // workflow; otherwise the existing row whose number matches the number box is
                 // updated.
-                if (!bAccessConditionChanged)
+                if (!bUpdate)
                 {
                     string workflowName = "";
                     // The name is read on the UI thread once, before the loop, and compared with
