@@ -264,13 +264,13 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
                         // the first match is updated.
                         if (updateRow[0].ToString().Equals(textBox_WorkflowNumberValue))
                         {
-                            string sAccessParmittion = null;
+                            string sAccessPermission = null;
                             // Password access applies only outside authentication mode and only
                             // when a password is entered; otherwise the row is stored as FREE.
                             if (!m_bAuthenticationMode && textBox_PasswordValue != "")
-                                sAccessParmittion = PASSWORD;
+                                sAccessPermission = PASSWORD;
                             else
-                                sAccessParmittion = FREE;
+                                sAccessPermission = FREE;
                             // A cancel before sending leaves the row unchanged.
                             if (progressBar.Cancelled)
                                 break;
@@ -308,7 +308,7 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
                                 updateRow[15] = comboBox_OriQuality_BW.SelectedIndex;
                                 updateRow[16] = comboBox_filetype_Color.SelectedIndex;
                                 updateRow[17] = comboBox_quality_Color.SelectedIndex;
-                                updateRow[18] = sAccessParmittion;
+                                updateRow[18] = sAccessPermission;
                                 updateRow[19] = true;
 
                                 //リストの選択が変わっていない状態でテキストボックスの情報を更新する場合
