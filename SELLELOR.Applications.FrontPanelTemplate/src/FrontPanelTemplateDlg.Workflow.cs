@@ -314,10 +314,10 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
         }
 
         /// <summary>
-        /// Fills the workflow from the fields; radio receives the access choice (0 free, 1 password).
+        /// Fills the workflow from the fields; accessRadio receives the access choice (0 free, 1 password).
         /// An update keeps the number of the workflow shown.
         /// </summary>
-        private WorkflowSettingsValue generateSettingValue(WorkflowSettingsValue settingsValue, ref int radio, bool bUpdate)
+        private WorkflowSettingsValue generateSettingValue(WorkflowSettingsValue settingsValue, ref int accessRadio, bool bUpdate)
         {
             int access = -1;
             this.Invoke(new MethodInvoker(() =>
@@ -341,7 +341,7 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
                 settingsValue.QualityColor = comboBox_quality_Color.SelectedIndex;
                 access = radioButton_AccessPassword.Checked ? 1 : 0;
             }));
-            radio = access;
+            accessRadio = access;
             return settingsValue;
         }
 

@@ -140,11 +140,11 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
                 {
                     return;
                 }
-                // Receives through the ref argument the radio choice made inside
+                // Receives through the ref argument the access radio choice made inside
                 // generateSettingValue; it is stored in column 9 of the row, and -1 stays if
                 // nothing sets it.
-                int radio = -1;                
-                settingsValue = generateSettingValue(settingsValue, ref radio, bUpdate);
+                int accessRadio = -1;                
+                settingsValue = generateSettingValue(settingsValue, ref accessRadio, bUpdate);
                 bChangedItem = false;
                 // When the fields show no workflow of the list, the form is treated as a new
                 // workflow; otherwise the existing row whose number matches the number box is
@@ -224,7 +224,7 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
                             workflowSettingsDataSet.DataTable1.AddDataTable1Row(workflowNumber, textBox_WorkflowName.Text,
                                         textBox_OwnerName.Text, getAccessSettingsFromControl(), textBox_Password.Text,
                                         textBox_IPaddress.Text, textBox_ShareFolder.Text, textBox_LoginUserName.Text, textBox_LoginPassword.Text,
-                                        radio, comboBox_Resolution.SelectedIndex,
+                                        accessRadio, comboBox_Resolution.SelectedIndex,
                                         textBox_FileName.Text, Convert.ToInt32(radioButtonOutputByPageOn.Checked), Convert.ToInt32(radioButtonContinuousScanOn.Checked), comboBox_FileType_BW.SelectedIndex, comboBox_OriQuality_BW.SelectedIndex, comboBox_filetype_Color.SelectedIndex, comboBox_quality_Color.SelectedIndex,
                                         !m_bAuthenticationMode && textBox_Password.Text != "" ? PASSWORD : FREE, true, "");
                             dataGridView_WorkflowSettings.ClearSelection();
@@ -299,7 +299,7 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
                                 updateRow[6] = textBox_ShareFolder.Text;
                                 updateRow[7] = textBox_LoginUserName.Text;
                                 updateRow[8] = textBox_LoginPassword.Text;
-                                updateRow[9] = radio;
+                                updateRow[9] = accessRadio;
                                 updateRow[10] = comboBox_Resolution.SelectedIndex;
                                 updateRow[11] = textBox_FileName.Text;
                                 updateRow[12] = Convert.ToInt32(radioButtonOutputByPageOn.Checked);
