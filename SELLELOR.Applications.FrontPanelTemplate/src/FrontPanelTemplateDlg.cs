@@ -88,7 +88,7 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
                 // and only logs.
                 WorkflowSettingsValue settingsValue = new WorkflowSettingsValue();
                 //スキャン情報の収集
-                bool bAccessConditionChanged = checkUpdateMainList();
+                bool bUpdate = checkUpdateMainList();
                 //スペックチェック
                 if (!checkAuthentication(true))
                 {
@@ -136,20 +136,20 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
                     return;
                 }
                 //Check allow Owner/User/Administrator can change setting or not
-                if (!checkAccessCondition(bAccessConditionChanged, false))
+                if (!checkAccessCondition(bUpdate, false))
                 {
                     return;
                 }
-                // Receives through the ref argument the radio choice made inside
+                // Receives through the ref argument the access radio choice made inside
                 // generateSettingValue; it is stored in column 9 of the row, and -1 stays if
                 // nothing sets it.
-                int radio = -1;                
-                settingsValue = generateSettingValue(settingsValue, ref radio, bAccessConditionChanged);
+                int accessRadio = -1;                
+                settingsValue = generateSettingValue(settingsValue, ref accessRadio, bUpdate);
                 bChangedItem = false;
-                // When the access condition is unchanged, the form is treated as a new workflow;
-                // when it changed, the existing row whose number matches the number box is
+                // When the fields show no workflow of the list, the form is treated as a new
+                // workflow; otherwise the existing row whose number matches the number box is
                 // updated.
-                if (!bAccessConditionChanged)
+                if (!bUpdate)
                 {
                     string workflowName = "";
                     // The name is read on the UI thread once, before the loop, and compared with
@@ -224,7 +224,7 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
                             workflowSettingsDataSet.DataTable1.AddDataTable1Row(workflowNumber, textBox_WorkflowName.Text,
                                         textBox_OwnerName.Text, getAccessSettingsFromControl(), textBox_Password.Text,
                                         textBox_IPaddress.Text, textBox_ShareFolder.Text, textBox_LoginUserName.Text, textBox_LoginPassword.Text,
-                                        radio, comboBox_Resolution.SelectedIndex,
+                                        accessRadio, comboBox_Resolution.SelectedIndex,
                                         textBox_FileName.Text, Convert.ToInt32(radioButtonOutputByPageOn.Checked), Convert.ToInt32(radioButtonContinuousScanOn.Checked), comboBox_FileType_BW.SelectedIndex, comboBox_OriQuality_BW.SelectedIndex, comboBox_filetype_Color.SelectedIndex, comboBox_quality_Color.SelectedIndex,
                                         !m_bAuthenticationMode && textBox_Password.Text != "" ? PASSWORD : FREE, true, "");
                             dataGridView_WorkflowSettings.ClearSelection();
@@ -264,13 +264,13 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
                         // the first match is updated.
                         if (updateRow[0].ToString().Equals(textBox_WorkflowNumberValue))
                         {
-                            string sAccessParmittion = null;
+                            string sAccessPermission = null;
                             // Password access applies only outside authentication mode and only
                             // when a password is entered; otherwise the row is stored as FREE.
                             if (!m_bAuthenticationMode && textBox_PasswordValue != "")
-                                sAccessParmittion = PASSWORD;
+                                sAccessPermission = PASSWORD;
                             else
-                                sAccessParmittion = FREE;
+                                sAccessPermission = FREE;
                             // A cancel before sending leaves the row unchanged.
                             if (progressBar.Cancelled)
                                 break;
@@ -299,7 +299,7 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
                                 updateRow[6] = textBox_ShareFolder.Text;
                                 updateRow[7] = textBox_LoginUserName.Text;
                                 updateRow[8] = textBox_LoginPassword.Text;
-                                updateRow[9] = radio;
+                                updateRow[9] = accessRadio;
                                 updateRow[10] = comboBox_Resolution.SelectedIndex;
                                 updateRow[11] = textBox_FileName.Text;
                                 updateRow[12] = Convert.ToInt32(radioButtonOutputByPageOn.Checked);
@@ -308,7 +308,7 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
                                 updateRow[15] = comboBox_OriQuality_BW.SelectedIndex;
                                 updateRow[16] = comboBox_filetype_Color.SelectedIndex;
                                 updateRow[17] = comboBox_quality_Color.SelectedIndex;
-                                updateRow[18] = sAccessParmittion;
+                                updateRow[18] = sAccessPermission;
                                 updateRow[19] = true;
 
                                 //リストの選択が変わっていない状態でテキストボックスの情報を更新する場合
