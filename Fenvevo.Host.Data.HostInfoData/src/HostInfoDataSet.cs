@@ -37,7 +37,7 @@ namespace Fenvevo.Host.Data.HostInfoData
 				table.Columns.Add(column, typeof(bool));
 			table.PrimaryKey = new DataColumn[] { table.Columns[HostDataConstant.COL_QUEUE_NAME], table.Columns[HostDataConstant.COL_HOST_NAME] };
 
-			table = AddTable(HostDataConstant.TBL_EXLUDED_HOST, HostDataConstant.COL_HOST_NAME, HostDataConstant.COL_IP_ADDRESS);
+			table = AddTable(HostDataConstant.TBL_EXCLUDED_HOST, HostDataConstant.COL_HOST_NAME, HostDataConstant.COL_IP_ADDRESS);
 			table.PrimaryKey = new DataColumn[] { table.Columns[HostDataConstant.COL_HOST_NAME] };
 		}
 
@@ -71,7 +71,7 @@ namespace Fenvevo.Host.Data.HostInfoData
 
 		public DataTable ExcludedHostTable
 		{
-			get { return hostDataSet.Tables[HostDataConstant.TBL_EXLUDED_HOST]; }
+			get { return hostDataSet.Tables[HostDataConstant.TBL_EXCLUDED_HOST]; }
 		}
 
 		/// <summary>

@@ -184,7 +184,7 @@ namespace Fenvevo.Host.Data.HostInfoData
 		public const string TBL_HOST_HOST_INFO	= "HOST_HOST_INFO";
 		public const string TBL_HOST_QUEUE_INFO = "HOST_QUEUE_INFO";
 		public const string TBL_HOST_DRIVER_INFO = "HOST_DRIVER_INFO";
-		public const string TBL_EXLUDED_HOST	= "HOST_EXCLUDED_HOST";
+		public const string TBL_EXCLUDED_HOST	= "HOST_EXCLUDED_HOST";
 
 		// column name
 		// HostTable
