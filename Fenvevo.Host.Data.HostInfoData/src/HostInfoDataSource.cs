@@ -110,21 +110,21 @@ namespace Fenvevo.Host.Data.HostInfoData
 				}
 				else
 				{
-					List<string> listHostToSort = new List<string>();
+					List<string> addedHosts = new List<string>();
 
 					//──────────────────────────────────────────────────────
 
 					joinedAllTable.Rows.Clear();		// Clear() method is needed because FillAndSort is used in GetHostsBySearchCriteria.
 					// The same host appears once per queue in the joined result; this list keeps
 					// only its first row, so each host shows once in search results.
-					listHostToSort.Clear();
+					addedHosts.Clear();
 
 					hostDataSet.GetHostsBySearchCriteria(joinedAllTable, searchCriteria);
 
 					foreach (DataRow row in joinedAllTable.Rows)
 					{
 						string hostName = row["HOST_NAME"].ToString();
-						if (listHostToSort.Contains(hostName))
+						if (addedHosts.Contains(hostName))
 							continue;
 
 						DataRow newRow = joinedHostTable.NewRow();
@@ -138,7 +138,7 @@ namespace Fenvevo.Host.Data.HostInfoData
 						newRow["STATUS"]			= row["STATUS"];
 
 						joinedHostTable.Rows.Add(newRow);
-						listHostToSort.Add(hostName);
+						addedHosts.Add(hostName);
 					}
 					//──────────────────────────────────────────────────────
 				}
