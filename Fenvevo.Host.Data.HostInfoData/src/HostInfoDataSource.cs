@@ -114,7 +114,7 @@ namespace Fenvevo.Host.Data.HostInfoData
 
 					//──────────────────────────────────────────────────────
 
-					joinedAllTable.Rows.Clear();		// Clear() method is needed because FillAndSort is used in GetHostsBySearchCriteria.
+					joinedAllTable.Rows.Clear();		// Clear() method is needed because GetHostsBySearchCriteria adds its rows to the table.
 					// The same host appears once per queue in the joined result; this list keeps
 					// only its first row, so each host shows once in search results.
 					addedHosts.Clear();
