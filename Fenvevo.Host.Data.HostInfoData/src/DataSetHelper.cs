@@ -21,7 +21,7 @@ namespace Fenvevo.Host.Data.HostInfoData
 			public string FieldAlias;
 		}
 
-		public DataSetHelper(ref DataSet dataSet)
+		public DataSetHelper(DataSet dataSet)
 		{
 			this.dataSet = dataSet;
 		}

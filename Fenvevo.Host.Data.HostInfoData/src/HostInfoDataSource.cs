@@ -36,8 +36,7 @@ namespace Fenvevo.Host.Data.HostInfoData
 			}
 
 
-			DataSet dataSet = hostDataSet.HostDataSet;
-			helper = new DataSetHelper(ref dataSet);
+			helper = new DataSetHelper(hostDataSet.HostDataSet);
 
 			// 1:n relationships
 			hostDataSet.HostDataSet.Relations.Add("HostQueue", hostDataSet.HostTable.Columns["HOST_NAME"], hostDataSet.QueueTable.Columns["HOST_NAME"]);
