@@ -77,7 +77,7 @@ namespace Fenvevo.Host.Data.HostInfoData
 		/// <summary>
 		/// Picks the store: DATA_FILE_NAME in the workspace folder.
 		/// </summary>
-		public void InitCommands()
+		public void InitDataFile()
 		{
 			dataFile = Path.Combine(Configuration.WorkspaceDirectory, DATA_FILE_NAME);
 		}

@@ -20,7 +20,7 @@ namespace Fenvevo.Host.Data.HostInfoData
 		public HostInfoDataSource(HostInfoDataSet hostDataSet)
 		{
 			this.hostDataSet = hostDataSet;
-			hostDataSet.InitCommands();
+			hostDataSet.InitDataFile();
 			hostDataSet.InitData();
 
 			// Do not use ":", because Excel cannot handle ":" in a cell
