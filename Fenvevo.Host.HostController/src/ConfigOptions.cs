@@ -181,7 +181,7 @@ namespace Fenvevo.Host.HostController
     /// <summary>
 	/// This enum gives the "Front Panel" message options
 	/// </summary>
-	public enum FontPanelMessageTypes
+	public enum FrontPanelMessageTypes
 	{
 	/// <summary>
 	/// Zero is Off in both enums, so a default or unset value disables the feature.
