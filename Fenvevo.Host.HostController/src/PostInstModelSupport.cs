@@ -35,7 +35,6 @@ namespace Fenvevo.Host.HostController
         public void Load()
         {
             byte[] modelSupportbinaryData;
-            int numRead = 0;
 
             // The result is null when the file is absent.
             modelSupportbinaryData = LoadDataFile();
@@ -48,7 +47,7 @@ namespace Fenvevo.Host.HostController
             string basePath = Assembly.GetExecutingAssembly().Location.Substring(0, Assembly.GetExecutingAssembly().Location.LastIndexOf('\\') + 1);
             string filename = basePath + "data\\" + "modelsupport.xml";
 
-            byte[] b;
+            byte[] data;
 
             FileInfo fileinfo = new FileInfo(filename);
             if (fileinfo.Exists)
@@ -56,15 +55,15 @@ namespace Fenvevo.Host.HostController
                 FileStream stream = new FileStream(filename, FileMode.Open, FileAccess.Read);
                 BinaryReader reader = new BinaryReader(stream);
                 // The length is cast to int, so the whole file is read in one call.
-                b = reader.ReadBytes((int)stream.Length);
+                data = reader.ReadBytes((int)stream.Length);
                 reader.Close();
             }
             else
             {
-                b = null;
+                data = null;
             }
 
-            return b;
+            return data;
         }
     }
 }
