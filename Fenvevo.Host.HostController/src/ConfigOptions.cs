@@ -49,11 +49,10 @@ namespace Fenvevo.Host.HostController
         /// </summary>
 		public string PortAddress 
 		{
-            // The backing field is named _Address while the property is PortAddress.
-            get { return _Address; }
-			set { _Address = value; }
+            get { return _PortAddress; }
+			set { _PortAddress = value; }
 		}
-		private string _Address = "";
+		private string _PortAddress = "";
 	}
 
 #	endregion
