@@ -20,7 +20,7 @@ namespace Fenvevo.Host.Data.HostInfoData
 		public HostInfoDataSource(HostInfoDataSet hostDataSet)
 		{
 			this.hostDataSet = hostDataSet;
-			hostDataSet.InitCommands();
+			hostDataSet.InitDataFile();
 			hostDataSet.InitData();
 
 			// Do not use ":", because Excel cannot handle ":" in a cell
@@ -36,8 +36,7 @@ namespace Fenvevo.Host.Data.HostInfoData
 			}
 
 
-			DataSet dataSet = hostDataSet.HostDataSet;
-			helper = new DataSetHelper(ref dataSet);
+			helper = new DataSetHelper(hostDataSet.HostDataSet);
 
 			// 1:n relationships
 			hostDataSet.HostDataSet.Relations.Add("HostQueue", hostDataSet.HostTable.Columns["HOST_NAME"], hostDataSet.QueueTable.Columns["HOST_NAME"]);
@@ -110,21 +109,21 @@ namespace Fenvevo.Host.Data.HostInfoData
 				}
 				else
 				{
-					List<string> listHostToSort = new List<string>();
+					List<string> addedHosts = new List<string>();
 
 					//──────────────────────────────────────────────────────
 
-					joinedAllTable.Rows.Clear();		// Clear() method is needed because FillAndSort is used in GetHostsBySearchCriteria.
+					joinedAllTable.Rows.Clear();		// Clear() method is needed because GetHostsBySearchCriteria adds its rows to the table.
 					// The same host appears once per queue in the joined result; this list keeps
 					// only its first row, so each host shows once in search results.
-					listHostToSort.Clear();
+					addedHosts.Clear();
 
 					hostDataSet.GetHostsBySearchCriteria(joinedAllTable, searchCriteria);
 
 					foreach (DataRow row in joinedAllTable.Rows)
 					{
 						string hostName = row["HOST_NAME"].ToString();
-						if (listHostToSort.Contains(hostName))
+						if (addedHosts.Contains(hostName))
 							continue;
 
 						DataRow newRow = joinedHostTable.NewRow();
@@ -138,7 +137,7 @@ namespace Fenvevo.Host.Data.HostInfoData
 						newRow["STATUS"]			= row["STATUS"];
 
 						joinedHostTable.Rows.Add(newRow);
-						listHostToSort.Add(hostName);
+						addedHosts.Add(hostName);
 					}
 					//──────────────────────────────────────────────────────
 				}
@@ -184,7 +183,7 @@ namespace Fenvevo.Host.Data.HostInfoData
 		public const string TBL_HOST_HOST_INFO	= "HOST_HOST_INFO";
 		public const string TBL_HOST_QUEUE_INFO = "HOST_QUEUE_INFO";
 		public const string TBL_HOST_DRIVER_INFO = "HOST_DRIVER_INFO";
-		public const string TBL_EXLUDED_HOST	= "HOST_EXCLUDED_HOST";
+		public const string TBL_EXCLUDED_HOST	= "HOST_EXCLUDED_HOST";
 
 		// column name
 		// HostTable
