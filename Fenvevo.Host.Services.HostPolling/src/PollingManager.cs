@@ -489,7 +489,7 @@ namespace Fenvevo.Host.Services.HostPolling
 		/// </summary>
 		private bool IsKxDriver(List<DriverValue> drivers, string checkedDriverName) {
 			foreach (DriverValue driver in drivers) {
-				if (driver.DriverName == checkedDriverName && driver.Category == 0) {
+				if (driver.DriverName == checkedDriverName && driver.Category == (int) HostController.HostController.EDriverCategory.KX) {
 					return true;
 				}
 			}
