@@ -570,9 +570,9 @@ namespace Fenvevo.Host.Services.HostPolling
 		/// </summary>
 		private string TrimHostName(string s)
 		{
-			int commaPos = s.IndexOf('.');
-			if (commaPos > -1) {
-				return s.Substring(0, commaPos);
+			int dotPos = s.IndexOf('.');
+			if (dotPos > -1) {
+				return s.Substring(0, dotPos);
 			} else {
 				return s;
 			}
