@@ -201,8 +201,7 @@ namespace Fenvevo.Host.Services.HostPolling
 			HostController.HostController ctrl = HostController.HostController.Instance;
 			PollingResponse response = new PollingResponse();
 
-			string tempString = string.Format("PollingManager: PollHost: param.HostNameOrIP \"{0}\", param.UserName \"{1}\", param.Password \"{2}\", param.Domain \"{3}\"", param.HostNameOrIP, param.UserName, param.Password, param.Domain);
-			logger.Debug(LogProtector.Protect(tempString));
+			logger.Debug(LogProtector.Protect(string.Format("PollingManager: PollHost: param.HostNameOrIP \"{0}\", param.UserName \"{1}\", param.Password \"{2}\", param.Domain \"{3}\"", param.HostNameOrIP, param.UserName, param.Password, param.Domain)));
 
 			HostResult rpcResult = ctrl.IsServerSupportRPC(param.HostNameOrIP, param.UserName, param.Password, param.Domain);
 			
