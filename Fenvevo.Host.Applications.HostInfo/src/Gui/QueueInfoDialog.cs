@@ -84,7 +84,7 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
 				PollingParam pollingParams = new PollingParam();
 				
 				pollingParams.HostNameOrIP = hostName;
-				pollingParams.PollingType = 3;
+				pollingParams.PollingType = PollingParam.POLLING_TYPE_REFRESH_EXTRA;
 				pollingParams.UserName = loginInfo.UserName;
 				pollingParams.Password = loginInfo.Password;
 				pollingParams.Domain = loginInfo.Domain;
