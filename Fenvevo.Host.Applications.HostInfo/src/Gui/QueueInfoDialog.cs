@@ -44,7 +44,7 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
 			
 // Binding Events
 			pollingResponseHandler = new GlobalEventHandler(HandlePollingResponse);
-			EventManagerFactory.GetEventManager().AddHandler("HOST_POLLING_RESPONSE", pollingResponseHandler);
+			EventManagerFactory.GetEventManager().AddHandler(PollingManager.EVENT_HOST_POLLING_RESPONSE, pollingResponseHandler);
 
 			List<HostValue> selectedHostList = HostInfoManager.Instance.GetSelectedHosts();
 			if(selectedHostList.Count > 0)
@@ -62,7 +62,7 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
 			
 // Binding Events
 			pollingResponseHandler = new GlobalEventHandler(HandlePollingResponse);
-			EventManagerFactory.GetEventManager().AddHandler("HOST_POLLING_RESPONSE", pollingResponseHandler);			
+			EventManagerFactory.GetEventManager().AddHandler(PollingManager.EVENT_HOST_POLLING_RESPONSE, pollingResponseHandler);			
 
 			this.hostName = hostName;
 			this.windowKey = windowKey;
@@ -185,7 +185,7 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
 			logger.Debug("QueueInfoDialog.QueueInfoDialog_FormClosing(): hostName: " + hostName);
 			
 			// Stop listening for polling responses
-			EventManagerFactory.GetEventManager().RemoveHandler("HOST_POLLING_RESPONSE", pollingResponseHandler);
+			EventManagerFactory.GetEventManager().RemoveHandler(PollingManager.EVENT_HOST_POLLING_RESPONSE, pollingResponseHandler);
 		}
 		
 		void QueueInfoDialog_HelpRequested(object sender, HelpEventArgs hlpevent)
