@@ -110,7 +110,7 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
 			{
 				List<QueueValue> queueList = args["queue-list"] as List<QueueValue>;
 				
-				updateQueueDetailDelegate showDataDelegate = new updateQueueDetailDelegate(ShowData);
+				UpdateQueueDetailDelegate showDataDelegate = new UpdateQueueDetailDelegate(ShowData);
 				// Invoke runs ShowData on the dialog's UI thread, where its controls may be
 				// touched. It blocks the caller until ShowData returns.
 				this.Invoke(showDataDelegate, new object[] {hostValue, queueList});
@@ -120,7 +120,7 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
 		/// <summary>
 		/// delegate to update detail information
 		/// </summary>
-		public delegate void updateQueueDetailDelegate(HostValue host, List<QueueValue> queueList);
+		public delegate void UpdateQueueDetailDelegate(HostValue host, List<QueueValue> queueList);
 		
 		/// <summary>
 		/// Replaces the whole detail text. It also undoes what btnRefresh_Click set, hiding the
