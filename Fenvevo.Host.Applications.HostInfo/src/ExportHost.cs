@@ -169,10 +169,10 @@ namespace Fenvevo.Host.Applications.HostInfo
 			exportColumns.Add(LocalizeManager.GetLocalized("MAC_ADDRESS"));
 			exportColumns.Add(LocalizeManager.GetLocalized("MEMORY"));
 			
-			string csvDelimeter = GetSCVDelimeter();
+			string csvDelimiter = GetCsvDelimiter();
 			string csvHeader = string.Empty;
 			foreach(string column in exportColumns)
-				csvHeader += Str2CSV(column) + csvDelimeter;
+				csvHeader += Str2CSV(column) + csvDelimiter;
 			// This drops the trailing delimiter, which works because the delimiter is always one
 			// character.
 			csvHeader = csvHeader.Remove(csvHeader.Length - 1);
@@ -182,12 +182,12 @@ namespace Fenvevo.Host.Applications.HostInfo
 			
 			foreach(HostValue host in hostCollection)
 			{
-				csvHeader += Str2CSV(host.Status) + csvDelimeter +
-								Str2CSV(host.HostName) + csvDelimeter +
-								Str2CSV(host.IpAddress) + csvDelimeter +
-								Str2CSV(host.OsInfo) + csvDelimeter + 
-								Str2CSV(host.BitType) + csvDelimeter +
-								Str2CSV(host.MacAddress) + csvDelimeter +
+				csvHeader += Str2CSV(host.Status) + csvDelimiter +
+								Str2CSV(host.HostName) + csvDelimiter +
+								Str2CSV(host.IpAddress) + csvDelimiter +
+								Str2CSV(host.OsInfo) + csvDelimiter + 
+								Str2CSV(host.BitType) + csvDelimiter +
+								Str2CSV(host.MacAddress) + csvDelimiter +
 								Str2CSV(host.Memory.ToString()) +
 								Environment.NewLine;
 			}	
@@ -203,9 +203,9 @@ namespace Fenvevo.Host.Applications.HostInfo
 		/// </summary>
 		internal static string Str2CSV(string S)
 		{
-			string csvDelimeter = GetSCVDelimeter();
+			string csvDelimiter = GetCsvDelimiter();
 			
-			if (!S.Contains(csvDelimeter))
+			if (!S.Contains(csvDelimiter))
 			    return S;
 			else
 			    return "\"" + S.Replace("\"", "\"\"") + "\"";
@@ -215,15 +215,15 @@ namespace Fenvevo.Host.Applications.HostInfo
 		/// Only the exact culture names listed get ";". Every other culture, including a bare "nb",
 		/// gets ",".
 		/// </summary>
-		internal static string GetSCVDelimeter()
+		internal static string GetCsvDelimiter()
 		{
-			string csvDelimeter = ",";
+			string csvDelimiter = ",";
 			string threadCurrentCultureName = System.Threading.Thread.CurrentThread.CurrentCulture.Name;
 			
 			if(threadCurrentCultureName.Equals("no") || threadCurrentCultureName.Equals("nb-NO") || threadCurrentCultureName.Equals("nn-NO"))
-				csvDelimeter = ";";
+				csvDelimiter = ";";
 			
-			return csvDelimeter;
+			return csvDelimiter;
 		}
 		
 		/// <summary>
@@ -246,8 +246,8 @@ namespace Fenvevo.Host.Applications.HostInfo
 			DefaultHostManagerView manager = WorkbenchForm.Instance.ActiveManagerView as DefaultHostManagerView;
 			if(manager != null)
 			{
-				string csvDelimeter = GetSCVDelimeter();
-				string csvString = manager.ExportViewCsv(csvDelimeter);
+				string csvDelimiter = GetCsvDelimiter();
+				string csvString = manager.ExportViewCsv(csvDelimiter);
 				StreamWriter sw = new StreamWriter(targetPath, false, System.Text.Encoding.UTF8);
 				sw.Write(csvString);
 				sw.Close();
