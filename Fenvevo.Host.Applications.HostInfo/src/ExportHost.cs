@@ -170,19 +170,19 @@ namespace Fenvevo.Host.Applications.HostInfo
 			exportColumns.Add(LocalizeManager.GetLocalized("MEMORY"));
 			
 			string csvDelimiter = GetCsvDelimiter();
-			string csvHeader = string.Empty;
+			string csvText = string.Empty;
 			foreach(string column in exportColumns)
-				csvHeader += Str2CSV(column) + csvDelimiter;
+				csvText += Str2CSV(column) + csvDelimiter;
 			// This drops the trailing delimiter, which works because the delimiter is always one
 			// character.
-			csvHeader = csvHeader.Remove(csvHeader.Length - 1);
-			csvHeader += Environment.NewLine;
+			csvText = csvText.Remove(csvText.Length - 1);
+			csvText += Environment.NewLine;
 			
 			
 			
 			foreach(HostValue host in hostCollection)
 			{
-				csvHeader += Str2CSV(host.Status) + csvDelimiter +
+				csvText += Str2CSV(host.Status) + csvDelimiter +
 								Str2CSV(host.HostName) + csvDelimiter +
 								Str2CSV(host.IpAddress) + csvDelimiter +
 								Str2CSV(host.OsInfo) + csvDelimiter + 
@@ -193,7 +193,7 @@ namespace Fenvevo.Host.Applications.HostInfo
 			}	
 					
 			StreamWriter sw = new StreamWriter(targetPath, false, System.Text.Encoding.UTF8);
-			sw.Write(csvHeader);
+			sw.Write(csvText);
 			sw.Close();
 		}
 
