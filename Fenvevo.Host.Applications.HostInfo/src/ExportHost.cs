@@ -198,17 +198,17 @@ namespace Fenvevo.Host.Applications.HostInfo
 		}
 
 		/// <summary>
-		/// S must not be null. A value is quoted only when it contains the delimiter, with embedded
+		/// The value must not be null. It is quoted only when it contains the delimiter, with embedded
 		/// quotes doubled, so a"b,c becomes "a""b,c".
 		/// </summary>
-		internal static string Str2CSV(string S)
+		internal static string Str2CSV(string value)
 		{
 			string csvDelimiter = GetCsvDelimiter();
 			
-			if (!S.Contains(csvDelimiter))
-			    return S;
+			if (!value.Contains(csvDelimiter))
+			    return value;
 			else
-			    return "\"" + S.Replace("\"", "\"\"") + "\"";
+			    return "\"" + value.Replace("\"", "\"\"") + "\"";
 		}
 		
 		/// <summary>
