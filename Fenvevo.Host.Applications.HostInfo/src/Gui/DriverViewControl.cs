@@ -162,13 +162,13 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
 			
 			foreach(string idNames in ids)	
 			{
-				string empty = idNames;
+				string entry = idNames;
 				// An empty entry, such as one left by a trailing ';', becomes "," so that id[1]
 				// exists and both names compare as empty.
-				if(string.IsNullOrEmpty(empty))
-					empty = ",";
+				if(string.IsNullOrEmpty(entry))
+					entry = ",";
 				
-				string[] id = empty.Split(',');
+				string[] id = entry.Split(',');
 				
 				if(sb.Length > 0)
 					sb.Append(" OR ");
