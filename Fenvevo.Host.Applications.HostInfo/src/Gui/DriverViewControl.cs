@@ -98,14 +98,14 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
 		/// </summary>
 		public override List<string> GetSelectedItemIds()
 		{
-			List<string> itemStates = new List<string>();
+			List<string> itemIds = new List<string>();
 			
-			foreach(DataGridViewRow clientRow in this.dgvListView.SelectedRows)
+			foreach(DataGridViewRow driverRow in this.dgvListView.SelectedRows)
 			{
-				itemStates.Add(clientRow.Cells["DRIVER_NAME"].Value.ToString() + "," + clientRow.Cells["HOST_NAME"].Value.ToString());
+				itemIds.Add(driverRow.Cells["DRIVER_NAME"].Value.ToString() + "," + driverRow.Cells["HOST_NAME"].Value.ToString());
 			}
 			
-			return itemStates;
+			return itemIds;
 		}
 		
 		public override void SetSelectedItems(List<string> ids)
@@ -140,9 +140,9 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
 		{
 			List<string> driverIDs = new List<string>();
 			
-			foreach(DataGridViewRow clientRow in this.dgvListView.Rows)
+			foreach(DataGridViewRow driverRow in this.dgvListView.Rows)
 			{
-				driverIDs.Add(clientRow.Cells["DRIVER_NAME"].Value.ToString() + "," + clientRow.Cells["HOST_NAME"].Value.ToString());
+				driverIDs.Add(driverRow.Cells["DRIVER_NAME"].Value.ToString() + "," + driverRow.Cells["HOST_NAME"].Value.ToString());
 			}
 			
 			return driverIDs;
