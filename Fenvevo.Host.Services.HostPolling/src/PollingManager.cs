@@ -222,7 +222,7 @@ namespace Fenvevo.Host.Services.HostPolling
 				
 				response.HostValue.HostName = TrimHostName(hostEntry.HostName);
 				response.HostValue.IpAddress = GetIpAddress(hostEntry, param);
-				response.HostValue.Status = "Disconnected";
+				response.HostValue.Status = HostDataConstant.STATUS_NOT_CONNECTED;
 				
 				logger.DebugFormat("PollingManager: PollHost: hostname: \"{0}\"; ip: \"{1}\"", response.HostValue.HostName, response.HostValue.IpAddress);
 
@@ -239,7 +239,7 @@ namespace Fenvevo.Host.Services.HostPolling
 					}
 					
 					response.HostValue.HostName = param.HostNameOrIP;
-					response.HostValue.Status = "Disconnected";
+					response.HostValue.Status = HostDataConstant.STATUS_NOT_CONNECTED;
 					if (logger.IsDebugEnabled) {
 						logger.Debug("HostPolling " + param.HostNameOrIP + " status to not connected");
 					}
@@ -280,7 +280,7 @@ namespace Fenvevo.Host.Services.HostPolling
 							}
 							
 							response.HostValue.HostName = param.HostNameOrIP;
-							response.HostValue.Status = "Disconnected";
+							response.HostValue.Status = HostDataConstant.STATUS_NOT_CONNECTED;
 							
 							logger.DebugFormat("PollingManager: PollHost: Ends. param.HostNameOrIP: \"{0}\"", param.HostNameOrIP);
 							
@@ -304,7 +304,7 @@ namespace Fenvevo.Host.Services.HostPolling
 						response.HostValue.MacAddress = info.macAddress;
 						response.HostValue.Memory = (int) info.memory;
 						response.HostValue.BitType = ConvertBitType(info.sOsType);
-						response.HostValue.Status = "Connected";
+						response.HostValue.Status = HostDataConstant.STATUS_CONNECTED;
 						if (logger.IsDebugEnabled) {
 							logger.Debug("HostPolling got host value " + response.HostValue.HostName + " " + response.HostValue.IpAddress + " " + response.HostValue.OsInfo + " " + response.HostValue.MacAddress + " " + response.HostValue.Memory + " " + response.HostValue.BitType);
 						}
@@ -473,7 +473,7 @@ namespace Fenvevo.Host.Services.HostPolling
 							}
 						}
 						
-						response.HostValue.Status = "Disconnected";
+						response.HostValue.Status = HostDataConstant.STATUS_NOT_CONNECTED;
 
 					}
 				}
