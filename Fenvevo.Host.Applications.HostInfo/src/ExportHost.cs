@@ -169,61 +169,61 @@ namespace Fenvevo.Host.Applications.HostInfo
 			exportColumns.Add(LocalizeManager.GetLocalized("MAC_ADDRESS"));
 			exportColumns.Add(LocalizeManager.GetLocalized("MEMORY"));
 			
-			string csvDelimeter = GetSCVDelimeter();
-			string csvHeader = string.Empty;
+			string csvDelimiter = GetCsvDelimiter();
+			string csvText = string.Empty;
 			foreach(string column in exportColumns)
-				csvHeader += Str2CSV(column) + csvDelimeter;
+				csvText += Str2CSV(column) + csvDelimiter;
 			// This drops the trailing delimiter, which works because the delimiter is always one
 			// character.
-			csvHeader = csvHeader.Remove(csvHeader.Length - 1);
-			csvHeader += Environment.NewLine;
+			csvText = csvText.Remove(csvText.Length - 1);
+			csvText += Environment.NewLine;
 			
 			
 			
 			foreach(HostValue host in hostCollection)
 			{
-				csvHeader += Str2CSV(host.Status) + csvDelimeter +
-								Str2CSV(host.HostName) + csvDelimeter +
-								Str2CSV(host.IpAddress) + csvDelimeter +
-								Str2CSV(host.OsInfo) + csvDelimeter + 
-								Str2CSV(host.BitType) + csvDelimeter +
-								Str2CSV(host.MacAddress) + csvDelimeter +
+				csvText += Str2CSV(host.Status) + csvDelimiter +
+								Str2CSV(host.HostName) + csvDelimiter +
+								Str2CSV(host.IpAddress) + csvDelimiter +
+								Str2CSV(host.OsInfo) + csvDelimiter + 
+								Str2CSV(host.BitType) + csvDelimiter +
+								Str2CSV(host.MacAddress) + csvDelimiter +
 								Str2CSV(host.Memory.ToString()) +
 								Environment.NewLine;
 			}	
 					
 			StreamWriter sw = new StreamWriter(targetPath, false, System.Text.Encoding.UTF8);
-			sw.Write(csvHeader);
+			sw.Write(csvText);
 			sw.Close();
 		}
 
 		/// <summary>
-		/// S must not be null. A value is quoted only when it contains the delimiter, with embedded
+		/// The value must not be null. It is quoted only when it contains the delimiter, with embedded
 		/// quotes doubled, so a"b,c becomes "a""b,c".
 		/// </summary>
-		internal static string Str2CSV(string S)
+		internal static string Str2CSV(string value)
 		{
-			string csvDelimeter = GetSCVDelimeter();
+			string csvDelimiter = GetCsvDelimiter();
 			
-			if (!S.Contains(csvDelimeter))
-			    return S;
+			if (!value.Contains(csvDelimiter))
+			    return value;
 			else
-			    return "\"" + S.Replace("\"", "\"\"") + "\"";
+			    return "\"" + value.Replace("\"", "\"\"") + "\"";
 		}
 		
 		/// <summary>
 		/// Only the exact culture names listed get ";". Every other culture, including a bare "nb",
 		/// gets ",".
 		/// </summary>
-		internal static string GetSCVDelimeter()
+		internal static string GetCsvDelimiter()
 		{
-			string csvDelimeter = ",";
+			string csvDelimiter = ",";
 			string threadCurrentCultureName = System.Threading.Thread.CurrentThread.CurrentCulture.Name;
 			
 			if(threadCurrentCultureName.Equals("no") || threadCurrentCultureName.Equals("nb-NO") || threadCurrentCultureName.Equals("nn-NO"))
-				csvDelimeter = ";";
+				csvDelimiter = ";";
 			
-			return csvDelimeter;
+			return csvDelimiter;
 		}
 		
 		/// <summary>
@@ -246,8 +246,8 @@ namespace Fenvevo.Host.Applications.HostInfo
 			DefaultHostManagerView manager = WorkbenchForm.Instance.ActiveManagerView as DefaultHostManagerView;
 			if(manager != null)
 			{
-				string csvDelimeter = GetSCVDelimeter();
-				string csvString = manager.ExportViewCsv(csvDelimeter);
+				string csvDelimiter = GetCsvDelimiter();
+				string csvString = manager.ExportViewCsv(csvDelimiter);
 				StreamWriter sw = new StreamWriter(targetPath, false, System.Text.Encoding.UTF8);
 				sw.Write(csvString);
 				sw.Close();

@@ -201,8 +201,7 @@ namespace Fenvevo.Host.Services.HostPolling
 			HostController.HostController ctrl = HostController.HostController.Instance;
 			PollingResponse response = new PollingResponse();
 
-			string tempString = string.Format("PollingManager: PollHost: param.HostNameOrIP \"{0}\", param.UserName \"{1}\", param.Password \"{2}\", param.Domain \"{3}\"", param.HostNameOrIP, param.UserName, param.Password, param.Domain);
-			logger.Debug(LogProtector.Protect(tempString));
+			logger.Debug(LogProtector.Protect(string.Format("PollingManager: PollHost: param.HostNameOrIP \"{0}\", param.UserName \"{1}\", param.Password \"{2}\", param.Domain \"{3}\"", param.HostNameOrIP, param.UserName, param.Password, param.Domain)));
 
 			HostResult rpcResult = ctrl.IsServerSupportRPC(param.HostNameOrIP, param.UserName, param.Password, param.Domain);
 			
@@ -223,7 +222,7 @@ namespace Fenvevo.Host.Services.HostPolling
 				
 				response.HostValue.HostName = TrimHostName(hostEntry.HostName);
 				response.HostValue.IpAddress = GetIpAddress(hostEntry, param);
-				response.HostValue.Status = "Disconnected";
+				response.HostValue.Status = HostDataConstant.STATUS_NOT_CONNECTED;
 				
 				logger.DebugFormat("PollingManager: PollHost: hostname: \"{0}\"; ip: \"{1}\"", response.HostValue.HostName, response.HostValue.IpAddress);
 
@@ -240,7 +239,7 @@ namespace Fenvevo.Host.Services.HostPolling
 					}
 					
 					response.HostValue.HostName = param.HostNameOrIP;
-					response.HostValue.Status = "Disconnected";
+					response.HostValue.Status = HostDataConstant.STATUS_NOT_CONNECTED;
 					if (logger.IsDebugEnabled) {
 						logger.Debug("HostPolling " + param.HostNameOrIP + " status to not connected");
 					}
@@ -281,7 +280,7 @@ namespace Fenvevo.Host.Services.HostPolling
 							}
 							
 							response.HostValue.HostName = param.HostNameOrIP;
-							response.HostValue.Status = "Disconnected";
+							response.HostValue.Status = HostDataConstant.STATUS_NOT_CONNECTED;
 							
 							logger.DebugFormat("PollingManager: PollHost: Ends. param.HostNameOrIP: \"{0}\"", param.HostNameOrIP);
 							
@@ -305,7 +304,7 @@ namespace Fenvevo.Host.Services.HostPolling
 						response.HostValue.MacAddress = info.macAddress;
 						response.HostValue.Memory = (int) info.memory;
 						response.HostValue.BitType = ConvertBitType(info.sOsType);
-						response.HostValue.Status = "Connected";
+						response.HostValue.Status = HostDataConstant.STATUS_CONNECTED;
 						if (logger.IsDebugEnabled) {
 							logger.Debug("HostPolling got host value " + response.HostValue.HostName + " " + response.HostValue.IpAddress + " " + response.HostValue.OsInfo + " " + response.HostValue.MacAddress + " " + response.HostValue.Memory + " " + response.HostValue.BitType);
 						}
@@ -474,7 +473,7 @@ namespace Fenvevo.Host.Services.HostPolling
 							}
 						}
 						
-						response.HostValue.Status = "Disconnected";
+						response.HostValue.Status = HostDataConstant.STATUS_NOT_CONNECTED;
 
 					}
 				}
@@ -489,7 +488,7 @@ namespace Fenvevo.Host.Services.HostPolling
 		/// </summary>
 		private bool IsKxDriver(List<DriverValue> drivers, string checkedDriverName) {
 			foreach (DriverValue driver in drivers) {
-				if (driver.DriverName == checkedDriverName && driver.Category == 0) {
+				if (driver.DriverName == checkedDriverName && driver.Category == (int) HostController.HostController.EDriverCategory.KX) {
 					return true;
 				}
 			}
@@ -570,9 +569,9 @@ namespace Fenvevo.Host.Services.HostPolling
 		/// </summary>
 		private string TrimHostName(string s)
 		{
-			int commaPos = s.IndexOf('.');
-			if (commaPos > -1) {
-				return s.Substring(0, commaPos);
+			int dotPos = s.IndexOf('.');
+			if (dotPos > -1) {
+				return s.Substring(0, dotPos);
 			} else {
 				return s;
 			}

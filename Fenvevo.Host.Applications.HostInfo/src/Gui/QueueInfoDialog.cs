@@ -44,7 +44,7 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
 			
 // Binding Events
 			pollingResponseHandler = new GlobalEventHandler(HandlePollingResponse);
-			EventManagerFactory.GetEventManager().AddHandler("HOST_POLLING_RESPONSE", pollingResponseHandler);
+			EventManagerFactory.GetEventManager().AddHandler(PollingManager.EVENT_HOST_POLLING_RESPONSE, pollingResponseHandler);
 
 			List<HostValue> selectedHostList = HostInfoManager.Instance.GetSelectedHosts();
 			if(selectedHostList.Count > 0)
@@ -62,7 +62,7 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
 			
 // Binding Events
 			pollingResponseHandler = new GlobalEventHandler(HandlePollingResponse);
-			EventManagerFactory.GetEventManager().AddHandler("HOST_POLLING_RESPONSE", pollingResponseHandler);			
+			EventManagerFactory.GetEventManager().AddHandler(PollingManager.EVENT_HOST_POLLING_RESPONSE, pollingResponseHandler);			
 
 			this.hostName = hostName;
 			this.windowKey = windowKey;
@@ -84,7 +84,7 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
 				PollingParam pollingParams = new PollingParam();
 				
 				pollingParams.HostNameOrIP = hostName;
-				pollingParams.PollingType = 3;
+				pollingParams.PollingType = PollingParam.POLLING_TYPE_REFRESH_EXTRA;
 				pollingParams.UserName = loginInfo.UserName;
 				pollingParams.Password = loginInfo.Password;
 				pollingParams.Domain = loginInfo.Domain;
@@ -110,7 +110,7 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
 			{
 				List<QueueValue> queueList = args["queue-list"] as List<QueueValue>;
 				
-				updateQueueDetailDelegate showDataDelegate = new updateQueueDetailDelegate(ShowData);
+				UpdateQueueDetailDelegate showDataDelegate = new UpdateQueueDetailDelegate(ShowData);
 				// Invoke runs ShowData on the dialog's UI thread, where its controls may be
 				// touched. It blocks the caller until ShowData returns.
 				this.Invoke(showDataDelegate, new object[] {hostValue, queueList});
@@ -120,7 +120,7 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
 		/// <summary>
 		/// delegate to update detail information
 		/// </summary>
-		public delegate void updateQueueDetailDelegate(HostValue host, List<QueueValue> queueList);
+		public delegate void UpdateQueueDetailDelegate(HostValue host, List<QueueValue> queueList);
 		
 		/// <summary>
 		/// Replaces the whole detail text. It also undoes what btnRefresh_Click set, hiding the
@@ -185,7 +185,7 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
 			logger.Debug("QueueInfoDialog.QueueInfoDialog_FormClosing(): hostName: " + hostName);
 			
 			// Stop listening for polling responses
-			EventManagerFactory.GetEventManager().RemoveHandler("HOST_POLLING_RESPONSE", pollingResponseHandler);
+			EventManagerFactory.GetEventManager().RemoveHandler(PollingManager.EVENT_HOST_POLLING_RESPONSE, pollingResponseHandler);
 		}
 		
 		void QueueInfoDialog_HelpRequested(object sender, HelpEventArgs hlpevent)
