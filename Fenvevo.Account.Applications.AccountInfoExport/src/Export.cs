@@ -315,12 +315,12 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
                         // All ids of the current list are exported, not only the selected ones.
                         List<string> allDataIds = AccountInfo.AccountInfo.Instance.AllIds;
 
-                        List<Dictionary<string, object>> ailternativeList = null;
+                        List<Dictionary<string, object>> alternativeList = null;
                         // The alternativeList comes back with one entry per row, in row order; it
                         // must be passed on together with dataList.
-                        ArrayList dataList = GetListByIds(allDataIds, allAccounts, out ailternativeList);
+                        ArrayList dataList = GetListByIds(allDataIds, allAccounts, out alternativeList);
 
-                        ExportToFile(type, dlgSave.FileName, dataList, exportCaptions, ailternativeList,
+                        ExportToFile(type, dlgSave.FileName, dataList, exportCaptions, alternativeList,
                             this.GetCurrentViewName());
 
                         MessageBox.Show(ResourceService.GetString("export_to_file_success"),
@@ -628,12 +628,12 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
                 foreach (string columnId in dataColumns)
                     exportCaptions.Add(columnId, CommonDeviceProperties.LocalizeManager.GetLocalized(columnId));
 
-                List<Dictionary<string, object>> ailternativeList = null;
+                List<Dictionary<string, object>> alternativeList = null;
                 // CurrentOrder keeps the rows in the order of ids.
-                ArrayList dataList = GetListByIds(ids, idOf, isDevice, out ailternativeList, AccountingSortOrder.CurrentOrder);
+                ArrayList dataList = GetListByIds(ids, idOf, isDevice, out alternativeList, AccountingSortOrder.CurrentOrder);
 
                 // An empty sheet name makes the XML worksheet name fall back to "Data".
-                Instance.ExportToFile(type, fileName, dataList, exportCaptions, ailternativeList, "");
+                Instance.ExportToFile(type, fileName, dataList, exportCaptions, alternativeList, "");
             }
             catch (Exception ex)
             {
@@ -1112,11 +1112,11 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
         * @param ids device IDs (device serial number or device IP address)
         * @return reduced DataRow object with server data organized in operation by device
         */
-        private static ArrayList GetListByIds(List<string> ids, bool isDeivice,
+        private static ArrayList GetListByIds(List<string> ids, bool isDevice,
             out List<Dictionary<string, object>> alternativeList)
         {
             // With idOf null, rows are selected by the ids list and sorted in the default order.
-            return GetListByIds(ids, null, isDeivice, out alternativeList);
+            return GetListByIds(ids, null, isDevice, out alternativeList);
         }
 
         /**
@@ -1127,9 +1127,9 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
         * @return reduced DataRow object with server data organized in operation by device
         */
         private static ArrayList GetListByIds(List<string> ids, string idOf,
-            bool isDeivice, out List<Dictionary<string, object>> alternativeList)
+            bool isDevice, out List<Dictionary<string, object>> alternativeList)
         {
-            return GetListByIds(ids, idOf, isDeivice, out alternativeList, AccountingSortOrder.Default);
+            return GetListByIds(ids, idOf, isDevice, out alternativeList, AccountingSortOrder.Default);
         }
 
         /**
@@ -1139,7 +1139,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
         * @param isDevice if data should be select by device or by accounting
         * @return reduced DataRow object with server data organized in operation by device
         */
-        private static ArrayList GetListByIds(List<string> ids, string idOf, bool isDeivice,
+        private static ArrayList GetListByIds(List<string> ids, string idOf, bool isDevice,
             out List<Dictionary<string, object>> alternativeList, AccountingSortOrder SortType)
         {
             ArrayList resultDataRows = new ArrayList();
@@ -1165,7 +1165,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
             if (idOf != null)
             {
                 // by device
-                if (isDeivice)
+                if (isDevice)
                     counterData = AccountInfoMemoryDB.GetCountersByAccountID(idOf);
                 // by account
                 else
@@ -1175,7 +1175,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
             else
             {
                 // by device
-                if (isDeivice)
+                if (isDevice)
                     counterData = AccountInfoMemoryDB.GetDevicesCounters(ids);
                 // by account
                 else
@@ -1189,7 +1189,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
             int idIndx = 0;
             int sortByIdIndx = 0;
             // we have to find needed index
-            if (isDeivice)
+            if (isDevice)
             {
                 // by printer
                 idIndx = device_idIndx;
@@ -1377,13 +1377,13 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
          * @param isDevice indicates is identifiers devices or accounts 
          * @return dictionary with <account ID, account name> entities
          */
-        private Dictionary<string, string> GetAccountIDs(List<string> ids, bool isDeivice)
+        private Dictionary<string, string> GetAccountIDs(List<string> ids, bool isDevice)
         {
             Dictionary<string, string> enabledIDs = new Dictionary<string, string>();
 
             DataTable data = null;
 
-            if (isDeivice)
+            if (isDevice)
                 data = AccountInfoMemoryDB.GetDevicesCounters(ids);
             else
                 data = AccountInfoMemoryDB.GetCountersByAccountIDs(ids);
@@ -1393,7 +1393,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
             int account_nameIndx = data.Columns.IndexOf("ACCOUNT_NAME");
             int idIndx = 0;
             // we have to find needed index
-            if (isDeivice)
+            if (isDevice)
             {
                 // by printer
                 idIndx = device_idIndx;
