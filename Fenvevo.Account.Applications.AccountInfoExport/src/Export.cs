@@ -306,11 +306,11 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
 
                         // In the accounts view the ids are account IDs; in any other view they are
                         // device IDs and selection goes by device.
-                        bool allAccounts = true;
+                        bool isDevice = true;
                         if (Workbench.WorkbenchForm.Instance.ActiveManagerView.ViewId.
                             StartsWith("Account|AccountInfo_MV_Accounts"))
                         {
-                            allAccounts = false;
+                            isDevice = false;
                         }
                         // All ids of the current list are exported, not only the selected ones.
                         List<string> allDataIds = AccountInfo.AccountInfo.Instance.AllIds;
@@ -318,7 +318,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
                         List<Dictionary<string, object>> alternativeList = null;
                         // The alternativeList comes back with one entry per row, in row order; it
                         // must be passed on together with dataList.
-                        ArrayList dataList = GetListByIds(allDataIds, allAccounts, out alternativeList);
+                        ArrayList dataList = GetListByIds(allDataIds, isDevice, out alternativeList);
 
                         ExportToFile(type, dlgSave.FileName, dataList, exportCaptions, alternativeList,
                             this.GetCurrentViewName());
@@ -362,18 +362,18 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
 
                     try
                     {
-                        bool allAccounts = true;
+                        bool isDevice = true;
                         if (Workbench.WorkbenchForm.Instance.ActiveManagerView.ViewId.
                             StartsWith("Account|AccountInfo_MV_Accounts"))
                         {
-                            allAccounts = false;
+                            isDevice = false;
                         }
 
                         List<string> allDataIds = AccountInfo.AccountInfo.Instance.AllIds;
                         
                         // Keys are account IDs and values their names; each account appears once
                         // even when several devices report it.
-                        Dictionary<string, string> enabledAccounts = GetAccountIDs(allDataIds, allAccounts);
+                        Dictionary<string, string> enabledAccounts = GetAccountIDs(allDataIds, isDevice);
 
                         ExportAccountIDListInKXDriverFormat(enabledAccounts, dlgSave.FileName);
 
