@@ -358,8 +358,6 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
 
                 if (dlgSave.ShowDialog() == DialogResult.OK)
                 {
-                    ExportType type = ExportType.CSV;
-
                     try
                     {
                         bool isDevice = true;
@@ -382,12 +380,8 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
                     }
                     catch (Exception ex)
                     {
-                        string message = ex is ExportException ? ex.Message :
-                            ResourceService.GetString("exp_mes_unknown_error");
-
                         logger.Debug("Export(Accounting)->ExportCurrentView() Exception catch: ", ex);
-                        // Unlike the other exports, a fixed error text is shown here and the
-                        // computed message goes unused.
+                        // Unlike the other exports, a fixed error text is shown here.
                         MessageBox.Show(ResourceService.GetString("export_to_file_error"),
                             Configuration.ProductLabel);
                     }
