@@ -63,7 +63,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
         }
 
         // data for exporting accounting information
-        public static string[] ExportAccountInformation =
+        public static string[] AccountInformationColumns =
         {
             "MODEL_NAME",   
             "IP_ADDRESS",  
@@ -89,7 +89,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
         };
 
         // data for exporting accounting statistics
-        public static string[] ExportCounterInformation =
+        public static string[] CounterInformationColumns =
         {
             "MODEL_NAME",   
             "IP_ADDRESS",  
@@ -126,7 +126,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
         };
 
         // data for exporting accounting IDs information
-        public static string[] ExportAccountIDlist =
+        public static string[] AccountIDListColumns =
         {
             "ACCOUNT_ID",  
             "ACCOUNT_NAME"
@@ -266,12 +266,12 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
 
                 if (dataExportType == AccountingDataExportType.AccountingInformation)
                 {
-                    dataColumns = new List<string>(ExportAccountInformation);
+                    dataColumns = new List<string>(AccountInformationColumns);
                     dlgSave.Title = ResourceService.GetString("export_account_information_to_csv_xml_title");
                 }
                 else if (dataExportType == AccountingDataExportType.CounterInformation)
                 {
-                    dataColumns = new List<string>(ExportCounterInformation);
+                    dataColumns = new List<string>(CounterInformationColumns);
                     dlgSave.Title = ResourceService.GetString("export_counter_information_to_csv_xml_title");
                 }
                 else
@@ -600,11 +600,11 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
                 List<string> dataColumns = null;
                 if (dataExportType == AccountingDataExportType.AccountingInformation)
                 {
-                    dataColumns = new List<string>(ExportAccountInformation);
+                    dataColumns = new List<string>(AccountInformationColumns);
                 }
                 else if (dataExportType == AccountingDataExportType.CounterInformation)
                 {
-                    dataColumns = new List<string>(ExportCounterInformation);
+                    dataColumns = new List<string>(CounterInformationColumns);
                 }
                 else
                     return;
