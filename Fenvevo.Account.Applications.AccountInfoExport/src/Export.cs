@@ -842,16 +842,16 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
                             // as it is stored in memory DB
                             if (!Convert.IsDBNull(row[columnID]))
                             {
-                                object objF = row[columnID];
+                                object cellValue = row[columnID];
 
                                 // Status values arrive as decimal from the memory DB and are shown
                                 // as localized text; any other type goes through the generic
                                 // formatter.
-                                if (columnID == "ACCOUNT_STATUS_INT" && objF is decimal)
-                                    data = AccountInfo.AccountInfo.GetAccountStatusLocalizedByInt((int)(decimal)objF);
+                                if (columnID == "ACCOUNT_STATUS_INT" && cellValue is decimal)
+                                    data = AccountInfo.AccountInfo.GetAccountStatusLocalizedByInt((int)(decimal)cellValue);
                                 else
                                     data = AccountInfo.AccountInfo.Instance.
-                                        GetFormatedDataStringAlternative(columnID, device_id, objF.ToString());
+                                        GetFormatedDataStringAlternative(columnID, device_id, cellValue.ToString());
 
                                 if (data != null)
                                     data = data.Replace("\"", "\"\"");
@@ -980,13 +980,13 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
                             // as it is stored in memory DB
                             if (!Convert.IsDBNull(row[columnID]))
                             {
-                                object objF = row[columnID];
+                                object cellValue = row[columnID];
 
-                                if (columnID == "ACCOUNT_STATUS_INT" && objF is decimal)
-                                    data = AccountInfo.AccountInfo.GetAccountStatusLocalizedByInt((int)(decimal)objF);
+                                if (columnID == "ACCOUNT_STATUS_INT" && cellValue is decimal)
+                                    data = AccountInfo.AccountInfo.GetAccountStatusLocalizedByInt((int)(decimal)cellValue);
                                 else
                                     data = AccountInfo.AccountInfo.Instance.
-                                        GetFormatedDataStringAlternative(columnID, device_id, objF.ToString());
+                                        GetFormatedDataStringAlternative(columnID, device_id, cellValue.ToString());
 
                                 if (data != null)
                                     data = System.Security.SecurityElement.Escape(data);
@@ -1134,7 +1134,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
         * @return reduced DataRow object with server data organized in operation by device
         */
         private static ArrayList GetListByIds(List<string> ids, string idOf, bool isDevice,
-            out List<Dictionary<string, object>> alternativeList, AccountingSortOrder SortType)
+            out List<Dictionary<string, object>> alternativeList, AccountingSortOrder sortOrder)
         {
             ArrayList resultDataRows = new ArrayList();
             alternativeList = new List<Dictionary<string, object>>();
@@ -1181,19 +1181,19 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
             int device_idIndx = counterData.Columns.IndexOf("DEVICE_ID");
             int account_idIndx = counterData.Columns.IndexOf("ACCOUNT_ID");
             int idIndx = 0;
-            int sortByIdIndx = 0;
+            int idOfIndx = 0;
             // we have to find needed index
             if (isDevice)
             {
                 // by printer
                 idIndx = device_idIndx;
-                sortByIdIndx = account_idIndx;
+                idOfIndx = account_idIndx;
             }
             else
             {
                 // by account
                 idIndx = account_idIndx;
-                sortByIdIndx = device_idIndx;
+                idOfIndx = device_idIndx;
             }
             // iterating trough printers
             foreach (DataRow row in counterData.Rows)
@@ -1201,24 +1201,24 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
                 // apply filter if we have idOf parameter (!need to filter!)
                 if (!string.IsNullOrEmpty(idOf))
                 {
-                    // compare device_ID item
-                    object device_ID = row[sortByIdIndx];
+                    // compare the item of the idOf column
+                    object rowIdOf = row[idOfIndx];
 
                     // wrong entry
-                    if (!(device_ID is string))
+                    if (!(rowIdOf is string))
                         continue;
 
                     // not our entity
-                    if (idOf != (string)device_ID)
+                    if (idOf != (string)rowIdOf)
                         continue;
                 }
 
-                object obj = row[idIndx];
+                object idValue = row[idIndx];
                 // wrong entry
-                if (!(obj is string))
+                if (!(idValue is string))
                     continue;
 
-                string id = (string)obj;
+                string id = (string)idValue;
 
                 if (ids.Contains(id))
                 {
@@ -1254,7 +1254,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
             }
 
             // sort DataRows if need
-            if (SortType == AccountingSortOrder.Default)
+            if (sortOrder == AccountingSortOrder.Default)
             {
                 int ii = 0;
 
@@ -1262,9 +1262,9 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
                 {
                     Dictionary<string, object> sortData = alternativeList[ii];
 
-                    object obj = row[account_idIndx];
+                    object accountId = row[account_idIndx];
 
-                    if (!(obj is string))
+                    if (!(accountId is string))
                     {
                         // logging of this situation is important for
                         // programmer while acceptance testing
@@ -1277,21 +1277,21 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
                     // The key comes from the account ID, so rows group by account; ties fall back
                     // to model name, then the address sorting string.
                     unsortedList.Add(new KeyValuePair<long, KeyValuePair<object, object>>(
-                        AccountInfo.AccountInfo.GenerateSortingValueByAccountID((string)obj),
+                        AccountInfo.AccountInfo.GenerateSortingValueByAccountID((string)accountId),
                         new KeyValuePair<object, object>(row, sortData)));
 
                     ii++;
                 }
             }
-            else if (SortType == AccountingSortOrder.CurrentOrder)
+            else if (sortOrder == AccountingSortOrder.CurrentOrder)
             {
                 int ii = 0;
                 foreach (DataRow row in resultDataRows)
                 {
                     Dictionary<string, object> sortData = alternativeList[ii];
 
-                    object obj = row[account_idIndx];
-                    if (!(obj is string))
+                    object accountId = row[account_idIndx];
+                    if (!(accountId is string))
                     {
                         // logging of this situation is important for
                         // programmer while acceptance testing
@@ -1301,7 +1301,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
 
                     // Rows are ranked by where their account ID sits in ids, so the file follows
                     // the caller's order. An account ID not in ids gets -1 and sorts first.
-                    long index = ids.IndexOf((string)obj);
+                    long index = ids.IndexOf((string)accountId);
                     unsortedList.Add(new KeyValuePair<long, KeyValuePair<object, object>>(
                         index,
                         new KeyValuePair<object, object>(row, sortData)));
@@ -1310,7 +1310,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
                 }
             }
 
-            // When SortType is neither Default nor CurrentOrder, unsortedList stays empty and this
+            // When sortOrder is neither Default nor CurrentOrder, unsortedList stays empty and this
             // check passes only for an empty result, so rows keep the order of counterData.
             if (resultDataRows.Count == unsortedList.Count)
             {
@@ -1355,10 +1355,10 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
                 resultDataRows.Clear();
                 alternativeList.Clear();
 
-                foreach (KeyValuePair<long, KeyValuePair<object, object>> obj in unsortedList)
+                foreach (KeyValuePair<long, KeyValuePair<object, object>> entry in unsortedList)
                 {
-                    resultDataRows.Add(obj.Value.Key);
-                    alternativeList.Add(obj.Value.Value as Dictionary<string, object>);
+                    resultDataRows.Add(entry.Value.Key);
+                    alternativeList.Add(entry.Value.Value as Dictionary<string, object>);
                 }
             }
 
@@ -1400,12 +1400,12 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
             // iterating trough printers
             foreach (DataRow row in data.Rows)
             {
-                object obj = row[idIndx];
+                object idValue = row[idIndx];
                 // wrong entry
-                if (!(obj is string))
+                if (!(idValue is string))
                     continue;
 
-                string id = (string)obj;
+                string id = (string)idValue;
 
                 if (ids.Contains(id))
                 {
