@@ -478,7 +478,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
         }
 
         /**
-         * Export KXDriver management list with SchedulaMonitorLoadingWindow
+         * Export KXDriver management list with a progress window (LoadingWindow)
          */
         public static void ExportAccountIDListInKXDriverFormatWithProgressBar(Dictionary<string, string> accountIDs,
             string fileName)
@@ -552,7 +552,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
         }
 
         /**
-         * Export accounting data with SchedulaMonitorLoadingWindow
+         * Export accounting data with a progress window (LoadingWindow)
          */
         public static void ExportAccountingInformationWithProgressBar(List<string> ids,
             string idOf, bool isDevice,
