@@ -241,16 +241,16 @@ namespace Fenvevo.Account.Applications.AccountInfoExport.CounterSummary
 
             IEventManager eventManager = EventManagerFactory.GetEventManager();
 
-            eventManager.AddHandler("EVENT_ACCOUNTING_DATA_ALL_OPERATIONS", OnCounterSummaryDataChagned);
-            eventManager.AddHandler("EVENT_DEVICE_INFO_DATA_UPDATE_DEVICE", OnCounterSummaryDataChagned);
-            eventManager.AddHandler("EVENT_DEVICE_INFO_DATA_DELETE_DEVICE", OnCounterSummaryDataChagned);
-            eventManager.AddHandler("EVENT_ACCOUNTING_SETTINGS_DATA_NEW_DEVICE", OnCounterSummaryDataChagned);
+            eventManager.AddHandler("EVENT_ACCOUNTING_DATA_ALL_OPERATIONS", OnCounterSummaryDataChanged);
+            eventManager.AddHandler("EVENT_DEVICE_INFO_DATA_UPDATE_DEVICE", OnCounterSummaryDataChanged);
+            eventManager.AddHandler("EVENT_DEVICE_INFO_DATA_DELETE_DEVICE", OnCounterSummaryDataChanged);
+            eventManager.AddHandler("EVENT_ACCOUNTING_SETTINGS_DATA_NEW_DEVICE", OnCounterSummaryDataChanged);
 
-            eventManager.AddHandler("EVENT_DEVICE_MANAGE", OnCounterSummaryDataChagned);
+            eventManager.AddHandler("EVENT_DEVICE_MANAGE", OnCounterSummaryDataChanged);
 
-            eventManager.AddHandler("EVENT_ACCOUNTING_SETTINGS_DATA_NEW_ACCOUNT", OnCounterSummaryDataChagned);
-            eventManager.AddHandler("EVENT_ACCOUNTING_SETTINGS_DATA_DELETE_ACCOUNT", OnCounterSummaryDataChagned);
-            eventManager.AddHandler("EVENT_ACCOUNTING_SETTINGS_DATA_UPDATE_ACCOUNT", OnCounterSummaryDataChagned);
+            eventManager.AddHandler("EVENT_ACCOUNTING_SETTINGS_DATA_NEW_ACCOUNT", OnCounterSummaryDataChanged);
+            eventManager.AddHandler("EVENT_ACCOUNTING_SETTINGS_DATA_DELETE_ACCOUNT", OnCounterSummaryDataChanged);
+            eventManager.AddHandler("EVENT_ACCOUNTING_SETTINGS_DATA_UPDATE_ACCOUNT", OnCounterSummaryDataChanged);
 
             Cursor.Current = Cursors.Default;
         }
@@ -288,11 +288,11 @@ namespace Fenvevo.Account.Applications.AccountInfoExport.CounterSummary
         /// </summary>
         /// <param name="sender"> EventManager </param>
         /// <param name="e"> Event argument like, device added/removed or updated and new device properties</param>
-        private void OnCounterSummaryDataChagned(object sender, GlobalEventArgs e)
+        private void OnCounterSummaryDataChanged(object sender, GlobalEventArgs e)
         {
             try
             {
-                if (logger.IsDebugEnabled) logger.Debug("CounterSummary.OnCounterSummaryDataChagned() " + e.EventType);
+                if (logger.IsDebugEnabled) logger.Debug("CounterSummary.OnCounterSummaryDataChanged() " + e.EventType);
                 // Invoke on a disposed workbench would throw, so events arriving after shutdown
                 // are dropped.
                 if (!WorkbenchForm.Instance.IsDisposed)
@@ -323,7 +323,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport.CounterSummary
                                 !updatedDevice.Properties.Contains(DeviceInfoDBConstant.GetPropertyName("BASE_MODEL_NAME")))
                             )
                         {
-                            logger.InfoFormat("CounterSummary.OnCounterSummaryDataChagned(): Skipping updating device {0}.",
+                            logger.InfoFormat("CounterSummary.OnCounterSummaryDataChanged(): Skipping updating device {0}.",
                                               updatedDevice.ID);
                             return;
                         }
@@ -334,7 +334,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport.CounterSummary
                     WorkbenchForm.Instance.Invoke(new GlobalEventHandler(UpdateDisplay), invokeArgs);
                 }
             }
-            catch (System.Exception error) { logger.Debug("CounterSummary.OnCounterSummaryDataChagned()", error); }
+            catch (System.Exception error) { logger.Debug("CounterSummary.OnCounterSummaryDataChanged()", error); }
         }
 
         private void UpdateDisplay(object sender, GlobalEventArgs e)
@@ -955,14 +955,14 @@ namespace Fenvevo.Account.Applications.AccountInfoExport.CounterSummary
         {
             IEventManager eventManager = EventManagerFactory.GetEventManager();
 
-            eventManager.RemoveHandler("EVENT_ACCOUNTING_DATA_ALL_OPERATIONS", OnCounterSummaryDataChagned);
-            eventManager.RemoveHandler("EVENT_DEVICE_INFO_DATA_UPDATE_DEVICE", OnCounterSummaryDataChagned);
-            eventManager.RemoveHandler("EVENT_DEVICE_INFO_DATA_DELETE_DEVICE", OnCounterSummaryDataChagned);
-            eventManager.RemoveHandler("EVENT_ACCOUNTING_SETTINGS_DATA_NEW_DEVICE", OnCounterSummaryDataChagned);
-            eventManager.RemoveHandler("EVENT_DEVICE_MANAGE", OnCounterSummaryDataChagned);
-            eventManager.RemoveHandler("EVENT_ACCOUNTING_SETTINGS_DATA_NEW_ACCOUNT", OnCounterSummaryDataChagned);
-            eventManager.RemoveHandler("EVENT_ACCOUNTING_SETTINGS_DATA_DELETE_ACCOUNT", OnCounterSummaryDataChagned);
-            eventManager.RemoveHandler("EVENT_ACCOUNTING_SETTINGS_DATA_UPDATE_ACCOUNT", OnCounterSummaryDataChagned);
+            eventManager.RemoveHandler("EVENT_ACCOUNTING_DATA_ALL_OPERATIONS", OnCounterSummaryDataChanged);
+            eventManager.RemoveHandler("EVENT_DEVICE_INFO_DATA_UPDATE_DEVICE", OnCounterSummaryDataChanged);
+            eventManager.RemoveHandler("EVENT_DEVICE_INFO_DATA_DELETE_DEVICE", OnCounterSummaryDataChanged);
+            eventManager.RemoveHandler("EVENT_ACCOUNTING_SETTINGS_DATA_NEW_DEVICE", OnCounterSummaryDataChanged);
+            eventManager.RemoveHandler("EVENT_DEVICE_MANAGE", OnCounterSummaryDataChanged);
+            eventManager.RemoveHandler("EVENT_ACCOUNTING_SETTINGS_DATA_NEW_ACCOUNT", OnCounterSummaryDataChanged);
+            eventManager.RemoveHandler("EVENT_ACCOUNTING_SETTINGS_DATA_DELETE_ACCOUNT", OnCounterSummaryDataChanged);
+            eventManager.RemoveHandler("EVENT_ACCOUNTING_SETTINGS_DATA_UPDATE_ACCOUNT", OnCounterSummaryDataChanged);
         }
 
         /// <summary>
