@@ -392,7 +392,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport.CounterSummary
                 // No totals row is added for an empty result, so an empty view stays empty.
                 if (newTable.Rows.Count > 0) AddingTotalRow(newTable);
 
-                counterSummaryBS.DataSource = newTable as object;
+                counterSummaryBS.DataSource = newTable;
 
                 RefreshDetailView();
                 // Re-applies the saved sort to the freshly bound table.
@@ -458,25 +458,25 @@ namespace Fenvevo.Account.Applications.AccountInfoExport.CounterSummary
                     if (lastIndexOfSpace > 0)
                         sortColumn = sortColumn.Substring(0, lastIndexOfSpace);
                     DataGridViewColumn sortCol = dGVCounterSummary.Columns[SortColumn];
-                    string SortColumn_COMPLEX_ACCOUNT_ID_INT = null;
+                    string sortKeyColumn = null;
                     // For ACCOUNT_ID the sort goes through the numeric ACCOUNT_ID_INT copy first,
                     // so "10" sorts after "9" rather than after "1". The text column is then the
                     // tie-breaker. For any other column the same name simply appears twice.
                     if (SortColumn == "ACCOUNT_ID")
-                        SortColumn_COMPLEX_ACCOUNT_ID_INT = "ACCOUNT_ID_INT";
+                        sortKeyColumn = "ACCOUNT_ID_INT";
                     else
-                        SortColumn_COMPLEX_ACCOUNT_ID_INT = SortColumn;
+                        sortKeyColumn = SortColumn;
                     if (sortAscending)
                     {
                         // Every data row carries SORT_TOTAL_ROW = 0 and the totals row carries 1,
                         // so sorting that column descending first keeps the totals row at the top
                         // in both directions. The user's column only orders the rows below it.
-                        counterSummaryBS.Sort = "SORT_TOTAL_ROW DESC, " + SortColumn_COMPLEX_ACCOUNT_ID_INT + " ASC, " + SortColumn + " ASC";
+                        counterSummaryBS.Sort = "SORT_TOTAL_ROW DESC, " + sortKeyColumn + " ASC, " + SortColumn + " ASC";
                         if (sortCol != null) sortCol.HeaderCell.SortGlyphDirection = SortOrder.Ascending;
                     }
                     else
                     {
-                        counterSummaryBS.Sort = "SORT_TOTAL_ROW DESC, " + SortColumn_COMPLEX_ACCOUNT_ID_INT + " DESC, " + SortColumn + " DESC";
+                        counterSummaryBS.Sort = "SORT_TOTAL_ROW DESC, " + sortKeyColumn + " DESC, " + SortColumn + " DESC";
                         if (sortCol != null) sortCol.HeaderCell.SortGlyphDirection = SortOrder.Descending;
                     }
                 }
@@ -1017,9 +1017,9 @@ namespace Fenvevo.Account.Applications.AccountInfoExport.CounterSummary
                         }
                         mappedAccounts.Sort((x, y) => x.Key.CompareTo(y.Key)); //Lambda  KeyValuePair sort by key
                         currentView.Clear();
-                        foreach (KeyValuePair<long, string> hash in mappedAccounts)
+                        foreach (KeyValuePair<long, string> mappedAccount in mappedAccounts)
                         {
-                            currentView.Add(hash.Value);
+                            currentView.Add(mappedAccount.Value);
                         }
                     }
 
@@ -1075,11 +1075,11 @@ namespace Fenvevo.Account.Applications.AccountInfoExport.CounterSummary
         {
             try
             {
-                string devIp = null;
+                string deviceId = null;
                 // The device id is passed on so formatting can look up other properties of the
                 // same row.
                 if (DBConstID == "DEVICE_ID")
-                    devIp = dGVCounterSummary.Rows[e.RowIndex].Cells["DEVICE_ID"].Value.ToString();
+                    deviceId = dGVCounterSummary.Rows[e.RowIndex].Cells["DEVICE_ID"].Value.ToString();
                 string statusIndicatorCol = StatusConst + "_ICON";
                 string curColumnName = dGVCounterSummary.Columns[e.ColumnIndex].Name;
 
@@ -1133,7 +1133,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport.CounterSummary
                     else
                     {
                         // Applies any special formating to the column value based on its name like 'Status'
-                        string formattedValue = GetFormatedDataString(curColumnName, devIp, e.Value.ToString());
+                        string formattedValue = GetFormatedDataString(curColumnName, deviceId, e.Value.ToString());
                         if (formattedValue != null && formattedValue.Length > 0)
                             e.Value = formattedValue;
                     }
