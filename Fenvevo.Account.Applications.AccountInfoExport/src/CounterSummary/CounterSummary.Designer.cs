@@ -4,7 +4,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport.CounterSummary
     {
         #region Variable Declaration - Constants
         
-        private static string FAXTRANSMISSIONTIME_column_value_format_string = "{0:D3}h{1:D2}m{2:D2}s";
+        private static string FaxTransmissionTimeFormat = "{0:D3}h{1:D2}m{2:D2}s";
 
         #endregion
 

@@ -826,7 +826,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport.CounterSummary
                         // Days are folded into hours so the hours never wrap at 24. For example,
                         // 90061 seconds becomes "025h01m01s". D3 pads to three digits, and
                         // anything above 999 hours just prints wider.
-                        return string.Format(FAXTRANSMISSIONTIME_column_value_format_string, time.Days * 24 + time.Hours, time.Minutes, time.Seconds);
+                        return string.Format(FaxTransmissionTimeFormat, time.Days * 24 + time.Hours, time.Minutes, time.Seconds);
                     }
 
                     // A value that is not a number is treated as a status word. It is lowercased,
