@@ -63,7 +63,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
         }
 
         // data for exporting accounting information
-        public static string[] ExportAccountInformation =
+        public static string[] AccountInformationColumns =
         {
             "MODEL_NAME",   
             "IP_ADDRESS",  
@@ -89,7 +89,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
         };
 
         // data for exporting accounting statistics
-        public static string[] ExportCounterInformation =
+        public static string[] CounterInformationColumns =
         {
             "MODEL_NAME",   
             "IP_ADDRESS",  
@@ -126,7 +126,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
         };
 
         // data for exporting accounting IDs information
-        public static string[] ExportAccountIDlist =
+        public static string[] AccountIDListColumns =
         {
             "ACCOUNT_ID",  
             "ACCOUNT_NAME"
@@ -266,12 +266,12 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
 
                 if (dataExportType == AccountingDataExportType.AccountingInformation)
                 {
-                    dataColumns = new List<string>(ExportAccountInformation);
+                    dataColumns = new List<string>(AccountInformationColumns);
                     dlgSave.Title = ResourceService.GetString("export_account_information_to_csv_xml_title");
                 }
                 else if (dataExportType == AccountingDataExportType.CounterInformation)
                 {
-                    dataColumns = new List<string>(ExportCounterInformation);
+                    dataColumns = new List<string>(CounterInformationColumns);
                     dlgSave.Title = ResourceService.GetString("export_counter_information_to_csv_xml_title");
                 }
                 else
@@ -306,21 +306,21 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
 
                         // In the accounts view the ids are account IDs; in any other view they are
                         // device IDs and selection goes by device.
-                        bool allAccounts = true;
+                        bool isDevice = true;
                         if (Workbench.WorkbenchForm.Instance.ActiveManagerView.ViewId.
                             StartsWith("Account|AccountInfo_MV_Accounts"))
                         {
-                            allAccounts = false;
+                            isDevice = false;
                         }
                         // All ids of the current list are exported, not only the selected ones.
                         List<string> allDataIds = AccountInfo.AccountInfo.Instance.AllIds;
 
-                        List<Dictionary<string, object>> ailternativeList = null;
+                        List<Dictionary<string, object>> alternativeList = null;
                         // The alternativeList comes back with one entry per row, in row order; it
                         // must be passed on together with dataList.
-                        ArrayList dataList = GetListByIds(allDataIds, allAccounts, out ailternativeList);
+                        ArrayList dataList = GetListByIds(allDataIds, isDevice, out alternativeList);
 
-                        ExportToFile(type, dlgSave.FileName, dataList, exportCaptions, ailternativeList,
+                        ExportToFile(type, dlgSave.FileName, dataList, exportCaptions, alternativeList,
                             this.GetCurrentViewName());
 
                         MessageBox.Show(ResourceService.GetString("export_to_file_success"),
@@ -358,22 +358,20 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
 
                 if (dlgSave.ShowDialog() == DialogResult.OK)
                 {
-                    ExportType type = ExportType.CSV;
-
                     try
                     {
-                        bool allAccounts = true;
+                        bool isDevice = true;
                         if (Workbench.WorkbenchForm.Instance.ActiveManagerView.ViewId.
                             StartsWith("Account|AccountInfo_MV_Accounts"))
                         {
-                            allAccounts = false;
+                            isDevice = false;
                         }
 
                         List<string> allDataIds = AccountInfo.AccountInfo.Instance.AllIds;
                         
                         // Keys are account IDs and values their names; each account appears once
                         // even when several devices report it.
-                        Dictionary<string, string> enabledAccounts = GetAccountIDs(allDataIds, allAccounts);
+                        Dictionary<string, string> enabledAccounts = GetAccountIDs(allDataIds, isDevice);
 
                         ExportAccountIDListInKXDriverFormat(enabledAccounts, dlgSave.FileName);
 
@@ -382,12 +380,8 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
                     }
                     catch (Exception ex)
                     {
-                        string message = ex is ExportException ? ex.Message :
-                            ResourceService.GetString("exp_mes_unknown_error");
-
                         logger.Debug("Export(Accounting)->ExportCurrentView() Exception catch: ", ex);
-                        // Unlike the other exports, a fixed error text is shown here and the
-                        // computed message goes unused.
+                        // Unlike the other exports, a fixed error text is shown here.
                         MessageBox.Show(ResourceService.GetString("export_to_file_error"),
                             Configuration.ProductLabel);
                     }
@@ -484,7 +478,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
         }
 
         /**
-         * Export KXDriver management list with SchedulaMonitorLoadingWindow
+         * Export KXDriver management list with a progress window (LoadingWindow)
          */
         public static void ExportAccountIDListInKXDriverFormatWithProgressBar(Dictionary<string, string> accountIDs,
             string fileName)
@@ -558,7 +552,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
         }
 
         /**
-         * Export accounting data with SchedulaMonitorLoadingWindow
+         * Export accounting data with a progress window (LoadingWindow)
          */
         public static void ExportAccountingInformationWithProgressBar(List<string> ids,
             string idOf, bool isDevice,
@@ -606,11 +600,11 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
                 List<string> dataColumns = null;
                 if (dataExportType == AccountingDataExportType.AccountingInformation)
                 {
-                    dataColumns = new List<string>(ExportAccountInformation);
+                    dataColumns = new List<string>(AccountInformationColumns);
                 }
                 else if (dataExportType == AccountingDataExportType.CounterInformation)
                 {
-                    dataColumns = new List<string>(ExportCounterInformation);
+                    dataColumns = new List<string>(CounterInformationColumns);
                 }
                 else
                     return;
@@ -628,12 +622,12 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
                 foreach (string columnId in dataColumns)
                     exportCaptions.Add(columnId, CommonDeviceProperties.LocalizeManager.GetLocalized(columnId));
 
-                List<Dictionary<string, object>> ailternativeList = null;
+                List<Dictionary<string, object>> alternativeList = null;
                 // CurrentOrder keeps the rows in the order of ids.
-                ArrayList dataList = GetListByIds(ids, idOf, isDevice, out ailternativeList, AccountingSortOrder.CurrentOrder);
+                ArrayList dataList = GetListByIds(ids, idOf, isDevice, out alternativeList, AccountingSortOrder.CurrentOrder);
 
                 // An empty sheet name makes the XML worksheet name fall back to "Data".
-                Instance.ExportToFile(type, fileName, dataList, exportCaptions, ailternativeList, "");
+                Instance.ExportToFile(type, fileName, dataList, exportCaptions, alternativeList, "");
             }
             catch (Exception ex)
             {
@@ -848,16 +842,16 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
                             // as it is stored in memory DB
                             if (!Convert.IsDBNull(row[columnID]))
                             {
-                                object objF = row[columnID];
+                                object cellValue = row[columnID];
 
                                 // Status values arrive as decimal from the memory DB and are shown
                                 // as localized text; any other type goes through the generic
                                 // formatter.
-                                if (columnID == "ACCOUNT_STATUS_INT" && objF is decimal)
-                                    data = AccountInfo.AccountInfo.GetAccountStatusLocalizedByInt((int)(decimal)objF);
+                                if (columnID == "ACCOUNT_STATUS_INT" && cellValue is decimal)
+                                    data = AccountInfo.AccountInfo.GetAccountStatusLocalizedByInt((int)(decimal)cellValue);
                                 else
                                     data = AccountInfo.AccountInfo.Instance.
-                                        GetFormatedDataStringAlternative(columnID, device_id, objF.ToString());
+                                        GetFormatedDataStringAlternative(columnID, device_id, cellValue.ToString());
 
                                 if (data != null)
                                     data = data.Replace("\"", "\"\"");
@@ -986,13 +980,13 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
                             // as it is stored in memory DB
                             if (!Convert.IsDBNull(row[columnID]))
                             {
-                                object objF = row[columnID];
+                                object cellValue = row[columnID];
 
-                                if (columnID == "ACCOUNT_STATUS_INT" && objF is decimal)
-                                    data = AccountInfo.AccountInfo.GetAccountStatusLocalizedByInt((int)(decimal)objF);
+                                if (columnID == "ACCOUNT_STATUS_INT" && cellValue is decimal)
+                                    data = AccountInfo.AccountInfo.GetAccountStatusLocalizedByInt((int)(decimal)cellValue);
                                 else
                                     data = AccountInfo.AccountInfo.Instance.
-                                        GetFormatedDataStringAlternative(columnID, device_id, objF.ToString());
+                                        GetFormatedDataStringAlternative(columnID, device_id, cellValue.ToString());
 
                                 if (data != null)
                                     data = System.Security.SecurityElement.Escape(data);
@@ -1112,11 +1106,11 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
         * @param ids device IDs (device serial number or device IP address)
         * @return reduced DataRow object with server data organized in operation by device
         */
-        private static ArrayList GetListByIds(List<string> ids, bool isDeivice,
+        private static ArrayList GetListByIds(List<string> ids, bool isDevice,
             out List<Dictionary<string, object>> alternativeList)
         {
             // With idOf null, rows are selected by the ids list and sorted in the default order.
-            return GetListByIds(ids, null, isDeivice, out alternativeList);
+            return GetListByIds(ids, null, isDevice, out alternativeList);
         }
 
         /**
@@ -1127,9 +1121,9 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
         * @return reduced DataRow object with server data organized in operation by device
         */
         private static ArrayList GetListByIds(List<string> ids, string idOf,
-            bool isDeivice, out List<Dictionary<string, object>> alternativeList)
+            bool isDevice, out List<Dictionary<string, object>> alternativeList)
         {
-            return GetListByIds(ids, idOf, isDeivice, out alternativeList, AccountingSortOrder.Default);
+            return GetListByIds(ids, idOf, isDevice, out alternativeList, AccountingSortOrder.Default);
         }
 
         /**
@@ -1139,8 +1133,8 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
         * @param isDevice if data should be select by device or by accounting
         * @return reduced DataRow object with server data organized in operation by device
         */
-        private static ArrayList GetListByIds(List<string> ids, string idOf, bool isDeivice,
-            out List<Dictionary<string, object>> alternativeList, AccountingSortOrder SortType)
+        private static ArrayList GetListByIds(List<string> ids, string idOf, bool isDevice,
+            out List<Dictionary<string, object>> alternativeList, AccountingSortOrder sortOrder)
         {
             ArrayList resultDataRows = new ArrayList();
             alternativeList = new List<Dictionary<string, object>>();
@@ -1165,7 +1159,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
             if (idOf != null)
             {
                 // by device
-                if (isDeivice)
+                if (isDevice)
                     counterData = AccountInfoMemoryDB.GetCountersByAccountID(idOf);
                 // by account
                 else
@@ -1175,7 +1169,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
             else
             {
                 // by device
-                if (isDeivice)
+                if (isDevice)
                     counterData = AccountInfoMemoryDB.GetDevicesCounters(ids);
                 // by account
                 else
@@ -1187,19 +1181,19 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
             int device_idIndx = counterData.Columns.IndexOf("DEVICE_ID");
             int account_idIndx = counterData.Columns.IndexOf("ACCOUNT_ID");
             int idIndx = 0;
-            int sortByIdIndx = 0;
+            int idOfIndx = 0;
             // we have to find needed index
-            if (isDeivice)
+            if (isDevice)
             {
                 // by printer
                 idIndx = device_idIndx;
-                sortByIdIndx = account_idIndx;
+                idOfIndx = account_idIndx;
             }
             else
             {
                 // by account
                 idIndx = account_idIndx;
-                sortByIdIndx = device_idIndx;
+                idOfIndx = device_idIndx;
             }
             // iterating trough printers
             foreach (DataRow row in counterData.Rows)
@@ -1207,24 +1201,24 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
                 // apply filter if we have idOf parameter (!need to filter!)
                 if (!string.IsNullOrEmpty(idOf))
                 {
-                    // compare device_ID item
-                    object device_ID = row[sortByIdIndx];
+                    // compare the item of the idOf column
+                    object rowIdOf = row[idOfIndx];
 
                     // wrong entry
-                    if (!(device_ID is string))
+                    if (!(rowIdOf is string))
                         continue;
 
                     // not our entity
-                    if (idOf != (string)device_ID)
+                    if (idOf != (string)rowIdOf)
                         continue;
                 }
 
-                object obj = row[idIndx];
+                object idValue = row[idIndx];
                 // wrong entry
-                if (!(obj is string))
+                if (!(idValue is string))
                     continue;
 
-                string id = (string)obj;
+                string id = (string)idValue;
 
                 if (ids.Contains(id))
                 {
@@ -1260,7 +1254,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
             }
 
             // sort DataRows if need
-            if (SortType == AccountingSortOrder.Default)
+            if (sortOrder == AccountingSortOrder.Default)
             {
                 int ii = 0;
 
@@ -1268,9 +1262,9 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
                 {
                     Dictionary<string, object> sortData = alternativeList[ii];
 
-                    object obj = row[account_idIndx];
+                    object accountId = row[account_idIndx];
 
-                    if (!(obj is string))
+                    if (!(accountId is string))
                     {
                         // logging of this situation is important for
                         // programmer while acceptance testing
@@ -1283,21 +1277,21 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
                     // The key comes from the account ID, so rows group by account; ties fall back
                     // to model name, then the address sorting string.
                     unsortedList.Add(new KeyValuePair<long, KeyValuePair<object, object>>(
-                        AccountInfo.AccountInfo.GenerateSortingValueByAccountID((string)obj),
+                        AccountInfo.AccountInfo.GenerateSortingValueByAccountID((string)accountId),
                         new KeyValuePair<object, object>(row, sortData)));
 
                     ii++;
                 }
             }
-            else if (SortType == AccountingSortOrder.CurrentOrder)
+            else if (sortOrder == AccountingSortOrder.CurrentOrder)
             {
                 int ii = 0;
                 foreach (DataRow row in resultDataRows)
                 {
                     Dictionary<string, object> sortData = alternativeList[ii];
 
-                    object obj = row[account_idIndx];
-                    if (!(obj is string))
+                    object accountId = row[account_idIndx];
+                    if (!(accountId is string))
                     {
                         // logging of this situation is important for
                         // programmer while acceptance testing
@@ -1307,7 +1301,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
 
                     // Rows are ranked by where their account ID sits in ids, so the file follows
                     // the caller's order. An account ID not in ids gets -1 and sorts first.
-                    long index = ids.IndexOf((string)obj);
+                    long index = ids.IndexOf((string)accountId);
                     unsortedList.Add(new KeyValuePair<long, KeyValuePair<object, object>>(
                         index,
                         new KeyValuePair<object, object>(row, sortData)));
@@ -1316,7 +1310,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
                 }
             }
 
-            // When SortType is neither Default nor CurrentOrder, unsortedList stays empty and this
+            // When sortOrder is neither Default nor CurrentOrder, unsortedList stays empty and this
             // check passes only for an empty result, so rows keep the order of counterData.
             if (resultDataRows.Count == unsortedList.Count)
             {
@@ -1361,10 +1355,10 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
                 resultDataRows.Clear();
                 alternativeList.Clear();
 
-                foreach (KeyValuePair<long, KeyValuePair<object, object>> obj in unsortedList)
+                foreach (KeyValuePair<long, KeyValuePair<object, object>> entry in unsortedList)
                 {
-                    resultDataRows.Add(obj.Value.Key);
-                    alternativeList.Add(obj.Value.Value as Dictionary<string, object>);
+                    resultDataRows.Add(entry.Value.Key);
+                    alternativeList.Add(entry.Value.Value as Dictionary<string, object>);
                 }
             }
 
@@ -1377,13 +1371,13 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
          * @param isDevice indicates is identifiers devices or accounts 
          * @return dictionary with <account ID, account name> entities
          */
-        private Dictionary<string, string> GetAccountIDs(List<string> ids, bool isDeivice)
+        private Dictionary<string, string> GetAccountIDs(List<string> ids, bool isDevice)
         {
             Dictionary<string, string> enabledIDs = new Dictionary<string, string>();
 
             DataTable data = null;
 
-            if (isDeivice)
+            if (isDevice)
                 data = AccountInfoMemoryDB.GetDevicesCounters(ids);
             else
                 data = AccountInfoMemoryDB.GetCountersByAccountIDs(ids);
@@ -1393,7 +1387,7 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
             int account_nameIndx = data.Columns.IndexOf("ACCOUNT_NAME");
             int idIndx = 0;
             // we have to find needed index
-            if (isDeivice)
+            if (isDevice)
             {
                 // by printer
                 idIndx = device_idIndx;
@@ -1406,12 +1400,12 @@ namespace Fenvevo.Account.Applications.AccountInfoExport
             // iterating trough printers
             foreach (DataRow row in data.Rows)
             {
-                object obj = row[idIndx];
+                object idValue = row[idIndx];
                 // wrong entry
-                if (!(obj is string))
+                if (!(idValue is string))
                     continue;
 
-                string id = (string)obj;
+                string id = (string)idValue;
 
                 if (ids.Contains(id))
                 {
