@@ -8,7 +8,7 @@ using Amib.Threading;
 using Fenvevo.Device.Applications.CommonDeviceProperties.WindowManager;
 using Fenvevo.Host.Applications.HostInfo;
 using Fenvevo.Host.Applications.PrinterUnInstallationWizard.Resources;
-using BaseHostUnInstallControl = Fenvevo.Host.Applications.PrinterInstallationWizard.BaseHostViewControl;
+using BaseHostViewControl = Fenvevo.Host.Applications.PrinterInstallationWizard.BaseHostViewControl;
 
 
 namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
@@ -216,10 +216,10 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
                 this.FormClosing += new FormClosingEventHandler(IFormClosing);
                 button1.Enabled = false;
 
-                IntPtr systemMenuHandle = BaseHostUnInstallControl.GetSystemMenu(this.Handle, false);
-                int menuItemCount = BaseHostUnInstallControl.GetMenuItemCount(systemMenuHandle);
+                IntPtr systemMenuHandle = BaseHostViewControl.GetSystemMenu(this.Handle, false);
+                int menuItemCount = BaseHostViewControl.GetMenuItemCount(systemMenuHandle);
                 // Removes the last item of the window's system menu, looked up by its position.
-                BaseHostUnInstallControl.RemoveMenu(systemMenuHandle, (menuItemCount - 1), 0x400);
+                BaseHostViewControl.RemoveMenu(systemMenuHandle, (menuItemCount - 1), BaseHostViewControl.MF_BYPOSITION);
 
                 // One job is queued per host, even one with no drivers; the finish count in
                 // myPrivateEvHandler expects one report per host.
