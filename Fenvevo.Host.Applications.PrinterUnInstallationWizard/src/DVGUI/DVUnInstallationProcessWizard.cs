@@ -15,13 +15,13 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
 {
     internal class DVUnInstallationProcessWizard : Form
     {
-        private static object threadCount_Lock = new object();
+        private static object finishedCountLock = new object();
         private static object progressLock = new object();
         private static object buttonLock = new object();
         delegate void SetButtonText();
         delegate void SetProgressBarControl();
         IContainer components = null;
-        private int threadcount = 0;
+        private int finishedHostCount = 0;
         /// <summary>
         /// Pool of up to 15 threads, so at most 15 hosts are handled at once; the others wait in
         /// the queue.
@@ -165,15 +165,15 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
                 button2.Enabled = true;
             }
         }
-        public void myPrivateEvHandler(object sender, EventArgs e)
+        public void OnHostFinished(object sender, EventArgs e)
         {
             int finishedCount;
             // Jobs finish on pool threads, so the increment and the read of the new count share
             // one lock; two jobs finishing together still see distinct counts.
-            lock (threadCount_Lock)
+            lock (finishedCountLock)
             {
-                threadcount++;
-                finishedCount = threadcount;
+                finishedHostCount++;
+                finishedCount = finishedHostCount;
             }
             // The counter is compared to the number of hosts, so this block runs once, on the call
             // that finishes the last job; earlier calls only count. With 3 hosts, the third call
@@ -213,7 +213,7 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
             // show before the work starts.
             this.BeginInvoke((MethodInvoker)(() =>
             {
-                this.FormClosing += new FormClosingEventHandler(IFormClosing);
+                this.FormClosing += new FormClosingEventHandler(DVUnInstallationProcessWizard_FormClosing);
                 button1.Enabled = false;
 
                 IntPtr systemMenuHandle = BaseHostViewControl.GetSystemMenu(this.Handle, false);
@@ -222,28 +222,28 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
                 BaseHostViewControl.RemoveMenu(systemMenuHandle, (menuItemCount - 1), BaseHostViewControl.MF_BYPOSITION);
 
                 // One job is queued per host, even one with no drivers; the finish count in
-                // myPrivateEvHandler expects one report per host.
+                // OnHostFinished expects one report per host.
                 for (int i = 0; i < parameters.HostPropertyList.Count; i++)
                 {
                     for (int j = 0; j < parameters.HostPropertyList[i].PrinterDriverProperties.Count; j++)
                     {
-                        TreeNode tn = null;
+                        TreeNode driverNode = null;
                         // Drivers are grouped by name: a driver found on several hosts gets one
                         // top node with one child per host.
                         for (int k = 0; k < treeViewUnInstallProcess.Nodes.Count; k++)
                         {
                             if (treeViewUnInstallProcess.Nodes[k].Text == parameters.HostPropertyList[i].PrinterDriverProperties[j].DriverName)
                             {
-                                tn = treeViewUnInstallProcess.Nodes[k];
+                                driverNode = treeViewUnInstallProcess.Nodes[k];
                             }
                         }
-                        if (tn == null)
+                        if (driverNode == null)
                         {
-                            tn = new TreeNode(parameters.HostPropertyList[i].PrinterDriverProperties[j].DriverName);
-                            treeViewUnInstallProcess.Nodes.Add(tn);
+                            driverNode = new TreeNode(parameters.HostPropertyList[i].PrinterDriverProperties[j].DriverName);
+                            treeViewUnInstallProcess.Nodes.Add(driverNode);
                         }
-                        TreeNode tn1 = new TreeNode(parameters.HostPropertyList[i].HostName);
-                        tn.Nodes.Add(tn1);
+                        TreeNode hostNode = new TreeNode(parameters.HostPropertyList[i].HostName);
+                        driverNode.Nodes.Add(hostNode);
 
                         
 
@@ -251,10 +251,10 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
                     // Each job gets its host index, the shared tree nodes and the one temp file
                     // path, so every job writes its results to the same log that button1 later
                     // saves.
-                    DVUnInstallThreadClass DVUnInstallT = new DVUnInstallThreadClass(parameters, i, treeViewUnInstallProcess.Nodes, progressBar_dv, savefilepath);
-                    DVUnInstallT.CheckThread += new EventHandler(myPrivateEvHandler);
+                    DVUnInstallThreadClass unInstallThread = new DVUnInstallThreadClass(parameters, i, treeViewUnInstallProcess.Nodes, progressBar_dv, savefilepath);
+                    unInstallThread.CheckThread += new EventHandler(OnHostFinished);
 
-                    smartThreadPool.QueueWorkItem(new WorkItemCallback(DVUnInstallT.PrinterUnInstall));
+                    smartThreadPool.QueueWorkItem(new WorkItemCallback(unInstallThread.PrinterUnInstall));
                 }
                 
             }
@@ -312,7 +312,7 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
             this.Close();
 
         }
-        private void IFormClosing(object sender, FormClosingEventArgs e)
+        private void DVUnInstallationProcessWizard_FormClosing(object sender, FormClosingEventArgs e)
         {
             // A user close is cancelled unless it came from button2, so the title bar close does
             // nothing while jobs run.
