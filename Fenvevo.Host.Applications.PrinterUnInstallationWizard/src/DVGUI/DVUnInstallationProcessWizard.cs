@@ -184,13 +184,11 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
                 // only through Invoke on the UI thread.
                 if (progressBar_dv.InvokeRequired)
                 {
-                    SetProgressBarControl ms = new SetProgressBarControl(SetProgressBarValue);
-                    progressBar_dv.Invoke(ms);
+                    progressBar_dv.Invoke(new SetProgressBarControl(SetProgressBarValue));
                 }
                 if (button2.InvokeRequired)
                 {
-                    SetButtonText ms1 = new SetButtonText(SetButtonValue);
-                    button2.Invoke(ms1);
+                    button2.Invoke(new SetButtonText(SetButtonValue));
                 }
 
                 // Hosts are refreshed only after every job has reported, so no host is refreshed
@@ -284,16 +282,13 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
             {
                 SaveFileDialog saveFileDialog1 = new SaveFileDialog();
                 saveFileDialog1.Title = StringResources.Save_the_export;
-                DialogResult dialogResult = DialogResult.None;
                 saveFileDialog1.CheckFileExists = false;
                 saveFileDialog1.Filter = "txt files (*.txt)|*.txt";
                 saveFileDialog1.FilterIndex = 1;
                 saveFileDialog1.RestoreDirectory = true;
-                dialogResult = saveFileDialog1.ShowDialog();
-                if (dialogResult == DialogResult.OK)
+                if (saveFileDialog1.ShowDialog() == DialogResult.OK)
                 {
-                    FileInfo f = new FileInfo(savefilepath);
-                    f.CopyTo(saveFileDialog1.FileName, true);
+                    new FileInfo(savefilepath).CopyTo(saveFileDialog1.FileName, true);
                 }
             }
 
