@@ -27,13 +27,13 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
         private static object logLock = new object();
         private ILog logger = LogManager.GetLogger("fenvevo.log");
         private UnInstallationParam parameters;
-        private int hostpropertyindex;
+        private int hostIndex;
         /// <summary>
         /// The root nodes of the wizard's tree: one per driver name, with one child per host.
         /// Every change goes through the tree view's Invoke, because this class runs off the UI
         /// thread.
         /// </summary>
-        private TreeNodeCollection rootnode;
+        private TreeNodeCollection rootNodes;
         private ProgressBar progressbar;
         private string logFilePath;
         private PrinterInstallationController pic;
@@ -45,14 +45,14 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
         /// </summary>
         public event EventHandler CheckThread;
 
-        public DVUnInstallThreadClass(UnInstallationParam param, int host_propertyindex, TreeNodeCollection _rootnode, ProgressBar progressBar, string logPath)
+        public DVUnInstallThreadClass(UnInstallationParam param, int hostIndex, TreeNodeCollection nodes, ProgressBar progressBar, string logPath)
         {
             parameters = param;
-            hostpropertyindex = host_propertyindex;
-            rootnode = _rootnode;
+            this.hostIndex = hostIndex;
+            rootNodes = nodes;
             progressbar = progressBar;
             logFilePath = logPath;
-            pic = new PrinterInstallationController(parameters.HostPropertyList[hostpropertyindex].HostName);
+            pic = new PrinterInstallationController(parameters.HostPropertyList[hostIndex].HostName);
         }
 
         /// <summary>
@@ -60,7 +60,7 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
         /// </summary>
         public object PrinterUnInstall(object state)
         {
-            UnInstallHostProperty host = parameters.HostPropertyList[hostpropertyindex];
+            UnInstallHostProperty host = parameters.HostPropertyList[hostIndex];
             string line = "";
             try
             {
@@ -135,7 +135,7 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
         /// </summary>
         private TreeNode FindHostNode(string driverName, string hostName)
         {
-            foreach (TreeNode driverNode in rootnode)
+            foreach (TreeNode driverNode in rootNodes)
             {
                 if (driverNode.Text == driverName)
                 {
@@ -156,11 +156,11 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
         /// </summary>
         private string Report(TreeNode hostNode, string text)
         {
-            hostNode.TreeView.Invoke(new AddToTreeNode(ADDsubnode), hostNode, text);
+            hostNode.TreeView.Invoke(new AddToTreeNode(AddSubnode), hostNode, text);
             return text;
         }
 
-        private void ADDsubnode(TreeNode tnode, string text)
+        private void AddSubnode(TreeNode tnode, string text)
         {
             tnode.Nodes.Add(text);
             tnode.TreeView.ExpandAll();
