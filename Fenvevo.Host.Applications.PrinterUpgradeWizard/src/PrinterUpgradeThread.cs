@@ -207,12 +207,12 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
     }
 
     /// <summary>
-    /// The worker of UpgardeInstallProcess: its nodes are the host node's children, a node per
+    /// The worker of UpgradeInstallProcess: its nodes are the host node's children, a node per
     /// driver and the "Additional Driver" node with a node per additional driver.
     /// </summary>
     internal class HVUpgradeThreadClass : PrinterUpgradeThread
     {
-        // The text UpgardeInstallProcess gives the node of the additional drivers.
+        // The text UpgradeInstallProcess gives the node of the additional drivers.
         private const string ADDITIONAL_DRIVER_NODE = "Additional Driver";
 
         public HVUpgradeThreadClass(int hostIndex, PrinterUpgradeParam param, TreeNodeCollection nodes, ProgressBar bar, StreamWriter file)

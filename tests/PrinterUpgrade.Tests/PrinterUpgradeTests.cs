@@ -25,7 +25,7 @@ namespace PrinterUpgrade.Tests
 	{
 		private const string KX = "Jalrovik P-4020 KX";
 		private const string MINI = "Jalrovik C-2550 Mini";
-		private const string PROCESS = "UpgardeInstallProcess";
+		private const string PROCESS = "UpgradeInstallProcess";
 		private static readonly string workspace = Path.Combine(Path.GetTempPath(), "upgrade-tests-" + Guid.NewGuid().ToString("N"));
 
 		/// <summary>

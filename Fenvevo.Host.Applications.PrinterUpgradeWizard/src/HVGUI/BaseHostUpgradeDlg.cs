@@ -52,7 +52,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 
         protected override Form CreateProcessForm(PrinterUpgradeParam param)
         {
-            return new UpgardeInstallProcess(param);
+            return new UpgradeInstallProcess(param);
         }
     }
 }

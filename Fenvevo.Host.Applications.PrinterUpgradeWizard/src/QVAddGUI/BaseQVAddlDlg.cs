@@ -27,7 +27,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVAddGUI
 
         protected override Form CreateProcessForm(PrinterUpgradeParam param)
         {
-            return new UpgardeInstallProcess(param);
+            return new UpgradeInstallProcess(param);
         }
     }
 }

@@ -53,7 +53,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI.FromDeviceView
 
         protected override Form CreateProcessForm(PrinterUpgradeParam param)
         {
-            return new UpgardeInstallProcess(param);
+            return new UpgradeInstallProcess(param);
         }
     }
 }

@@ -12,7 +12,7 @@ using Amib.Threading;
 using PrinterUpgradeControl = Fenvevo.Host.Applications.PrinterInstallationWizard.BaseHostViewControl;
 namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 {
-	internal class UpgardeInstallProcess : System.Windows.Forms.Form
+	internal class UpgradeInstallProcess : System.Windows.Forms.Form
 	{
 		private static object threadCount_Lock = new object();
 		private static object buttonLock = new object();
@@ -36,7 +36,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 		/// </summary>
 		private System.ComponentModel.IContainer components = null;
 
-		public UpgardeInstallProcess(PrinterUpgradeParam param)
+		public UpgradeInstallProcess(PrinterUpgradeParam param)
 		{
 			InitializeComponent();
 
@@ -109,7 +109,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 			}
 		}
 
-		private void UpgardeInstallProcess_Load(object sender, System.EventArgs e)
+		private void UpgradeInstallProcess_Load(object sender, System.EventArgs e)
 		{
 			// Shutting the pool down on application exit stops queued upgrades from outliving the
 			// application.
@@ -252,7 +252,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 			}
 		}
 
-		private void UpgardeInstallProcess_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
+		private void UpgradeInstallProcess_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
 		{
 			// Once the form is gone the log writer is closed (a save may have closed it already)
 			// and its file deleted; the pool and the exit handler are released too.
@@ -281,7 +281,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 		/// </summary>
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UpgardeInstallProcess));
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UpgradeInstallProcess));
 			this.button1 = new System.Windows.Forms.Button();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
 			this.button2 = new System.Windows.Forms.Button();
@@ -327,7 +327,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 			this.upgrade_progressBar.Step = 1;
 			this.upgrade_progressBar.Style = System.Windows.Forms.ProgressBarStyle.Marquee;
 			// 
-			// UpgardeInstallProcess
+			// UpgradeInstallProcess
 			// 
 			this.AcceptButton = this.button2;
 			resources.ApplyResources(this, "$this");
@@ -341,11 +341,11 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
-			this.Name = "UpgardeInstallProcess";
+			this.Name = "UpgradeInstallProcess";
 			this.ShowIcon = false;
 			this.ShowInTaskbar = false;
-			this.Load += new System.EventHandler(this.UpgardeInstallProcess_Load);
-			this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.UpgardeInstallProcess_FormClosed);
+			this.Load += new System.EventHandler(this.UpgradeInstallProcess_Load);
+			this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.UpgradeInstallProcess_FormClosed);
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}
