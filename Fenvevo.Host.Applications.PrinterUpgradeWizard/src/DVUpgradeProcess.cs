@@ -12,7 +12,7 @@ using Fenvevo.Device.Applications.CommonDeviceProperties.WindowManager;
 //Host References
 using Fenvevo.Host.Applications.HostInfo;
 
-using PrinterUpgradeControl = Fenvevo.Host.Applications.PrinterInstallationWizard.BaseHostViewControl;
+using BaseHostViewControl = Fenvevo.Host.Applications.PrinterInstallationWizard.BaseHostViewControl;
 namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
 {
     /// <summary>
@@ -219,10 +219,10 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                     this.FormClosing += new FormClosingEventHandler(IFormClosing);
 
                     #region to remove close button in dialog
-                    IntPtr hMenu = PrinterUpgradeControl.GetSystemMenu(this.Handle, false);
-                    int MenuCount = PrinterUpgradeControl.GetMenuItemCount(hMenu);
+                    IntPtr hMenu = BaseHostViewControl.GetSystemMenu(this.Handle, false);
+                    int MenuCount = BaseHostViewControl.GetMenuItemCount(hMenu);
                     // Remove the Close menu item (by position)
-                    PrinterUpgradeControl.RemoveMenu(hMenu, MenuCount - 1, 0x400);
+                    BaseHostViewControl.RemoveMenu(hMenu, MenuCount - 1, BaseHostViewControl.MF_BYPOSITION);
                     #endregion
                     // Builds a driver → host tree and queues one work item per host. The host
                     // index i is passed, so each worker reads its own entry in the shared

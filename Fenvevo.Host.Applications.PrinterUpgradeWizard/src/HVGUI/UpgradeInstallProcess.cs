@@ -9,7 +9,7 @@ using Fenvevo.Host.Applications.PrinterUpgradeWizard.StringResource;
 using Fenvevo.Host.Applications.HostInfo;
 using Amib.Threading;
 
-using PrinterUpgradeControl = Fenvevo.Host.Applications.PrinterInstallationWizard.BaseHostViewControl;
+using BaseHostViewControl = Fenvevo.Host.Applications.PrinterInstallationWizard.BaseHostViewControl;
 namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 {
 	internal class UpgradeInstallProcess : System.Windows.Forms.Form
@@ -123,10 +123,10 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 			this.BeginInvoke(new MethodInvoker(() =>
 			{
 				this.FormClosing += new FormClosingEventHandler(IFormClosing);
-				IntPtr h = PrinterUpgradeControl.GetSystemMenu(this.Handle, false);
-				int menucount = PrinterUpgradeControl.GetMenuItemCount(h);
+				IntPtr h = BaseHostViewControl.GetSystemMenu(this.Handle, false);
+				int menucount = BaseHostViewControl.GetMenuItemCount(h);
 				// Removes the last item of the system menu by position.
-				PrinterUpgradeControl.RemoveMenu(h, menucount - 1, PrinterUpgradeControl.MF_BYPOSITION);
+				BaseHostViewControl.RemoveMenu(h, menucount - 1, BaseHostViewControl.MF_BYPOSITION);
 
 				for (int hostIndex = 0; hostIndex < parameters.HostPropertyList.Count; hostIndex++)
 				{

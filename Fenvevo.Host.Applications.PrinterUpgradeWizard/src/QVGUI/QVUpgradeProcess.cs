@@ -8,7 +8,7 @@ using System.Resources;
 using Fenvevo.Device.Applications.CommonDeviceProperties.WindowManager;
 using Fenvevo.Host.Applications.HostInfo;
 
-using PrinterUpgradeControl = Fenvevo.Host.Applications.PrinterInstallationWizard.BaseHostViewControl;
+using BaseHostViewControl = Fenvevo.Host.Applications.PrinterInstallationWizard.BaseHostViewControl;
 namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
 {
     class QVUpgradeProcess : Form
@@ -187,10 +187,10 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
                     this.FormClosing += new FormClosingEventHandler(IFormClosing);
 
                     #region to remove close button in dialog
-                    IntPtr hMenu = PrinterUpgradeControl.GetSystemMenu(this.Handle, false);
-                    int MenuCount = PrinterUpgradeControl.GetMenuItemCount(hMenu);
+                    IntPtr hMenu = BaseHostViewControl.GetSystemMenu(this.Handle, false);
+                    int MenuCount = BaseHostViewControl.GetMenuItemCount(hMenu);
                     // Remove the Close menu item (by position)
-                    PrinterUpgradeControl.RemoveMenu(hMenu, MenuCount - 1, 0x400);
+                    BaseHostViewControl.RemoveMenu(hMenu, MenuCount - 1, BaseHostViewControl.MF_BYPOSITION);
                     #endregion
                     #region
                     // Builds a queue → driver → host tree; a host is added once for each queue
