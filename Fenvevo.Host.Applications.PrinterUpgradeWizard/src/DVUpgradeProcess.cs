@@ -36,14 +36,14 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
 
         #region Globals
         //To regulate the access of a piece of code.
-        private static object threadCount_Lock = new object();
+        private static object finishedCountLock = new object();
         private bool thread_state = true;
         //Delegates
         delegate void SetProgressBarControl();
         delegate void SetButtonText();
 
         //To maintain the no of hosts in which process is over.
-        int threadcount = 0;
+        int finishedHostCount = 0;
 
         //To get host list.
         PrinterUpgradeParam parameters = new PrinterUpgradeParam();
@@ -116,13 +116,13 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
         /// Raised by each worker when its host finishes, so it runs on a pool thread, once per
         /// host.
         /// </summary>
-        public void myPrivateEvHandler(Object sender, EventArgs e)
+        public void OnHostFinished(Object sender, EventArgs e)
         {
             bool finished;
-            lock (threadCount_Lock)
+            lock (finishedCountLock)
             {
-                threadcount++;
-                finished = threadcount == parameters.HostPropertyList.Count;
+                finishedHostCount++;
+                finished = finishedHostCount == parameters.HostPropertyList.Count;
             }
 
             // The count is compared inside the lock, so exactly one worker, the last, runs the
@@ -216,7 +216,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                 {
                     // Hooked here rather than in the designer so that user closes are blocked only
                     // once processing has started.
-                    this.FormClosing += new FormClosingEventHandler(IFormClosing);
+                    this.FormClosing += new FormClosingEventHandler(DVUpgradeProcess_FormClosing);
 
                     #region to remove close button in dialog
                     IntPtr hMenu = BaseHostViewControl.GetSystemMenu(this.Handle, false);
@@ -231,10 +231,10 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                     {
                         for (int j = 0; j < parameters.HostPropertyList[i].Printer_DriverParam.Count; j++)
                         {
-                            int HostOrDriverNodeIndex = GetDriverNodeIndex(parameters.HostPropertyList[i].Printer_DriverParam[j].DriverName, parameters.HostPropertyList[i].Printer_DriverParam[j].Driver_Version);
+                            int driverNodeIndex = GetDriverNodeIndex(parameters.HostPropertyList[i].Printer_DriverParam[j].DriverName, parameters.HostPropertyList[i].Printer_DriverParam[j].Driver_Version);
                             // A new driver node is added together with its first host; for an
                             // existing driver the host is added only if it is not already listed.
-                            if (HostOrDriverNodeIndex == -1)
+                            if (driverNodeIndex == -1)
                             {
                                 TreeNode DriverNode = new TreeNode(parameters.HostPropertyList[i].Printer_DriverParam[j].DriverName + " (" + parameters.HostPropertyList[i].Printer_DriverParam[j].Driver_Version + ")");
                                 this.treeView_Up_Process.Nodes.Add(DriverNode);
@@ -243,18 +243,18 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                             }
                             else
                             {
-                                if (GetHostNodeIndex(parameters.HostPropertyList[i].HostName, HostOrDriverNodeIndex) == -1)
+                                if (GetHostNodeIndex(parameters.HostPropertyList[i].HostName, driverNodeIndex) == -1)
                                 {
                                     TreeNode HostNode = new TreeNode(parameters.HostPropertyList[i].HostName);
-                                    this.treeView_Up_Process.Nodes[HostOrDriverNodeIndex].Nodes.Add(HostNode);
+                                    this.treeView_Up_Process.Nodes[driverNodeIndex].Nodes.Add(HostNode);
                                 }
                             }
                         }
 
                         #region Threading Parameters
-                        DVUpgradeThreadClass DvUpgradeThreadClass = new DVUpgradeThreadClass(i, parameters, this.treeView_Up_Process.Nodes, this.DVupgrade_progressBar,file);
-                        DvUpgradeThreadClass.CheckThread += new EventHandler(myPrivateEvHandler);
-                        smartThreadPool.QueueWorkItem(new WorkItemCallback(DvUpgradeThreadClass.PrinterUpgrade));
+                        DVUpgradeThreadClass upgradeThread = new DVUpgradeThreadClass(i, parameters, this.treeView_Up_Process.Nodes, this.DVupgrade_progressBar,file);
+                        upgradeThread.CheckThread += new EventHandler(OnHostFinished);
+                        smartThreadPool.QueueWorkItem(new WorkItemCallback(upgradeThread.PrinterUpgrade));
                         #endregion
                     }
                     // With no host no worker reports, so the form completes here.
@@ -317,7 +317,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
         /// </summary>
         private void button2_Click(object sender, EventArgs e)
         {
-            // Marks this close as intended so that IFormClosing lets it through.
+            // Marks this close as intended so that DVUpgradeProcess_FormClosing lets it through.
             close = true;
             this.Close();
         }
@@ -325,7 +325,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
         /// <summary>
         /// Cancels close attempts from the user, such as Alt+F4, until button2 sets close.
         /// </summary>
-        private void IFormClosing(object sender, FormClosingEventArgs e)
+        private void DVUpgradeProcess_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (e.CloseReason == CloseReason.UserClosing && !close )
             {

@@ -14,10 +14,10 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 {
 	internal class UpgradeInstallProcess : System.Windows.Forms.Form
 	{
-		private static object threadCount_Lock = new object();
+		private static object finishedCountLock = new object();
 		private static object buttonLock = new object();
 		private static object progressLock = new object();
-		private int threadcount = 0;
+		private int finishedHostCount = 0;
 		private bool thread_state = true;
 		private PrinterUpgradeParam parameters = new PrinterUpgradeParam();
 		private string savefilepath;
@@ -76,13 +76,13 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 			}
 		}
 
-		public void myPrivateEvHandler(object sender, EventArgs e)
+		public void OnHostFinished(object sender, EventArgs e)
 		{
 			bool finished;
-			lock (threadCount_Lock)
+			lock (finishedCountLock)
 			{
-				threadcount++;
-				finished = threadcount == parameters.HostPropertyList.Count;
+				finishedHostCount++;
+				finished = finishedHostCount == parameters.HostPropertyList.Count;
 			}
 
 			// The count is compared inside the lock, so only the last work item runs this block.
@@ -122,11 +122,11 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 			// edited and the tree filled before the work items are queued.
 			this.BeginInvoke(new MethodInvoker(() =>
 			{
-				this.FormClosing += new FormClosingEventHandler(IFormClosing);
-				IntPtr h = BaseHostViewControl.GetSystemMenu(this.Handle, false);
-				int menucount = BaseHostViewControl.GetMenuItemCount(h);
+				this.FormClosing += new FormClosingEventHandler(UpgradeInstallProcess_FormClosing);
+				IntPtr hMenu = BaseHostViewControl.GetSystemMenu(this.Handle, false);
+				int menuCount = BaseHostViewControl.GetMenuItemCount(hMenu);
 				// Removes the last item of the system menu by position.
-				BaseHostViewControl.RemoveMenu(h, menucount - 1, BaseHostViewControl.MF_BYPOSITION);
+				BaseHostViewControl.RemoveMenu(hMenu, menuCount - 1, BaseHostViewControl.MF_BYPOSITION);
 
 				for (int hostIndex = 0; hostIndex < parameters.HostPropertyList.Count; hostIndex++)
 				{
@@ -153,13 +153,13 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 						hostnode.Nodes.Add(driverNode);
 					}
 
-					TreeNode additonalNode = null;
+					TreeNode additionalNode = null;
 					for (int i = 0; i < parameters.HostPropertyList[hostIndex].AddlDriverParam.Count; i++)
 					{
-						if (additonalNode == null)
+						if (additionalNode == null)
 						{
-							additonalNode = new TreeNode("Additional Driver");
-							hostnode.Nodes.Add(additonalNode);
+							additionalNode = new TreeNode("Additional Driver");
+							hostnode.Nodes.Add(additionalNode);
 						}
 						else
 						{
@@ -169,22 +169,22 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 							{
 								if (treeViewUpgradeProcess.Nodes[j].Text == "Additional Driver")
 								{
-									additonalNode = treeViewUpgradeProcess.Nodes[j];
+									additionalNode = treeViewUpgradeProcess.Nodes[j];
 								}
 							}
 						}
 
 						TreeNode additionalDriverNode = new TreeNode(parameters.HostPropertyList[hostIndex].AddlDriverParam[i].AddlDriverName);
-						additonalNode.Nodes.Add(additionalDriverNode);
+						additionalNode.Nodes.Add(additionalDriverNode);
 					}
 
 					// Every work item writes to the same log writer and updates the same progress
 					// bar and tree nodes.
-					HVUpgradeThreadClass HVUtc = new HVUpgradeThreadClass(hostIndex, parameters, hostnode.Nodes, upgrade_progressBar, file);
-					HVUtc.CheckThread += new EventHandler(myPrivateEvHandler);
+					HVUpgradeThreadClass upgradeThread = new HVUpgradeThreadClass(hostIndex, parameters, hostnode.Nodes, upgrade_progressBar, file);
+					upgradeThread.CheckThread += new EventHandler(OnHostFinished);
 					// The pool starts with at most 15 threads, so with more hosts the extra items
 					// wait in the queue.
-					smartThreadPool.QueueWorkItem(new WorkItemCallback(HVUtc.PrinterUpgrade));
+					smartThreadPool.QueueWorkItem(new WorkItemCallback(upgradeThread.PrinterUpgrade));
 				}
 				// With no host no work item reports, so the form completes here.
 				if (parameters.HostPropertyList.Count == 0)
@@ -212,7 +212,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 			Close();
 		}
 
-		private void IFormClosing(object sender, FormClosingEventArgs e)
+		private void UpgradeInstallProcess_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			// Only user closes are blocked until close is set by button2, so the window cannot be
 			// dismissed while upgrades run; closes for other reasons go through.

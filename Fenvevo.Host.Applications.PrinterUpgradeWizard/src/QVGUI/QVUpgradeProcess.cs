@@ -29,14 +29,14 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
 
         #region Globals
         //To regulate the access of a piece of code.
-        private static object threadCount_Lock = new object();
+        private static object finishedCountLock = new object();
         private bool thread_state = true;
         //Delegates
         delegate void SetProgressBarControl();
         delegate void SetButtonText();
 
         //To maintain the no of hosts in which process is over.
-        int threadcount = 0;
+        int finishedHostCount = 0;
 
         //To get host list.
         PrinterUpgradeParam parameters = new PrinterUpgradeParam();
@@ -104,14 +104,14 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
         /// Called from pool threads, once per host. The count is compared inside the lock, so
         /// exactly one caller, the last, sees the total and runs the completion block.
         /// </summary>
-        public void myPrivateEvHandler(Object sender, EventArgs e)
+        public void OnHostFinished(Object sender, EventArgs e)
         {
             bool finished;
-            lock (threadCount_Lock)
+            lock (finishedCountLock)
             {
 
-                threadcount++;
-                finished = threadcount == parameters.HostPropertyList.Count;
+                finishedHostCount++;
+                finished = finishedHostCount == parameters.HostPropertyList.Count;
             }
             
             if (finished)
@@ -184,7 +184,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
             (
                 (MethodInvoker)(() =>
                 {
-                    this.FormClosing += new FormClosingEventHandler(IFormClosing);
+                    this.FormClosing += new FormClosingEventHandler(QVUpgradeProcess_FormClosing);
 
                     #region to remove close button in dialog
                     IntPtr hMenu = BaseHostViewControl.GetSystemMenu(this.Handle, false);
@@ -237,9 +237,9 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
                         #region Threading Parameters
                         // One work item per host. The host index is passed, so each worker reads
                         // its own entry in the shared parameters.
-                        QVUpgradeThreadClass DvUpgradeThreadClass = new QVUpgradeThreadClass(i, parameters, this.treeView_qv_upgrade.Nodes, this.qvupgrade_progressBar, file);
-                        DvUpgradeThreadClass.CheckThread += new EventHandler(myPrivateEvHandler);
-                        smartThreadPool.QueueWorkItem(new WorkItemCallback(DvUpgradeThreadClass.PrinterUpgrade));
+                        QVUpgradeThreadClass upgradeThread = new QVUpgradeThreadClass(i, parameters, this.treeView_qv_upgrade.Nodes, this.qvupgrade_progressBar, file);
+                        upgradeThread.CheckThread += new EventHandler(OnHostFinished);
+                        smartThreadPool.QueueWorkItem(new WorkItemCallback(upgradeThread.PrinterUpgrade));
                         #endregion
                     }
                     // With no host no worker reports, so the form completes here.
@@ -268,7 +268,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
         /// </summary>
         private void button2_Click(object sender, EventArgs e)
         {
-            // Marks this close as intended so that IFormClosing allows it.
+            // Marks this close as intended so that QVUpgradeProcess_FormClosing allows it.
             close = true;
             this.Close();
         }
@@ -276,7 +276,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
         /// <summary>
         /// Blocks user closes until processing finishes and button2 is pressed.
         /// </summary>
-        private void IFormClosing(object sender, FormClosingEventArgs e)
+        private void QVUpgradeProcess_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (e.CloseReason == CloseReason.UserClosing && !close)
             {
