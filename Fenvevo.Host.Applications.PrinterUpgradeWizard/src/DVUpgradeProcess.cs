@@ -134,14 +134,12 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                 // updates are skipped.
                 if (this.DVupgrade_progressBar.InvokeRequired)
                 {
-                    SetProgressBarControl method = new SetProgressBarControl(SetProgressBarValue);
-                    DVupgrade_progressBar.Invoke(method);
+                    DVupgrade_progressBar.Invoke(new SetProgressBarControl(SetProgressBarValue));
                 }
 
                 if (this.button2.InvokeRequired)
                 {
-                    SetButtonText method = new SetButtonText(SetButtonValue);
-                    button2.Invoke(method);
+                    button2.Invoke(new SetButtonText(SetButtonValue));
                 }
 
                 // Host data is refreshed only after the last host finishes, so partial results are
@@ -292,22 +290,19 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                 SaveFileDialog dialog = new SaveFileDialog();
 
                 dialog.Title = StringResource.StringResources.Save_the_export;
-                DialogResult result = DialogResult.None;
                 dialog.CheckFileExists = false;
                 dialog.DefaultExt = ".txt";
                 dialog.Filter = "txt files (*.txt)|*.txt";
                 dialog.FilterIndex = 1;
                 dialog.RestoreDirectory = true;
 
-                result = dialog.ShowDialog();
-                if (result == DialogResult.OK)
+                if (dialog.ShowDialog() == DialogResult.OK)
                 {
-                    FileInfo info = new FileInfo(savefilepath);
                     // Overwrites the chosen file; the source is the temp report that workers write
                     // through the writer. Every worker has written its block by now, so the writer
                     // is closed first: the copy is complete and not refused for sharing.
                     file.Close();
-                    info.CopyTo(dialog.FileName, true);
+                    new FileInfo(savefilepath).CopyTo(dialog.FileName, true);
                 }
             }
         }

@@ -77,9 +77,8 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                     string result = error == 0 ? string.Format(StringResources.driver_upgraded, pic.checkVersion(driver.InfPath, host.HostName)) : string.Format(StringResources.driver_upgrade_failed, error);
                     Report(block, driver.DriverName + " (" + driver.Driver_Version + ")", result, delegate { return DriverNodes(driverIndex); });
 
-                    foreach (string queue in driver.QueueList)
+                    foreach (string queueName in driver.QueueList)
                     {
-                        string queueName = queue;
                         PrinterObject printer = pic.GetPrinterInfo(queueName, host.HostName);
                         Report(block, queueName, string.Format(StringResources.queue_uses_driver, queueName, printer.DriverName, printer.DisplayVersion), delegate { return QueueNodes(driverIndex, queueName); });
                     }

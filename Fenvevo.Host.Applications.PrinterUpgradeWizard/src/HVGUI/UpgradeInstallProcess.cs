@@ -94,13 +94,11 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 				// skips them because InvokeRequired is false there.
 				if (upgrade_progressBar.InvokeRequired)
 				{
-					SetProgressBarControl setProgress = new SetProgressBarControl(SetProgressBarValue);
-					upgrade_progressBar.Invoke(setProgress);
+					upgrade_progressBar.Invoke(new SetProgressBarControl(SetProgressBarValue));
 				}
 				if (button2.InvokeRequired)
 				{
-					SetButtonText setButtonText = new SetButtonText(SetButtonValue);
-					button2.Invoke(setButtonText);
+					button2.Invoke(new SetButtonText(SetButtonValue));
 				}
 				// The hosts are refreshed on the calling thread after the UI is switched to the
 				// finished state.
@@ -232,22 +230,19 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 			{
 				SaveFileDialog fileDialog = new SaveFileDialog();
 				fileDialog.Title = StringResources.Save_the_export;
-				DialogResult result = DialogResult.None;
 				fileDialog.CheckFileExists = false;
 				fileDialog.DefaultExt = ".txt";
 				fileDialog.Filter = "txt files (*.txt)|*.txt";
 				fileDialog.FilterIndex = 1;
 				fileDialog.RestoreDirectory = true;
 
-				result = fileDialog.ShowDialog();
-				if (result == DialogResult.OK)
+				if (fileDialog.ShowDialog() == DialogResult.OK)
 				{
-					FileInfo info = new FileInfo(this.savefilepath);
 					// Copies the temporary log, overwriting the chosen file. Every work item has
 					// written its block by now, so the writer is closed first: the copy is complete
 					// and not refused for sharing.
 					file.Close();
-					info.CopyTo(fileDialog.FileName, true);
+					new FileInfo(this.savefilepath).CopyTo(fileDialog.FileName, true);
 				}
 			}
 		}

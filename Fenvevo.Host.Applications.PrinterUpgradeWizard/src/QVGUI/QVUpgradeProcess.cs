@@ -119,16 +119,14 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
       
                 // Invoke is used only when called off the UI thread; on the UI thread these
                 // updates are skipped.
-                if (this.qvupgrade_progressBar.InvokeRequired == true)
+                if (this.qvupgrade_progressBar.InvokeRequired)
                 {
-                    SetProgressBarControl method = new SetProgressBarControl(SetProgressBarValue);
-                    qvupgrade_progressBar.Invoke(method);
+                    qvupgrade_progressBar.Invoke(new SetProgressBarControl(SetProgressBarValue));
                 }
 
-                if (this.button2.InvokeRequired == true)
+                if (this.button2.InvokeRequired)
                 {
-                    SetButtonText method = new SetButtonText(SetButtonValue);
-                    button2.Invoke(method);
+                    button2.Invoke(new SetButtonText(SetButtonValue));
                 }
                 // Host data is refreshed only after every host has finished.
                 for (int i = 0; i < parameters.HostPropertyList.Count; i++)
@@ -295,22 +293,19 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
                 SaveFileDialog dialog = new SaveFileDialog();
 
                 dialog.Title = StringResource.StringResources.Save_the_export;
-                DialogResult result = DialogResult.None;
                 dialog.CheckFileExists = false;
                 dialog.DefaultExt = ".txt";
                 dialog.Filter = "txt files (*.txt)|*.txt";
                 dialog.FilterIndex = 1;
                 dialog.RestoreDirectory = true;
 
-                result = dialog.ShowDialog();
-                if (result == DialogResult.OK)
+                if (dialog.ShowDialog() == DialogResult.OK)
                 {
-                    FileInfo info = new FileInfo(savefilepath);
                     // Overwrites the chosen file with the temp report. Every host has written its
                     // block by now, so the writer is closed first: the copy is complete and not
                     // refused for sharing.
                     file.Close();
-                    info.CopyTo(dialog.FileName, true);
+                    new FileInfo(savefilepath).CopyTo(dialog.FileName, true);
                 }
             }
         }
