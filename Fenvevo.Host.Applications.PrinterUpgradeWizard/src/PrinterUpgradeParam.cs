@@ -9,7 +9,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
     /// </summary>
     public class PrinterUpgradeParam
     {
-        public List<HostUpgradeProperty> hostPropertyList = new List<HostUpgradeProperty>();
+        private List<HostUpgradeProperty> hostPropertyList = new List<HostUpgradeProperty>();
 
         public List<HostUpgradeProperty> HostPropertyList
         {

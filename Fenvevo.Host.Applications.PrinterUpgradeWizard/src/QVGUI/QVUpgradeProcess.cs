@@ -199,31 +199,31 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
                         {
                             for (int k = 0; k < parameters.HostPropertyList[i].Printer_DriverParam[j].QueueList.Count; k++)
                             {
-                                int QueueNodeIndex = GetQueueNode(parameters.hostPropertyList[i].Printer_DriverParam[j].QueueList[k]);
+                                int QueueNodeIndex = GetQueueNode(parameters.HostPropertyList[i].Printer_DriverParam[j].QueueList[k]);
                                 if (QueueNodeIndex == -1)
                                 {
                                     TreeNode QueueNode = new TreeNode(parameters.HostPropertyList[i].Printer_DriverParam[j].QueueList[k]);
                                     this.treeView_qv_upgrade.Nodes.Add(QueueNode);
                                     TreeNode DriverNode = new TreeNode(parameters.HostPropertyList[i].Printer_DriverParam[j].DriverName + " (" + parameters.HostPropertyList[i].Printer_DriverParam[j].Driver_Version + ")");
                                     QueueNode.Nodes.Add(DriverNode);
-                                    TreeNode HostNode = new TreeNode(parameters.hostPropertyList[i].HostName);
+                                    TreeNode HostNode = new TreeNode(parameters.HostPropertyList[i].HostName);
                                     DriverNode.Nodes.Add(HostNode);
                                 }
                                 else
                                 {
-                                    int DriverNodeIndex = GetDriverNode(parameters.hostPropertyList[i].Printer_DriverParam[j].DriverName, QueueNodeIndex, parameters.HostPropertyList[i].Printer_DriverParam[j].Driver_Version );
+                                    int DriverNodeIndex = GetDriverNode(parameters.HostPropertyList[i].Printer_DriverParam[j].DriverName, QueueNodeIndex, parameters.HostPropertyList[i].Printer_DriverParam[j].Driver_Version );
 
                                     if (DriverNodeIndex == -1)
                                     {
                                         TreeNode DriverNode = new TreeNode(parameters.HostPropertyList[i].Printer_DriverParam[j].DriverName + " (" + parameters.HostPropertyList[i].Printer_DriverParam[j].Driver_Version + ")");
                                         this.treeView_qv_upgrade.Nodes[QueueNodeIndex].Nodes.Add(DriverNode);
-                                        TreeNode HostNode = new TreeNode(parameters.hostPropertyList[i].HostName);
+                                        TreeNode HostNode = new TreeNode(parameters.HostPropertyList[i].HostName);
                                         DriverNode.Nodes.Add(HostNode);
                                     }
 
                                     else
                                     {
-                                        TreeNode HostNode = new TreeNode(parameters.hostPropertyList[i].HostName);
+                                        TreeNode HostNode = new TreeNode(parameters.HostPropertyList[i].HostName);
                                         this.treeView_qv_upgrade.Nodes[QueueNodeIndex].Nodes[DriverNodeIndex].Nodes.Add(HostNode);
                                     }
                                 }
