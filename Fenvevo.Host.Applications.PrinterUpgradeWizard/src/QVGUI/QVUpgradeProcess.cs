@@ -140,7 +140,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
         /// <summary>
         /// Queue nodes are matched by exact name text; returns -1 when no match is found.
         /// </summary>
-        private int GetQueueNode(string QueueName)
+        private int GetQueueNodeIndex(string QueueName)
         {
             for (int i = 0; i < treeView_qv_upgrade.Nodes.Count; i++)
                 if (treeView_qv_upgrade.Nodes[i].Text.CompareTo(QueueName) == 0)
@@ -151,7 +151,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
         /// Driver nodes under a queue are keyed by "Name (version)"; a bad index is caught and
         /// gives -1.
         /// </summary>
-        private int GetDriverNode(string DriverName, int index,string version)
+        private int GetDriverNodeIndex(string DriverName, int index,string version)
         {
             try
             {
@@ -199,7 +199,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
                         {
                             for (int k = 0; k < parameters.HostPropertyList[i].Printer_DriverParam[j].QueueList.Count; k++)
                             {
-                                int QueueNodeIndex = GetQueueNode(parameters.HostPropertyList[i].Printer_DriverParam[j].QueueList[k]);
+                                int QueueNodeIndex = GetQueueNodeIndex(parameters.HostPropertyList[i].Printer_DriverParam[j].QueueList[k]);
                                 if (QueueNodeIndex == -1)
                                 {
                                     TreeNode QueueNode = new TreeNode(parameters.HostPropertyList[i].Printer_DriverParam[j].QueueList[k]);
@@ -211,7 +211,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
                                 }
                                 else
                                 {
-                                    int DriverNodeIndex = GetDriverNode(parameters.HostPropertyList[i].Printer_DriverParam[j].DriverName, QueueNodeIndex, parameters.HostPropertyList[i].Printer_DriverParam[j].Driver_Version );
+                                    int DriverNodeIndex = GetDriverNodeIndex(parameters.HostPropertyList[i].Printer_DriverParam[j].DriverName, QueueNodeIndex, parameters.HostPropertyList[i].Printer_DriverParam[j].Driver_Version );
 
                                     if (DriverNodeIndex == -1)
                                     {
