@@ -12,7 +12,7 @@ using Fenvevo.Device.Applications.CommonDeviceProperties.WindowManager;
 //Host References
 using Fenvevo.Host.Applications.HostInfo;
 
-using PrinterUpgradeControl = Fenvevo.Host.Applications.PrinterInstallationWizard.BaseHostViewControl;
+using BaseHostViewControl = Fenvevo.Host.Applications.PrinterInstallationWizard.BaseHostViewControl;
 namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
 {
     /// <summary>
@@ -36,14 +36,14 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
 
         #region Globals
         //To regulate the access of a piece of code.
-        private static object threadCount_Lock = new object();
+        private static object finishedCountLock = new object();
         private bool thread_state = true;
         //Delegates
         delegate void SetProgressBarControl();
         delegate void SetButtonText();
 
         //To maintain the no of hosts in which process is over.
-        int threadcount = 0;
+        int finishedHostCount = 0;
 
         //To get host list.
         PrinterUpgradeParam parameters = new PrinterUpgradeParam();
@@ -116,13 +116,13 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
         /// Raised by each worker when its host finishes, so it runs on a pool thread, once per
         /// host.
         /// </summary>
-        public void myPrivateEvHandler(Object sender, EventArgs e)
+        public void OnHostFinished(Object sender, EventArgs e)
         {
             bool finished;
-            lock (threadCount_Lock)
+            lock (finishedCountLock)
             {
-                threadcount++;
-                finished = threadcount == parameters.HostPropertyList.Count;
+                finishedHostCount++;
+                finished = finishedHostCount == parameters.HostPropertyList.Count;
             }
 
             // The count is compared inside the lock, so exactly one worker, the last, runs the
@@ -134,14 +134,12 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                 // updates are skipped.
                 if (this.DVupgrade_progressBar.InvokeRequired)
                 {
-                    SetProgressBarControl method = new SetProgressBarControl(SetProgressBarValue);
-                    DVupgrade_progressBar.Invoke(method);
+                    DVupgrade_progressBar.Invoke(new SetProgressBarControl(SetProgressBarValue));
                 }
 
                 if (this.button2.InvokeRequired)
                 {
-                    SetButtonText method = new SetButtonText(SetButtonValue);
-                    button2.Invoke(method);
+                    button2.Invoke(new SetButtonText(SetButtonValue));
                 }
 
                 // Host data is refreshed only after the last host finishes, so partial results are
@@ -216,13 +214,13 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                 {
                     // Hooked here rather than in the designer so that user closes are blocked only
                     // once processing has started.
-                    this.FormClosing += new FormClosingEventHandler(IFormClosing);
+                    this.FormClosing += new FormClosingEventHandler(DVUpgradeProcess_FormClosing);
 
                     #region to remove close button in dialog
-                    IntPtr hMenu = PrinterUpgradeControl.GetSystemMenu(this.Handle, false);
-                    int MenuCount = PrinterUpgradeControl.GetMenuItemCount(hMenu);
+                    IntPtr hMenu = BaseHostViewControl.GetSystemMenu(this.Handle, false);
+                    int MenuCount = BaseHostViewControl.GetMenuItemCount(hMenu);
                     // Remove the Close menu item (by position)
-                    PrinterUpgradeControl.RemoveMenu(hMenu, MenuCount - 1, 0x400);
+                    BaseHostViewControl.RemoveMenu(hMenu, MenuCount - 1, BaseHostViewControl.MF_BYPOSITION);
                     #endregion
                     // Builds a driver → host tree and queues one work item per host. The host
                     // index i is passed, so each worker reads its own entry in the shared
@@ -231,10 +229,10 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                     {
                         for (int j = 0; j < parameters.HostPropertyList[i].Printer_DriverParam.Count; j++)
                         {
-                            int HostOrDriverNodeIndex = GetDriverNodeIndex(parameters.HostPropertyList[i].Printer_DriverParam[j].DriverName, parameters.HostPropertyList[i].Printer_DriverParam[j].Driver_Version);
+                            int driverNodeIndex = GetDriverNodeIndex(parameters.HostPropertyList[i].Printer_DriverParam[j].DriverName, parameters.HostPropertyList[i].Printer_DriverParam[j].Driver_Version);
                             // A new driver node is added together with its first host; for an
                             // existing driver the host is added only if it is not already listed.
-                            if (HostOrDriverNodeIndex == -1)
+                            if (driverNodeIndex == -1)
                             {
                                 TreeNode DriverNode = new TreeNode(parameters.HostPropertyList[i].Printer_DriverParam[j].DriverName + " (" + parameters.HostPropertyList[i].Printer_DriverParam[j].Driver_Version + ")");
                                 this.treeView_Up_Process.Nodes.Add(DriverNode);
@@ -243,18 +241,18 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                             }
                             else
                             {
-                                if (GetHostNodeIndex(parameters.HostPropertyList[i].HostName, HostOrDriverNodeIndex) == -1)
+                                if (GetHostNodeIndex(parameters.HostPropertyList[i].HostName, driverNodeIndex) == -1)
                                 {
                                     TreeNode HostNode = new TreeNode(parameters.HostPropertyList[i].HostName);
-                                    this.treeView_Up_Process.Nodes[HostOrDriverNodeIndex].Nodes.Add(HostNode);
+                                    this.treeView_Up_Process.Nodes[driverNodeIndex].Nodes.Add(HostNode);
                                 }
                             }
                         }
 
                         #region Threading Parameters
-                        DVUpgradeThreadClass DvUpgradeThreadClass = new DVUpgradeThreadClass(i, parameters, this.treeView_Up_Process.Nodes, this.DVupgrade_progressBar,file);
-                        DvUpgradeThreadClass.CheckThread += new EventHandler(myPrivateEvHandler);
-                        smartThreadPool.QueueWorkItem(new WorkItemCallback(DvUpgradeThreadClass.PrinterUpgrade));
+                        DVUpgradeThreadClass upgradeThread = new DVUpgradeThreadClass(i, parameters, this.treeView_Up_Process.Nodes, this.DVupgrade_progressBar,file);
+                        upgradeThread.CheckThread += new EventHandler(OnHostFinished);
+                        smartThreadPool.QueueWorkItem(new WorkItemCallback(upgradeThread.PrinterUpgrade));
                         #endregion
                     }
                     // With no host no worker reports, so the form completes here.
@@ -292,22 +290,19 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                 SaveFileDialog dialog = new SaveFileDialog();
 
                 dialog.Title = StringResource.StringResources.Save_the_export;
-                DialogResult result = DialogResult.None;
                 dialog.CheckFileExists = false;
                 dialog.DefaultExt = ".txt";
                 dialog.Filter = "txt files (*.txt)|*.txt";
                 dialog.FilterIndex = 1;
                 dialog.RestoreDirectory = true;
 
-                result = dialog.ShowDialog();
-                if (result == DialogResult.OK)
+                if (dialog.ShowDialog() == DialogResult.OK)
                 {
-                    FileInfo info = new FileInfo(savefilepath);
                     // Overwrites the chosen file; the source is the temp report that workers write
                     // through the writer. Every worker has written its block by now, so the writer
                     // is closed first: the copy is complete and not refused for sharing.
                     file.Close();
-                    info.CopyTo(dialog.FileName, true);
+                    new FileInfo(savefilepath).CopyTo(dialog.FileName, true);
                 }
             }
         }
@@ -317,7 +312,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
         /// </summary>
         private void button2_Click(object sender, EventArgs e)
         {
-            // Marks this close as intended so that IFormClosing lets it through.
+            // Marks this close as intended so that DVUpgradeProcess_FormClosing lets it through.
             close = true;
             this.Close();
         }
@@ -325,7 +320,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
         /// <summary>
         /// Cancels close attempts from the user, such as Alt+F4, until button2 sets close.
         /// </summary>
-        private void IFormClosing(object sender, FormClosingEventArgs e)
+        private void DVUpgradeProcess_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (e.CloseReason == CloseReason.UserClosing && !close )
             {

@@ -77,9 +77,8 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                     string result = error == 0 ? string.Format(StringResources.driver_upgraded, pic.checkVersion(driver.InfPath, host.HostName)) : string.Format(StringResources.driver_upgrade_failed, error);
                     Report(block, driver.DriverName + " (" + driver.Driver_Version + ")", result, delegate { return DriverNodes(driverIndex); });
 
-                    foreach (string queue in driver.QueueList)
+                    foreach (string queueName in driver.QueueList)
                     {
-                        string queueName = queue;
                         PrinterObject printer = pic.GetPrinterInfo(queueName, host.HostName);
                         Report(block, queueName, string.Format(StringResources.queue_uses_driver, queueName, printer.DriverName, printer.DisplayVersion), delegate { return QueueNodes(driverIndex, queueName); });
                     }
@@ -207,12 +206,12 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
     }
 
     /// <summary>
-    /// The worker of UpgardeInstallProcess: its nodes are the host node's children, a node per
+    /// The worker of UpgradeInstallProcess: its nodes are the host node's children, a node per
     /// driver and the "Additional Driver" node with a node per additional driver.
     /// </summary>
     internal class HVUpgradeThreadClass : PrinterUpgradeThread
     {
-        // The text UpgardeInstallProcess gives the node of the additional drivers.
+        // The text UpgradeInstallProcess gives the node of the additional drivers.
         private const string ADDITIONAL_DRIVER_NODE = "Additional Driver";
 
         public HVUpgradeThreadClass(int hostIndex, PrinterUpgradeParam param, TreeNodeCollection nodes, ProgressBar bar, StreamWriter file)

@@ -8,20 +8,20 @@ using Amib.Threading;
 using Fenvevo.Device.Applications.CommonDeviceProperties.WindowManager;
 using Fenvevo.Host.Applications.HostInfo;
 using Fenvevo.Host.Applications.PrinterUnInstallationWizard.Resources;
-using BaseHostUnInstallControl = Fenvevo.Host.Applications.PrinterInstallationWizard.BaseHostViewControl;
+using BaseHostViewControl = Fenvevo.Host.Applications.PrinterInstallationWizard.BaseHostViewControl;
 
 
 namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
 {
     internal class DVUnInstallationProcessWizard : Form
     {
-        private static object threadCount_Lock = new object();
+        private static object finishedCountLock = new object();
         private static object progressLock = new object();
         private static object buttonLock = new object();
         delegate void SetButtonText();
         delegate void SetProgressBarControl();
         IContainer components = null;
-        private int threadcount = 0;
+        private int finishedHostCount = 0;
         /// <summary>
         /// Pool of up to 15 threads, so at most 15 hosts are handled at once; the others wait in
         /// the queue.
@@ -165,15 +165,15 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
                 button2.Enabled = true;
             }
         }
-        public void myPrivateEvHandler(object sender, EventArgs e)
+        public void OnHostFinished(object sender, EventArgs e)
         {
             int finishedCount;
             // Jobs finish on pool threads, so the increment and the read of the new count share
             // one lock; two jobs finishing together still see distinct counts.
-            lock (threadCount_Lock)
+            lock (finishedCountLock)
             {
-                threadcount++;
-                finishedCount = threadcount;
+                finishedHostCount++;
+                finishedCount = finishedHostCount;
             }
             // The counter is compared to the number of hosts, so this block runs once, on the call
             // that finishes the last job; earlier calls only count. With 3 hosts, the third call
@@ -184,13 +184,11 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
                 // only through Invoke on the UI thread.
                 if (progressBar_dv.InvokeRequired)
                 {
-                    SetProgressBarControl ms = new SetProgressBarControl(SetProgressBarValue);
-                    progressBar_dv.Invoke(ms);
+                    progressBar_dv.Invoke(new SetProgressBarControl(SetProgressBarValue));
                 }
                 if (button2.InvokeRequired)
                 {
-                    SetButtonText ms1 = new SetButtonText(SetButtonValue);
-                    button2.Invoke(ms1);
+                    button2.Invoke(new SetButtonText(SetButtonValue));
                 }
 
                 // Hosts are refreshed only after every job has reported, so no host is refreshed
@@ -213,37 +211,37 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
             // show before the work starts.
             this.BeginInvoke((MethodInvoker)(() =>
             {
-                this.FormClosing += new FormClosingEventHandler(IFormClosing);
+                this.FormClosing += new FormClosingEventHandler(DVUnInstallationProcessWizard_FormClosing);
                 button1.Enabled = false;
 
-                IntPtr systemMenuHandle = BaseHostUnInstallControl.GetSystemMenu(this.Handle, false);
-                int menuItemCount = BaseHostUnInstallControl.GetMenuItemCount(systemMenuHandle);
+                IntPtr systemMenuHandle = BaseHostViewControl.GetSystemMenu(this.Handle, false);
+                int menuItemCount = BaseHostViewControl.GetMenuItemCount(systemMenuHandle);
                 // Removes the last item of the window's system menu, looked up by its position.
-                BaseHostUnInstallControl.RemoveMenu(systemMenuHandle, (menuItemCount - 1), 0x400);
+                BaseHostViewControl.RemoveMenu(systemMenuHandle, (menuItemCount - 1), BaseHostViewControl.MF_BYPOSITION);
 
                 // One job is queued per host, even one with no drivers; the finish count in
-                // myPrivateEvHandler expects one report per host.
+                // OnHostFinished expects one report per host.
                 for (int i = 0; i < parameters.HostPropertyList.Count; i++)
                 {
                     for (int j = 0; j < parameters.HostPropertyList[i].PrinterDriverProperties.Count; j++)
                     {
-                        TreeNode tn = null;
+                        TreeNode driverNode = null;
                         // Drivers are grouped by name: a driver found on several hosts gets one
                         // top node with one child per host.
                         for (int k = 0; k < treeViewUnInstallProcess.Nodes.Count; k++)
                         {
                             if (treeViewUnInstallProcess.Nodes[k].Text == parameters.HostPropertyList[i].PrinterDriverProperties[j].DriverName)
                             {
-                                tn = treeViewUnInstallProcess.Nodes[k];
+                                driverNode = treeViewUnInstallProcess.Nodes[k];
                             }
                         }
-                        if (tn == null)
+                        if (driverNode == null)
                         {
-                            tn = new TreeNode(parameters.HostPropertyList[i].PrinterDriverProperties[j].DriverName);
-                            treeViewUnInstallProcess.Nodes.Add(tn);
+                            driverNode = new TreeNode(parameters.HostPropertyList[i].PrinterDriverProperties[j].DriverName);
+                            treeViewUnInstallProcess.Nodes.Add(driverNode);
                         }
-                        TreeNode tn1 = new TreeNode(parameters.HostPropertyList[i].HostName);
-                        tn.Nodes.Add(tn1);
+                        TreeNode hostNode = new TreeNode(parameters.HostPropertyList[i].HostName);
+                        driverNode.Nodes.Add(hostNode);
 
                         
 
@@ -251,10 +249,10 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
                     // Each job gets its host index, the shared tree nodes and the one temp file
                     // path, so every job writes its results to the same log that button1 later
                     // saves.
-                    DVUnInstallThreadClass DVUnInstallT = new DVUnInstallThreadClass(parameters, i, treeViewUnInstallProcess.Nodes, progressBar_dv, savefilepath);
-                    DVUnInstallT.CheckThread += new EventHandler(myPrivateEvHandler);
+                    DVUnInstallThreadClass unInstallThread = new DVUnInstallThreadClass(parameters, i, treeViewUnInstallProcess.Nodes, progressBar_dv, savefilepath);
+                    unInstallThread.CheckThread += new EventHandler(OnHostFinished);
 
-                    smartThreadPool.QueueWorkItem(new WorkItemCallback(DVUnInstallT.PrinterUnInstall));
+                    smartThreadPool.QueueWorkItem(new WorkItemCallback(unInstallThread.PrinterUnInstall));
                 }
                 
             }
@@ -284,16 +282,13 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
             {
                 SaveFileDialog saveFileDialog1 = new SaveFileDialog();
                 saveFileDialog1.Title = StringResources.Save_the_export;
-                DialogResult dialogResult = DialogResult.None;
                 saveFileDialog1.CheckFileExists = false;
                 saveFileDialog1.Filter = "txt files (*.txt)|*.txt";
                 saveFileDialog1.FilterIndex = 1;
                 saveFileDialog1.RestoreDirectory = true;
-                dialogResult = saveFileDialog1.ShowDialog();
-                if (dialogResult == DialogResult.OK)
+                if (saveFileDialog1.ShowDialog() == DialogResult.OK)
                 {
-                    FileInfo f = new FileInfo(savefilepath);
-                    f.CopyTo(saveFileDialog1.FileName, true);
+                    new FileInfo(savefilepath).CopyTo(saveFileDialog1.FileName, true);
                 }
             }
 
@@ -312,7 +307,7 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
             this.Close();
 
         }
-        private void IFormClosing(object sender, FormClosingEventArgs e)
+        private void DVUnInstallationProcessWizard_FormClosing(object sender, FormClosingEventArgs e)
         {
             // A user close is cancelled unless it came from button2, so the title bar close does
             // nothing while jobs run.

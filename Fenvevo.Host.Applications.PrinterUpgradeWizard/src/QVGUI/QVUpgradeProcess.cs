@@ -8,7 +8,7 @@ using System.Resources;
 using Fenvevo.Device.Applications.CommonDeviceProperties.WindowManager;
 using Fenvevo.Host.Applications.HostInfo;
 
-using PrinterUpgradeControl = Fenvevo.Host.Applications.PrinterInstallationWizard.BaseHostViewControl;
+using BaseHostViewControl = Fenvevo.Host.Applications.PrinterInstallationWizard.BaseHostViewControl;
 namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
 {
     class QVUpgradeProcess : Form
@@ -29,14 +29,14 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
 
         #region Globals
         //To regulate the access of a piece of code.
-        private static object threadCount_Lock = new object();
+        private static object finishedCountLock = new object();
         private bool thread_state = true;
         //Delegates
         delegate void SetProgressBarControl();
         delegate void SetButtonText();
 
         //To maintain the no of hosts in which process is over.
-        int threadcount = 0;
+        int finishedHostCount = 0;
 
         //To get host list.
         PrinterUpgradeParam parameters = new PrinterUpgradeParam();
@@ -104,14 +104,14 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
         /// Called from pool threads, once per host. The count is compared inside the lock, so
         /// exactly one caller, the last, sees the total and runs the completion block.
         /// </summary>
-        public void myPrivateEvHandler(Object sender, EventArgs e)
+        public void OnHostFinished(Object sender, EventArgs e)
         {
             bool finished;
-            lock (threadCount_Lock)
+            lock (finishedCountLock)
             {
 
-                threadcount++;
-                finished = threadcount == parameters.HostPropertyList.Count;
+                finishedHostCount++;
+                finished = finishedHostCount == parameters.HostPropertyList.Count;
             }
             
             if (finished)
@@ -119,16 +119,14 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
       
                 // Invoke is used only when called off the UI thread; on the UI thread these
                 // updates are skipped.
-                if (this.qvupgrade_progressBar.InvokeRequired == true)
+                if (this.qvupgrade_progressBar.InvokeRequired)
                 {
-                    SetProgressBarControl method = new SetProgressBarControl(SetProgressBarValue);
-                    qvupgrade_progressBar.Invoke(method);
+                    qvupgrade_progressBar.Invoke(new SetProgressBarControl(SetProgressBarValue));
                 }
 
-                if (this.button2.InvokeRequired == true)
+                if (this.button2.InvokeRequired)
                 {
-                    SetButtonText method = new SetButtonText(SetButtonValue);
-                    button2.Invoke(method);
+                    button2.Invoke(new SetButtonText(SetButtonValue));
                 }
                 // Host data is refreshed only after every host has finished.
                 for (int i = 0; i < parameters.HostPropertyList.Count; i++)
@@ -142,7 +140,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
         /// <summary>
         /// Queue nodes are matched by exact name text; returns -1 when no match is found.
         /// </summary>
-        private int GetQueueNode(string QueueName)
+        private int GetQueueNodeIndex(string QueueName)
         {
             for (int i = 0; i < treeView_qv_upgrade.Nodes.Count; i++)
                 if (treeView_qv_upgrade.Nodes[i].Text.CompareTo(QueueName) == 0)
@@ -153,7 +151,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
         /// Driver nodes under a queue are keyed by "Name (version)"; a bad index is caught and
         /// gives -1.
         /// </summary>
-        private int GetDriverNode(string DriverName, int index,string version)
+        private int GetDriverNodeIndex(string DriverName, int index,string version)
         {
             try
             {
@@ -184,13 +182,13 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
             (
                 (MethodInvoker)(() =>
                 {
-                    this.FormClosing += new FormClosingEventHandler(IFormClosing);
+                    this.FormClosing += new FormClosingEventHandler(QVUpgradeProcess_FormClosing);
 
                     #region to remove close button in dialog
-                    IntPtr hMenu = PrinterUpgradeControl.GetSystemMenu(this.Handle, false);
-                    int MenuCount = PrinterUpgradeControl.GetMenuItemCount(hMenu);
+                    IntPtr hMenu = BaseHostViewControl.GetSystemMenu(this.Handle, false);
+                    int MenuCount = BaseHostViewControl.GetMenuItemCount(hMenu);
                     // Remove the Close menu item (by position)
-                    PrinterUpgradeControl.RemoveMenu(hMenu, MenuCount - 1, 0x400);
+                    BaseHostViewControl.RemoveMenu(hMenu, MenuCount - 1, BaseHostViewControl.MF_BYPOSITION);
                     #endregion
                     #region
                     // Builds a queue → driver → host tree; a host is added once for each queue
@@ -201,31 +199,31 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
                         {
                             for (int k = 0; k < parameters.HostPropertyList[i].Printer_DriverParam[j].QueueList.Count; k++)
                             {
-                                int QueueNodeIndex = GetQueueNode(parameters.hostPropertyList[i].Printer_DriverParam[j].QueueList[k]);
+                                int QueueNodeIndex = GetQueueNodeIndex(parameters.HostPropertyList[i].Printer_DriverParam[j].QueueList[k]);
                                 if (QueueNodeIndex == -1)
                                 {
                                     TreeNode QueueNode = new TreeNode(parameters.HostPropertyList[i].Printer_DriverParam[j].QueueList[k]);
                                     this.treeView_qv_upgrade.Nodes.Add(QueueNode);
                                     TreeNode DriverNode = new TreeNode(parameters.HostPropertyList[i].Printer_DriverParam[j].DriverName + " (" + parameters.HostPropertyList[i].Printer_DriverParam[j].Driver_Version + ")");
                                     QueueNode.Nodes.Add(DriverNode);
-                                    TreeNode HostNode = new TreeNode(parameters.hostPropertyList[i].HostName);
+                                    TreeNode HostNode = new TreeNode(parameters.HostPropertyList[i].HostName);
                                     DriverNode.Nodes.Add(HostNode);
                                 }
                                 else
                                 {
-                                    int DriverNodeIndex = GetDriverNode(parameters.hostPropertyList[i].Printer_DriverParam[j].DriverName, QueueNodeIndex, parameters.HostPropertyList[i].Printer_DriverParam[j].Driver_Version );
+                                    int DriverNodeIndex = GetDriverNodeIndex(parameters.HostPropertyList[i].Printer_DriverParam[j].DriverName, QueueNodeIndex, parameters.HostPropertyList[i].Printer_DriverParam[j].Driver_Version );
 
                                     if (DriverNodeIndex == -1)
                                     {
                                         TreeNode DriverNode = new TreeNode(parameters.HostPropertyList[i].Printer_DriverParam[j].DriverName + " (" + parameters.HostPropertyList[i].Printer_DriverParam[j].Driver_Version + ")");
                                         this.treeView_qv_upgrade.Nodes[QueueNodeIndex].Nodes.Add(DriverNode);
-                                        TreeNode HostNode = new TreeNode(parameters.hostPropertyList[i].HostName);
+                                        TreeNode HostNode = new TreeNode(parameters.HostPropertyList[i].HostName);
                                         DriverNode.Nodes.Add(HostNode);
                                     }
 
                                     else
                                     {
-                                        TreeNode HostNode = new TreeNode(parameters.hostPropertyList[i].HostName);
+                                        TreeNode HostNode = new TreeNode(parameters.HostPropertyList[i].HostName);
                                         this.treeView_qv_upgrade.Nodes[QueueNodeIndex].Nodes[DriverNodeIndex].Nodes.Add(HostNode);
                                     }
                                 }
@@ -237,9 +235,9 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
                         #region Threading Parameters
                         // One work item per host. The host index is passed, so each worker reads
                         // its own entry in the shared parameters.
-                        QVUpgradeThreadClass DvUpgradeThreadClass = new QVUpgradeThreadClass(i, parameters, this.treeView_qv_upgrade.Nodes, this.qvupgrade_progressBar, file);
-                        DvUpgradeThreadClass.CheckThread += new EventHandler(myPrivateEvHandler);
-                        smartThreadPool.QueueWorkItem(new WorkItemCallback(DvUpgradeThreadClass.PrinterUpgrade));
+                        QVUpgradeThreadClass upgradeThread = new QVUpgradeThreadClass(i, parameters, this.treeView_qv_upgrade.Nodes, this.qvupgrade_progressBar, file);
+                        upgradeThread.CheckThread += new EventHandler(OnHostFinished);
+                        smartThreadPool.QueueWorkItem(new WorkItemCallback(upgradeThread.PrinterUpgrade));
                         #endregion
                     }
                     // With no host no worker reports, so the form completes here.
@@ -268,7 +266,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
         /// </summary>
         private void button2_Click(object sender, EventArgs e)
         {
-            // Marks this close as intended so that IFormClosing allows it.
+            // Marks this close as intended so that QVUpgradeProcess_FormClosing allows it.
             close = true;
             this.Close();
         }
@@ -276,7 +274,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
         /// <summary>
         /// Blocks user closes until processing finishes and button2 is pressed.
         /// </summary>
-        private void IFormClosing(object sender, FormClosingEventArgs e)
+        private void QVUpgradeProcess_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (e.CloseReason == CloseReason.UserClosing && !close)
             {
@@ -295,22 +293,19 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
                 SaveFileDialog dialog = new SaveFileDialog();
 
                 dialog.Title = StringResource.StringResources.Save_the_export;
-                DialogResult result = DialogResult.None;
                 dialog.CheckFileExists = false;
                 dialog.DefaultExt = ".txt";
                 dialog.Filter = "txt files (*.txt)|*.txt";
                 dialog.FilterIndex = 1;
                 dialog.RestoreDirectory = true;
 
-                result = dialog.ShowDialog();
-                if (result == DialogResult.OK)
+                if (dialog.ShowDialog() == DialogResult.OK)
                 {
-                    FileInfo info = new FileInfo(savefilepath);
                     // Overwrites the chosen file with the temp report. Every host has written its
                     // block by now, so the writer is closed first: the copy is complete and not
                     // refused for sharing.
                     file.Close();
-                    info.CopyTo(dialog.FileName, true);
+                    new FileInfo(savefilepath).CopyTo(dialog.FileName, true);
                 }
             }
         }

@@ -9,15 +9,15 @@ using Fenvevo.Host.Applications.PrinterUpgradeWizard.StringResource;
 using Fenvevo.Host.Applications.HostInfo;
 using Amib.Threading;
 
-using PrinterUpgradeControl = Fenvevo.Host.Applications.PrinterInstallationWizard.BaseHostViewControl;
+using BaseHostViewControl = Fenvevo.Host.Applications.PrinterInstallationWizard.BaseHostViewControl;
 namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 {
-	internal class UpgardeInstallProcess : System.Windows.Forms.Form
+	internal class UpgradeInstallProcess : System.Windows.Forms.Form
 	{
-		private static object threadCount_Lock = new object();
+		private static object finishedCountLock = new object();
 		private static object buttonLock = new object();
 		private static object progressLock = new object();
-		private int threadcount = 0;
+		private int finishedHostCount = 0;
 		private bool thread_state = true;
 		private PrinterUpgradeParam parameters = new PrinterUpgradeParam();
 		private string savefilepath;
@@ -36,7 +36,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 		/// </summary>
 		private System.ComponentModel.IContainer components = null;
 
-		public UpgardeInstallProcess(PrinterUpgradeParam param)
+		public UpgradeInstallProcess(PrinterUpgradeParam param)
 		{
 			InitializeComponent();
 
@@ -76,13 +76,13 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 			}
 		}
 
-		public void myPrivateEvHandler(object sender, EventArgs e)
+		public void OnHostFinished(object sender, EventArgs e)
 		{
 			bool finished;
-			lock (threadCount_Lock)
+			lock (finishedCountLock)
 			{
-				threadcount++;
-				finished = threadcount == parameters.HostPropertyList.Count;
+				finishedHostCount++;
+				finished = finishedHostCount == parameters.HostPropertyList.Count;
 			}
 
 			// The count is compared inside the lock, so only the last work item runs this block.
@@ -94,13 +94,11 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 				// skips them because InvokeRequired is false there.
 				if (upgrade_progressBar.InvokeRequired)
 				{
-					SetProgressBarControl setProgress = new SetProgressBarControl(SetProgressBarValue);
-					upgrade_progressBar.Invoke(setProgress);
+					upgrade_progressBar.Invoke(new SetProgressBarControl(SetProgressBarValue));
 				}
 				if (button2.InvokeRequired)
 				{
-					SetButtonText setButtonText = new SetButtonText(SetButtonValue);
-					button2.Invoke(setButtonText);
+					button2.Invoke(new SetButtonText(SetButtonValue));
 				}
 				// The hosts are refreshed on the calling thread after the UI is switched to the
 				// finished state.
@@ -109,7 +107,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 			}
 		}
 
-		private void UpgardeInstallProcess_Load(object sender, System.EventArgs e)
+		private void UpgradeInstallProcess_Load(object sender, System.EventArgs e)
 		{
 			// Shutting the pool down on application exit stops queued upgrades from outliving the
 			// application.
@@ -122,11 +120,11 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 			// edited and the tree filled before the work items are queued.
 			this.BeginInvoke(new MethodInvoker(() =>
 			{
-				this.FormClosing += new FormClosingEventHandler(IFormClosing);
-				IntPtr h = PrinterUpgradeControl.GetSystemMenu(this.Handle, false);
-				int menucount = PrinterUpgradeControl.GetMenuItemCount(h);
+				this.FormClosing += new FormClosingEventHandler(UpgradeInstallProcess_FormClosing);
+				IntPtr hMenu = BaseHostViewControl.GetSystemMenu(this.Handle, false);
+				int menuCount = BaseHostViewControl.GetMenuItemCount(hMenu);
 				// Removes the last item of the system menu by position.
-				PrinterUpgradeControl.RemoveMenu(h, menucount - 1, PrinterUpgradeControl.MF_BYPOSITION);
+				BaseHostViewControl.RemoveMenu(hMenu, menuCount - 1, BaseHostViewControl.MF_BYPOSITION);
 
 				for (int hostIndex = 0; hostIndex < parameters.HostPropertyList.Count; hostIndex++)
 				{
@@ -153,13 +151,13 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 						hostnode.Nodes.Add(driverNode);
 					}
 
-					TreeNode additonalNode = null;
+					TreeNode additionalNode = null;
 					for (int i = 0; i < parameters.HostPropertyList[hostIndex].AddlDriverParam.Count; i++)
 					{
-						if (additonalNode == null)
+						if (additionalNode == null)
 						{
-							additonalNode = new TreeNode("Additional Driver");
-							hostnode.Nodes.Add(additonalNode);
+							additionalNode = new TreeNode("Additional Driver");
+							hostnode.Nodes.Add(additionalNode);
 						}
 						else
 						{
@@ -169,22 +167,22 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 							{
 								if (treeViewUpgradeProcess.Nodes[j].Text == "Additional Driver")
 								{
-									additonalNode = treeViewUpgradeProcess.Nodes[j];
+									additionalNode = treeViewUpgradeProcess.Nodes[j];
 								}
 							}
 						}
 
 						TreeNode additionalDriverNode = new TreeNode(parameters.HostPropertyList[hostIndex].AddlDriverParam[i].AddlDriverName);
-						additonalNode.Nodes.Add(additionalDriverNode);
+						additionalNode.Nodes.Add(additionalDriverNode);
 					}
 
 					// Every work item writes to the same log writer and updates the same progress
 					// bar and tree nodes.
-					HVUpgradeThreadClass HVUtc = new HVUpgradeThreadClass(hostIndex, parameters, hostnode.Nodes, upgrade_progressBar, file);
-					HVUtc.CheckThread += new EventHandler(myPrivateEvHandler);
+					HVUpgradeThreadClass upgradeThread = new HVUpgradeThreadClass(hostIndex, parameters, hostnode.Nodes, upgrade_progressBar, file);
+					upgradeThread.CheckThread += new EventHandler(OnHostFinished);
 					// The pool starts with at most 15 threads, so with more hosts the extra items
 					// wait in the queue.
-					smartThreadPool.QueueWorkItem(new WorkItemCallback(HVUtc.PrinterUpgrade));
+					smartThreadPool.QueueWorkItem(new WorkItemCallback(upgradeThread.PrinterUpgrade));
 				}
 				// With no host no work item reports, so the form completes here.
 				if (parameters.HostPropertyList.Count == 0)
@@ -212,7 +210,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 			Close();
 		}
 
-		private void IFormClosing(object sender, FormClosingEventArgs e)
+		private void UpgradeInstallProcess_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			// Only user closes are blocked until close is set by button2, so the window cannot be
 			// dismissed while upgrades run; closes for other reasons go through.
@@ -232,27 +230,24 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 			{
 				SaveFileDialog fileDialog = new SaveFileDialog();
 				fileDialog.Title = StringResources.Save_the_export;
-				DialogResult result = DialogResult.None;
 				fileDialog.CheckFileExists = false;
 				fileDialog.DefaultExt = ".txt";
 				fileDialog.Filter = "txt files (*.txt)|*.txt";
 				fileDialog.FilterIndex = 1;
 				fileDialog.RestoreDirectory = true;
 
-				result = fileDialog.ShowDialog();
-				if (result == DialogResult.OK)
+				if (fileDialog.ShowDialog() == DialogResult.OK)
 				{
-					FileInfo info = new FileInfo(this.savefilepath);
 					// Copies the temporary log, overwriting the chosen file. Every work item has
 					// written its block by now, so the writer is closed first: the copy is complete
 					// and not refused for sharing.
 					file.Close();
-					info.CopyTo(fileDialog.FileName, true);
+					new FileInfo(this.savefilepath).CopyTo(fileDialog.FileName, true);
 				}
 			}
 		}
 
-		private void UpgardeInstallProcess_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
+		private void UpgradeInstallProcess_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
 		{
 			// Once the form is gone the log writer is closed (a save may have closed it already)
 			// and its file deleted; the pool and the exit handler are released too.
@@ -281,7 +276,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 		/// </summary>
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UpgardeInstallProcess));
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UpgradeInstallProcess));
 			this.button1 = new System.Windows.Forms.Button();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
 			this.button2 = new System.Windows.Forms.Button();
@@ -327,7 +322,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 			this.upgrade_progressBar.Step = 1;
 			this.upgrade_progressBar.Style = System.Windows.Forms.ProgressBarStyle.Marquee;
 			// 
-			// UpgardeInstallProcess
+			// UpgradeInstallProcess
 			// 
 			this.AcceptButton = this.button2;
 			resources.ApplyResources(this, "$this");
@@ -341,11 +336,11 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
-			this.Name = "UpgardeInstallProcess";
+			this.Name = "UpgradeInstallProcess";
 			this.ShowIcon = false;
 			this.ShowInTaskbar = false;
-			this.Load += new System.EventHandler(this.UpgardeInstallProcess_Load);
-			this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.UpgardeInstallProcess_FormClosed);
+			this.Load += new System.EventHandler(this.UpgradeInstallProcess_Load);
+			this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.UpgradeInstallProcess_FormClosed);
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}
