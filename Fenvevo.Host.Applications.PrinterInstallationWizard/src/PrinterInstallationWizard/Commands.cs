@@ -92,10 +92,10 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                     return;
                 }
             }
-            catch (Exception kmne)
+            catch (Exception ex)
             {
                 ILog logger = LogManager.GetLogger("fenvevo.log");
-                logger.Debug("NewQueueCommand.Run: Exception: ", kmne);
+                logger.Debug("NewQueueCommand.Run: Exception: ", ex);
             }
             
             CreateQueueDlg dlg = new CreateQueueDlg();
@@ -555,7 +555,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                     return false;
                 }
 
-                if (10 == driverValue.Category)
+                if ((int) HostController.HostController.EDriverCategory.UNKNOWN == driverValue.Category)
                 {
                     condition.Action = ConditionFailedAction.Disable;
                     return false;
@@ -585,7 +585,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         /// </summary>
         public Boolean CheckDriverCategory(DriverValue value)
         {
-            if (10 == value.Category)
+            if ((int) HostController.HostController.EDriverCategory.UNKNOWN == value.Category)
             {
                 return false;
             }

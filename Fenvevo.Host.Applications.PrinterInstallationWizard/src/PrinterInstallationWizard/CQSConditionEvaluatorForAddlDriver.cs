@@ -15,7 +15,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         /// </summary>
         public bool CheckDriverCategory(Fenvevo.Host.Data.HostInfoData.DriverValue value)
         {
-            if ((value.Category == 10) || (value.Category == 1) || (value.Category == 4) || (value.Category == 5) || (value.Category == 3) || (value.Category == 2))
+            if ((value.Category == (int) HostController.HostController.EDriverCategory.UNKNOWN) || (value.Category == (int) HostController.HostController.EDriverCategory.V2_DPLIST_MINI_DRIVER) || (value.Category == (int) HostController.HostController.EDriverCategory.FAX_DRIVER) || (value.Category == (int) HostController.HostController.EDriverCategory.PC_FAX_DRIVER) || (value.Category == (int) HostController.HostController.EDriverCategory.V4_DPLIST_MINI_DRIVER) || (value.Category == (int) HostController.HostController.EDriverCategory.V3_EMF_MINI_DRIVER))
                 return false;
             return true;
         }
@@ -37,16 +37,16 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 return false;
             }
 
-            List<Fenvevo.Host.Data.HostInfoData.QueueValue> _queueList = Fenvevo.Host.Applications.HostInfo.HostInfoManager.Instance.GetSelectedQueues();
+            List<Fenvevo.Host.Data.HostInfoData.QueueValue> queues = Fenvevo.Host.Applications.HostInfo.HostInfoManager.Instance.GetSelectedQueues();
             // A single queue on a missing or disconnected host excludes the command for the whole
             // selection.
-            foreach (Fenvevo.Host.Data.HostInfoData.QueueValue qv in _queueList)
+            foreach (Fenvevo.Host.Data.HostInfoData.QueueValue qv in queues)
             {
-                Fenvevo.Host.Data.HostInfoData.HostValue _HostValue = Fenvevo.Host.Data.HostInfoData.HostDataManager.Instance.GetHostById(qv.HostName);
+                Fenvevo.Host.Data.HostInfoData.HostValue host = Fenvevo.Host.Data.HostInfoData.HostDataManager.Instance.GetHostById(qv.HostName);
 
-                bool _hostStatus = (_HostValue != null) ? _HostValue.IsConnected : false;
+                bool hostConnected = (host != null) ? host.IsConnected : false;
 
-                if (_HostValue == null || !_hostStatus)
+                if (host == null || !hostConnected)
                 {
                     condition.Action = ConditionFailedAction.Exclude;
                     return false;
@@ -66,7 +66,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 }
             }
             // This runs after the loop, so an empty selection still ends up excluded.
-            if (_queueList.Count == 0)
+            if (queues.Count == 0)
             {
                 condition.Action = ConditionFailedAction.Exclude;
                 return false;
