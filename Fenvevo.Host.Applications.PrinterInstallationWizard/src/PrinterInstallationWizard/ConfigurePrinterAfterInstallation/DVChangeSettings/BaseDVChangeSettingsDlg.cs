@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using Fenvevo.Core.Workbench;
 
 using Fenvevo.Host.Applications.PrinterInstallationWizard.Resources;
-using DVProcessWizard = Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAfterInstallation.QVChangeSettings.QVProcessWizard;
+using Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAfterInstallation.QVChangeSettings;
 
 namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAfterInstallation.DVChangeSettings
 {
@@ -102,7 +102,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
                 DialogResult = DialogResult.OK;
 
                 //プロセスウィンドウ表示
-                DVProcessWizard wiz = new DVProcessWizard(hostStep.Parameters);
+                QVProcessWizard wiz = new QVProcessWizard(hostStep.Parameters);
                 Hide();
                 wiz.Owner = this;
                 // ShowDialog blocks until the progress window closes, so the Close and Finished

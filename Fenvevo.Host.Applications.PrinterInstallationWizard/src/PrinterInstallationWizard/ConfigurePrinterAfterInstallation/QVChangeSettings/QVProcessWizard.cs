@@ -125,9 +125,8 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
         this.button1.Enabled = false;
         IntPtr systemMenu = BaseConfigurePrinterControl.GetSystemMenu(this.Handle, false);
         int menuItemCount = BaseConfigurePrinterControl.GetMenuItemCount(systemMenu);
-        // Removes the last system-menu item by position; 1024 selects removal by position rather
-        // than by command id.
-        BaseConfigurePrinterControl.RemoveMenu(systemMenu, menuItemCount - 1, 1024);
+        // Removes the last system-menu item by position rather than by command id.
+        BaseConfigurePrinterControl.RemoveMenu(systemMenu, menuItemCount - 1, BaseConfigurePrinterControl.MF_BYPOSITION);
         this.progressBarInstall.MarqueeAnimationSpeed = 100;
         for (int hostIndex = 0; hostIndex < this.parameters.hostproperty.Count; ++hostIndex)
         {
