@@ -90,7 +90,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         }
 
         protected PrinterInstallationController pic = new PrinterInstallationController();
-        public event EventHandler EnabeleFinishThread;   
+        public event EventHandler EnableFinishThread;   
 
         // Ctor
         public BaseHostViewControl()
@@ -246,9 +246,9 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         public void TriggerEnableFinishThread()
         {
             // Without subscribers the call does nothing.
-            if (this.EnabeleFinishThread != null)
+            if (this.EnableFinishThread != null)
             {
-                this.EnabeleFinishThread.Invoke(this, EventArgs.Empty);
+                this.EnableFinishThread.Invoke(this, EventArgs.Empty);
             }
         }
 

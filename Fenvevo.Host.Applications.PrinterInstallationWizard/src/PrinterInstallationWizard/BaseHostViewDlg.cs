@@ -71,7 +71,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        public void hostStep_EnabeleFinishThread(object sender, EventArgs e)
+        public void hostStep_EnableFinishThread(object sender, EventArgs e)
         {
             EnableNextButton();
         }
@@ -230,7 +230,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 // Handle Next button click
                 hostStep.NextQuery += this.basehostviewdlg_NextQuery;
                 hostStep.EnableNext += this.basehostviewdlg_EnableNext;
-                hostStep.EnabeleFinishThread += this.hostStep_EnabeleFinishThread;
+                hostStep.EnableFinishThread += this.hostStep_EnableFinishThread;
 
                 this.Controls.Add(hostStep);
 

@@ -184,7 +184,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
 
                 this.hostStep.NextQuery += new EventHandler<EventArgs>(this.basehostviewdlg_NextQuery);
                 this.hostStep.EnableNext += new EventHandler<BoolEventArgs>(this.basehostviewdlg_EnableNext);
-                this.hostStep.EnabeleFinishThread += new EventHandler(hostStep_EnabeleFinishThread);
+                this.hostStep.EnableFinishThread += new EventHandler(hostStep_EnabeleFinishThread);
                 this.buttonNext.Text = (this.hostStep.NextStepType == null) ? Resources.StringResources.finish : Resources.StringResources.next;
 
                 this.Controls.Add(this.hostStep);

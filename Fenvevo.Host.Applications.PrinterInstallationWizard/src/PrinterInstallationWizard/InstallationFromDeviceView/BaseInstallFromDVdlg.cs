@@ -172,7 +172,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 			hostStep.ClearHB();
 			hostStep.NextQuery += basehostviewdlg_NextQuery; 
 			hostStep.EnableNext += basehostviewdlg_EnableNext;
-			hostStep.EnabeleFinishThread += hostStep_EnabeleFinishThread;
+			hostStep.EnableFinishThread += hostStep_EnabeleFinishThread;
 			// add the new Step
 			this.Controls.Add(hostStep);
 			buttonBack.Enabled = true;
@@ -214,7 +214,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 			hostStep.NextQuery += basehostviewdlg_NextQuery; 
 			hostStep.EnableNext +=basehostviewdlg_EnableNext;
 						
-			// Back never leads to a step with ClearHB called or EnabeleFinishThread subscribed;
+			// Back never leads to a step with ClearHB called or EnableFinishThread subscribed;
 			// only forward steps get these.
 			buttonNext.Text = hostStep.NextStepType == null ? StringResources.finish : StringResources.next;
 			// add the new Step

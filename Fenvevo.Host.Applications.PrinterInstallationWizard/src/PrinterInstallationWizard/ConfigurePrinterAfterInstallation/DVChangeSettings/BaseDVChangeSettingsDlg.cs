@@ -44,7 +44,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
             NextClickExecuted += buttonNextClick_Executed;
             Controls.Add(hostStep);
         }
-        public void hostStep_EnabeleFinishThread(object sender, EventArgs e)
+        public void hostStep_EnableFinishThread(object sender, EventArgs e)
         {
             buttonNext.Enabled = true;
         }
@@ -134,7 +134,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
             hostStep.Parameters = parameters;
             hostStep.NextQuery += baseDVdlg_NextQuery;
             hostStep.EnableNext += baseDVdlg_EnableNext;
-            hostStep.EnabeleFinishThread += hostStep_EnabeleFinishThread;
+            hostStep.EnableFinishThread += hostStep_EnableFinishThread;
             Controls.Add(hostStep);
 
             buttonBack.Enabled = true;
