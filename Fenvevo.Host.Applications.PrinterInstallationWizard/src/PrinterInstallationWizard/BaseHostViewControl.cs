@@ -12,8 +12,8 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
     internal partial class BaseHostViewControl : UserControl
     {
         private bool isFinishDialog;
-        private bool btnNext;
-        private bool btnBack;
+        private bool nextButtonEnabled;
+        private bool backButtonEnabled;
         protected EventHandler<EventArgs> nextQuery;
         protected EventHandler<BoolEventArgs> enableNext;
         protected PrinterInstallParameter parameters;
@@ -59,9 +59,6 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         /// </summary>
         public const int MF_BYPOSITION = 0x400;
 
-        /// <summary>
-        /// Each page creates and owns its own controller instance.
-        /// </summary>
         // Where the window system has no User32 (Mono on Linux) the menu calls do nothing.
         public static int RemoveMenu(IntPtr hMenu, int nPosition, int wFlags)
         {
@@ -89,6 +86,9 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             return hWnd == IntPtr.Zero ? 0 : NativeGetMenuItemCount(hWnd);
         }
 
+        /// <summary>
+        /// Each page creates and owns its own controller instance.
+        /// </summary>
         protected PrinterInstallationController pic = new PrinterInstallationController();
         public event EventHandler EnableFinishThread;   
 
@@ -98,8 +98,8 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             InitializeComponent();
             // The Next and Back buttons start enabled until a page sets NextButtonEnable or
             // BackButtonEnable to false.
-            this.btnNext = true;
-            this.btnBack = true;
+            this.nextButtonEnabled = true;
+            this.backButtonEnabled = true;
         }
 
         public bool IsFinishDialog
@@ -217,11 +217,11 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         {
             get
             {
-                return btnNext;
+                return nextButtonEnabled;
             }
             set
             {
-                btnNext = value;
+                nextButtonEnabled = value;
             }
         }
 
@@ -235,11 +235,11 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         {
             get
             {
-                return btnBack;
+                return backButtonEnabled;
             }
             set
             {
-                btnBack = value;
+                backButtonEnabled = value;
             }
         }
 

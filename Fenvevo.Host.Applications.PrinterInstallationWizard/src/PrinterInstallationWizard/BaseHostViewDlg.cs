@@ -20,7 +20,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         private PrinterInstallParameter parameters;
 
         private BaseHostViewControl hostStep;
-        private DriverSelection temp;
+        private DriverSelection lastDriverSelection;
 
         // The handler that is raised when dialog is about to finish
         public EventHandler<EventArgs> Finished;
@@ -179,7 +179,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             {
                 // Keeps the last driver selection step so its model lists can still be released
                 // after the user has moved on to another page.
-                this.temp = this.hostStep as DriverSelection;
+                this.lastDriverSelection = this.hostStep as DriverSelection;
             }
 
             // A null NextStepType marks the last page, so Next acts as Finish here.
@@ -262,7 +262,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 
                 if (this.hostStep is DriverSelection)
                 {
-                    this.temp = this.hostStep as DriverSelection;
+                    this.lastDriverSelection = this.hostStep as DriverSelection;
 
                 }
 
@@ -335,14 +335,14 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             // FormClosing, so it can be called more than once per dialog.
             if (this.hostStep is DriverSelection)
             {
-                this.temp = this.hostStep as DriverSelection;
-                this.temp.deallocModelLists();
+                this.lastDriverSelection = this.hostStep as DriverSelection;
+                this.lastDriverSelection.deallocModelLists();
             }
 
             else
             {
-                if (this.temp != null)
-                    this.temp.deallocModelLists();
+                if (this.lastDriverSelection != null)
+                    this.lastDriverSelection.deallocModelLists();
             }
         }
 
