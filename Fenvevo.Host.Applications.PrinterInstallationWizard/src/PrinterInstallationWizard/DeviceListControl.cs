@@ -51,7 +51,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             getList.ColumnClick += new ColumnClickEventHandler(getList_ColumnClick);
         }
         #region Variables
-        List<string> authcount = new List<string>();
+        List<string> deniedHosts = new List<string>();
         int sortColumn = -1;
         #endregion
 
@@ -119,7 +119,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 
                     // The message has already been shown at this point. The parent is notified
                     // only when it has a handler attached.
-                    if (CheckForNull() == true)
+                    if (HasNextClickExecutedHandler() == true)
                     {
                         NextClickEventArgs buttonNextclickArgs = new NextClickEventArgs();
                         buttonNextclickArgs.AllowProceed = false;
@@ -138,31 +138,31 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                         this.Invoke(new MethodInvoker(ShowErrorMessage));
                         if (parameters.ViewType == ViewType.DeviceView)
                         {
-                            Form CheckMyConnectionDlg = ((InstallationFromDeviceView.BaseInstallFromDVdlg)this.ParentForm);
+                            Form parentDialog = ((InstallationFromDeviceView.BaseInstallFromDVdlg)this.ParentForm);
                             if (((InstallationFromDeviceView.BaseInstallFromDVdlg)this.ParentForm).NextClickExecuted != null)
                             {
                                 NextClickEventArgs buttonNextclickArgs = new NextClickEventArgs();
                                 buttonNextclickArgs.AllowProceed = false;
                                 this.BeginInvoke(new NextClickExecutedDelegate(buttonNextClickExecuted), new Object[] { this, buttonNextclickArgs });
                             }
-                            CheckMyConnectionDlg.Invoke(new MethodInvoker(CheckMyConnectionDlg.Close));
+                            parentDialog.Invoke(new MethodInvoker(parentDialog.Close));
                         }
 
                         if (parameters.ViewType == ViewType.HostView)
                         {
-                            Form CheckMyConnectionDlg = ((BaseHostViewDlg)this.ParentForm);
+                            Form parentDialog = ((BaseHostViewDlg)this.ParentForm);
                             if (((BaseHostViewDlg)this.ParentForm).NextClickExecuted != null)
                             {
                                 NextClickEventArgs buttonNextclickArgs = new NextClickEventArgs();
                                 buttonNextclickArgs.AllowProceed = false;
                                 this.BeginInvoke(new NextClickExecutedDelegate(buttonNextClickExecuted), new Object[] { this, buttonNextclickArgs });
                             }
-                            CheckMyConnectionDlg.Invoke(new MethodInvoker(CheckMyConnectionDlg.Close));
+                            parentDialog.Invoke(new MethodInvoker(parentDialog.Close));
                         }
                         return;
                     }
                 }
-                ListViewItem[] cdi = (ListViewItem[])this.Invoke(new Func<ListViewItem[]>(() => this.getList.CheckedItems.Cast<ListViewItem>().ToArray()));
+                ListViewItem[] checkedItems = (ListViewItem[])this.Invoke(new Func<ListViewItem[]>(() => this.getList.CheckedItems.Cast<ListViewItem>().ToArray()));
                     // Drops stored selections that no longer match a checked row by both name (the
                     // row's text, or its text before the first '[' as stored below) and IP, and their
                     // rows' models. The j-- keeps the index on the element that slid into the removed slot.
@@ -171,7 +171,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                     for (int j = 0; j < parameters.printerPropertyNames.Count; j++)
                     {
                         bool validModel = false;
-                        foreach (ListViewItem item in cdi)
+                        foreach (ListViewItem item in checkedItems)
                         {
                             if ((item.Text == parameters.printerPropertyNames[j].PrinterName || item.Text.Split('[')[0] == parameters.printerPropertyNames[j].PrinterName) && item.SubItems[1].Text == parameters.printerPropertyNames[j].DeviceIp)
                             {
@@ -194,23 +194,23 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                     }
                 // Adds each checked row that has no stored entry with the same name and IP, so a
                 // row kept by the pruning above is not added twice.
-                foreach (ListViewItem item in cdi)
+                foreach (ListViewItem item in checkedItems)
                 {
                     for (int k = 0; k < parameters.printerPropertyNames.Count; k++)
                     {
                         logger.Debug("HM printer installation Device selection from printer properties" + parameters.printerPropertyNames[k].PrinterName);
                     }
-                    bool flag = false;
+                    bool stored = false;
                     for (int k = 0; k < parameters.printerPropertyNames.Count; k++)
                     {
                         if ((item.Text == parameters.printerPropertyNames[k].PrinterName || item.Text.Split('[')[0] == parameters.printerPropertyNames[k].PrinterName) && item.SubItems[1].Text == parameters.printerPropertyNames[k].DeviceIp)
                         {
-                            flag = true;
+                            stored = true;
                             break;
                         }
                 
                     }
-                    if (flag == false)
+                    if (stored == false)
                     {
                         // Only the text before the first '[' is stored as the printer name, so
                         // "Model[x]" is stored as "Model". Text without a '[' is kept whole.
@@ -229,7 +229,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 this.Invoke(new AddLabel(HideLabelToUI));
                 // Reached only when every host supports RPC and at least one row is checked, so
                 // the parent is allowed to proceed.
-                if (CheckForNull() == true)
+                if (HasNextClickExecutedHandler() == true)
                 {
                     NextClickEventArgs buttonNextclickArgs = new NextClickEventArgs();
                     buttonNextclickArgs.AllowProceed = true;
@@ -245,7 +245,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 {
                     this.Invoke(new AddLabel(HideLabelToUI));
                     this.Invoke(new MethodInvoker(ShowErrorMessage));
-                    if (CheckForNull() == true)
+                    if (HasNextClickExecutedHandler() == true)
                     {
                         NextClickEventArgs buttonNextclickArgs = new NextClickEventArgs();
                         buttonNextclickArgs.AllowProceed = false;
@@ -261,7 +261,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         /// Returns true only when the parent dialog for the current view type has a
         /// NextClickExecuted handler. Any other view type, or a null parent form, gives false.
         /// </summary>
-        private bool CheckForNull()
+        private bool HasNextClickExecutedHandler()
         {
             try
             {
@@ -335,7 +335,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 }
             
           
-            List<string> hostname = new List<string>();
+            List<string> hostsWithoutRpc = new List<string>();
             // Hosts without RPC support are collected separately. Authorization is queried only
             // for hosts that answered RPC.
             for (int i = 0; i < parameters.hostproperty.Count; i++)
@@ -345,13 +345,13 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 {
                 if (pic.IsRPCsupported(parameters.hostproperty[i].HostName) == false)
                 {
-                    hostname.Add(parameters.hostproperty[i].HostName);
+                    hostsWithoutRpc.Add(parameters.hostproperty[i].HostName);
                 }
                 else
                 {
                     if (pic.IsHostAuthorized(parameters.hostproperty[i].HostName) == false)
                     {
-                        authcount.Add(parameters.hostproperty[i].HostName);
+                        deniedHosts.Add(parameters.hostproperty[i].HostName);
                     }
                 }
             }
@@ -359,34 +359,34 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 {
                     // A NullReferenceException during the checks reports Cancel, and the load
                     // handler then closes the dialog.
-                    progress.Result = (object)ClosingType.Cancel;
+                    progress.Result = ClosingType.Cancel;
                     progress.CloseProgress();
                     return;
                 }
         }
             // Unreachable hosts take priority. If any host lacks RPC, the result is
             // print_provider_failed even when other hosts were refused access.
-            if (authcount.Count != 0 || hostname.Count != 0)
+            if (deniedHosts.Count != 0 || hostsWithoutRpc.Count != 0)
             {
-                if (hostname.Count > 0)
+                if (hostsWithoutRpc.Count > 0)
                 {
-                    progress.Result = (object)ClosingType.print_provider_failed;
+                    progress.Result = ClosingType.print_provider_failed;
                     logger.Debug("HM printer installation Device selection there are nonconnected hosts");
                     progress.CloseProgress();
                     return;
                 }
                 string str = "";
-                for (int i = 0; i < authcount.Count; i++)
+                for (int i = 0; i < deniedHosts.Count; i++)
                 {
-                    str = str + " " + authcount[i];
+                    str = str + " " + deniedHosts[i];
                 }
 
                 // If every host is refused, the result is access_denied_for_all_hosts; if only
                 // some are, it is acess_denied. The load handler closes the wizard in both cases.
-                if (authcount.Count == parameters.hostproperty.Count)
+                if (deniedHosts.Count == parameters.hostproperty.Count)
                 {
                     this.Invoke(new AddLabel(HideLabelToUI));
-                    progress.Result = (object)ClosingType.access_denied_for_all_hosts;                 
+                    progress.Result = ClosingType.access_denied_for_all_hosts;                 
                     progress.CloseProgress();
                     logger.Debug("HM printer installation Device selection  hosts access_denied_to_all");
                     return;
@@ -394,12 +394,12 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 else
                 {
                         this.Invoke(new AddLabel(HideLabelToUI));
-                        progress.Result = (object)ClosingType.acess_denied;
+                        progress.Result = ClosingType.acess_denied;
                         progress.CloseProgress();
                         return;
                 }
             }
-            progress.Result = (object)ClosingType.Ok;
+            progress.Result = ClosingType.Ok;
             progress.CloseProgress();
             return;
         }
@@ -551,14 +551,14 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 {
                     // An unknown column name throws and ends in the catch below, which returns
                     // null. A DBNull value is not null, so it comes back as an empty string.
-                    object obj = dataRow[sPropName];
-                    if (obj == null)
+                    object value = dataRow[sPropName];
+                    if (value == null)
                     {
                         return (null);
                     }
                     else
                     {
-                        return obj.ToString();
+                        return value.ToString();
                     }
                 }
             }
@@ -576,12 +576,11 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             // While this flag is set, ItemChecked events raised by the re-sort are ignored, so
             // sorting does not change the Next button state.
             this.sortingSkip = true;
-            int ncol = e.Column;
 
             // A newly clicked column always starts ascending, and a second click on the same
             // column flips the order. sortColumn starts at -1, so the first click on any column
             // counts as new.
-            if (e.Column != (int)this.sortColumn )
+            if (e.Column != this.sortColumn )
             {
                 
                 this.sortColumn=e.Column;
@@ -707,8 +706,8 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 
             for (var i = 0; i < ids.Count; i++)
             {              
-                var r = ip[i];
-                var s = devicemodel[i];
+                var address = ip[i];
+                var model = devicemodel[i];
                 string brand = brandname[i];
                 
                 // The columns are added once, before the first row.
@@ -722,7 +721,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                     // other methods read the IP through SubItems[1].
                     if (brand.ToLower().IndexOf("jalrovik") >= 0)
                     {
-                        string[] row = { s, r };
+                        string[] row = { model, address };
 
                         var listViewItem = new ListViewItem(row);
                         getList.Items.Add(listViewItem);
