@@ -46,7 +46,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
       this.parameters = param;
       this.savefilepath = Path.GetTempFileName();
       this.smartThreadPool.Start();
-      WindowManager.SetFormIcon((Form) this);
+      WindowManager.SetFormIcon(this);
     }
 
     private void SetButtonValue()
@@ -74,7 +74,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
       }
     }
 
-    public void myPrivateEvHandler(object sender, EventArgs e)
+    public void configureThread_CheckThread(object sender, EventArgs e)
     {
       bool finished;
       lock (QVProcessWizard.threadCount_Lock)
@@ -83,23 +83,23 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
       // the lock, so exactly one completion sees the final value.
       if (!finished)
         return;
-      List<string> stringList = new List<string>();
+      List<string> hostNames = new List<string>();
       for (int index = 0; index < this.parameters.hostproperty.Count; ++index)
-        stringList.Add(this.parameters.hostproperty[index].HostName);
+        hostNames.Add(this.parameters.hostproperty[index].HostName);
       // Runs on the worker thread that finished last, before the UI is touched, so the refreshed
       // data is in place by the time the dialog shows as done.
-      HostInfoManager.Instance.RefreshHostsWithoutProgress(stringList);
+      HostInfoManager.Instance.RefreshHostsWithoutProgress(hostNames);
       // InvokeRequired is false on the UI thread, and then this update is skipped rather than run
       // directly.
       if (this.progressBarInstall.InvokeRequired)
       {
         QVProcessWizard.SetProgressBarControl method = new QVProcessWizard.SetProgressBarControl(this.SetProgressBarValue);
-        this.progressBarInstall.Invoke((Delegate) method);
+        this.progressBarInstall.Invoke(method);
       }
       if (!this.button2.InvokeRequired)
         return;
       QVProcessWizard.SetButtonText method1 = new QVProcessWizard.SetButtonText(this.SetButtonValue);
-      this.button2.Invoke((Delegate) method1);
+      this.button2.Invoke(method1);
     }
 
     public int FindQueueNode(string QueueNode)
@@ -116,7 +116,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
     {
       // Deferred until after Load returns, so the window handle exists for the system-menu edit
       // and the form is visible while the tree is filled and work is queued.
-      this.BeginInvoke((Delegate) new MethodInvoker(() =>
+      this.BeginInvoke(new MethodInvoker(() =>
       {
         // The designer already subscribes this handler, so after this line it runs twice per
         // close; cancelling twice has the same effect as once.
@@ -154,7 +154,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
           // Each computer gets one work item; all of them share the same tree nodes, progress bar
           // and log writer.
           configureThread = new QVConfigureThreadClass(hostIndex, this.parameters, this.progressBarInstall, this.treeViewInstall.Nodes, this.file);
-          configureThread.CheckThread += new EventHandler(this.myPrivateEvHandler);
+          configureThread.CheckThread += new EventHandler(this.configureThread_CheckThread);
           // If the list of computers is empty, nothing is queued, the completion handler never
           // runs, and the OK button stays in its initial state.
           this.smartThreadPool.QueueWorkItem(new WorkItemCallback(configureThread.PrinterInstall));
@@ -207,7 +207,6 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
     {
       if (!e.Alt)
         return;
-      int int32 = (int) e.KeyCode;
     }
 
     protected override void Dispose(bool disposing)
@@ -219,7 +218,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
 
     private void InitializeComponent()
     {
-      this.components = (IContainer) new System.ComponentModel.Container();
+      this.components = new System.ComponentModel.Container();
       ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof (QVProcessWizard));
       this.button1 = new Button();
       this.groupBox1 = new GroupBox();
@@ -229,22 +228,22 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
       this.treeViewInstall = new ProcessTreeview(this.imageList1);
       this.progressBarInstall = new ProgressBar();
       this.SuspendLayout();
-      componentResourceManager.ApplyResources((object) this.button1, "button1");
+      componentResourceManager.ApplyResources(this.button1, "button1");
       this.button1.Name = "button1";
       this.button1.UseVisualStyleBackColor = true;
       this.button1.Click += new EventHandler(this.button1_Click);
-      componentResourceManager.ApplyResources((object) this.groupBox1, "groupBox1");
+      componentResourceManager.ApplyResources(this.groupBox1, "groupBox1");
       this.groupBox1.Name = "groupBox1";
       this.groupBox1.TabStop = false;
-      componentResourceManager.ApplyResources((object) this.button2, "button2");
+      componentResourceManager.ApplyResources(this.button2, "button2");
       this.button2.Name = "button2";
       this.button2.UseVisualStyleBackColor = true;
       this.button2.Click += new EventHandler(this.button2_Click);
-      componentResourceManager.ApplyResources((object) this.label1, "label1");
+      componentResourceManager.ApplyResources(this.label1, "label1");
       this.label1.Name = "label1";
-      componentResourceManager.ApplyResources((object) this.treeViewInstall, "treeViewInstall");
+      componentResourceManager.ApplyResources(this.treeViewInstall, "treeViewInstall");
       this.treeViewInstall.Name = "treeViewInstall";
-      componentResourceManager.ApplyResources((object) this.progressBarInstall, "progressBarInstall");
+      componentResourceManager.ApplyResources(this.progressBarInstall, "progressBarInstall");
       this.progressBarInstall.Maximum = 0;
       this.progressBarInstall.Name = "progressBarInstall";
       this.progressBarInstall.Step = 0;
@@ -253,15 +252,15 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
       this.imageList1.TransparentColor = Color.Transparent;
       this.imageList1.Images.SetKeyName(0, "StatusReadyOKSmall16x16.png");
       this.imageList1.Images.SetKeyName(1, "StatusCriticalSmall16x16.png");
-      this.AcceptButton = (IButtonControl) this.button2;
-      componentResourceManager.ApplyResources((object) this, "$this");
+      this.AcceptButton = this.button2;
+      componentResourceManager.ApplyResources(this, "$this");
       this.AutoScaleMode = AutoScaleMode.Font;
-      this.Controls.Add((Control) this.progressBarInstall);
-      this.Controls.Add((Control) this.treeViewInstall);
-      this.Controls.Add((Control) this.button1);
-      this.Controls.Add((Control) this.groupBox1);
-      this.Controls.Add((Control) this.button2);
-      this.Controls.Add((Control) this.label1);
+      this.Controls.Add(this.progressBarInstall);
+      this.Controls.Add(this.treeViewInstall);
+      this.Controls.Add(this.button1);
+      this.Controls.Add(this.groupBox1);
+      this.Controls.Add(this.button2);
+      this.Controls.Add(this.label1);
       this.FormBorderStyle = FormBorderStyle.FixedSingle;
       this.MaximizeBox = false;
       this.MinimizeBox = false;
