@@ -77,7 +77,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void CustomBoxProperties_Load(object sender, EventArgs e)
+        private void AccountProperties_Load(object sender, EventArgs e)
         {
             BindDataToControls();
             UpdateControls();
@@ -228,16 +228,16 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             // ID never reaches it.
             if (result == true)
             {
-                string tag = tbxAccountID.Text;
+                string accountId = tbxAccountID.Text;
                 foreach (var account in _accounts)
                 {
                     // Matches by reference, not by ID, so the account being edited is skipped even
                     // when its ID is unchanged; any other account with the same ID fails, and one
                     // message is shown per clash.
-                    if (!Object.ReferenceEquals(_account, account) && account.AccountID == tag)
+                    if (!Object.ReferenceEquals(_account, account) && account.AccountID == accountId)
                     {
                         result = false;
-                        MessageBox.Show(string.Format(LocalizeManager.GetLocalized("account_already_exists"), tag), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show(string.Format(LocalizeManager.GetLocalized("account_already_exists"), accountId), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
             }
@@ -437,7 +437,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             this.Name = "AccountProperties";
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
-            this.Load += new System.EventHandler(this.CustomBoxProperties_Load);
+            this.Load += new System.EventHandler(this.AccountProperties_Load);
             panelData.ResumeLayout(false);
             panelData.PerformLayout();
             this.flpanelAccountPreperties.ResumeLayout(false);

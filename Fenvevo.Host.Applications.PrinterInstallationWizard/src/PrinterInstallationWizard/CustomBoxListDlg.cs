@@ -108,7 +108,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 			AddCustomBox();
 		}
 
-		private void toolStripButtonRemoveUser_Click(object sender, System.EventArgs e)
+		private void toolStripButtonRemove_Click(object sender, System.EventArgs e)
 		{
 			RemoveSelectedBoxes();
 		}
@@ -198,12 +198,12 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 			if (e.RowIndex == -1 || e.ColumnIndex != dataGridViewBoxes.Columns["sharedBoxDataGridViewCheckBoxColumn"].Index)
 				return;
 
-			DataGridViewCheckBoxCell sb = (DataGridViewCheckBoxCell)dataGridViewBoxes.Rows[e.RowIndex].Cells["sharedBoxDataGridViewCheckBoxColumn"];
-			DataGridViewImageCell ib = (DataGridViewImageCell)dataGridViewBoxes.Rows[e.RowIndex].Cells["ImageBoxType"];
-		    if ((bool) sb.Value)
-		        ib.Value = imageList.Images[1];
+			DataGridViewCheckBoxCell sharedCell = (DataGridViewCheckBoxCell)dataGridViewBoxes.Rows[e.RowIndex].Cells["sharedBoxDataGridViewCheckBoxColumn"];
+			DataGridViewImageCell imageCell = (DataGridViewImageCell)dataGridViewBoxes.Rows[e.RowIndex].Cells["ImageBoxType"];
+		    if ((bool) sharedCell.Value)
+		        imageCell.Value = imageList.Images[1];
 		    else
-				ib.Value = imageList.Images[0];
+				imageCell.Value = imageList.Images[0];
 		}
 
 		private void dataGridViewBoxes_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
@@ -381,17 +381,17 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 
 			// Boxes are collected before rows are removed, because GetSelectedBoxes reads the
 			// current selection.
-			List<CustomBox> servers = GetSelectedBoxes();
-			foreach(CustomBox box in servers)
+			List<CustomBox> boxes = GetSelectedBoxes();
+			foreach(CustomBox box in boxes)
 			{
 				// The list and the grid table must always hold the same boxes. Every add, remove
 				// and import updates both.
 				customBoxList.Remove(box);
 			}
 			
-			foreach(DataGridViewRow serverInfoRow in dataGridViewBoxes.SelectedRows)
+			foreach(DataGridViewRow row in dataGridViewBoxes.SelectedRows)
 			{
-				dataGridViewBoxes.Rows.Remove(serverInfoRow);
+				dataGridViewBoxes.Rows.Remove(row);
 			}
 
 			UpdateControls();
@@ -412,19 +412,19 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 		{
 			// This assumes exactly one selected row, which UpdateControls enforces by enabling
 			// Edit only then. Index 0 of both lists then refers to the same box.
-			CustomBox customBoxPair = GetSelectedBoxes()[0];
+			CustomBox customBox = GetSelectedBoxes()[0];
 			CustomBoxDataSet.CustomBoxRow boxRow = GetSelectedRows()[0];
 
-			CustomBoxProperties customBoxProsDlg = new CustomBoxProperties(customBoxPair, customBoxList);
+			CustomBoxProperties customBoxProsDlg = new CustomBoxProperties(customBox, customBoxList);
 			if (customBoxProsDlg.ShowDialog() == DialogResult.OK)
 			{
-				boxRow.BoxNumber = customBoxPair.ID;
-				boxRow.BoxName = customBoxPair.BoxName;
-				boxRow.BoxPassword = customBoxPair.Password;
-				bool password = (string.IsNullOrEmpty(customBoxPair.Password) ? false : true);
-				boxRow.RequirePassword = password;
-				boxRow.SharedBox = customBoxPair.IsShared;
-				boxRow.UserName = customBoxPair.BoxUsername;
+				boxRow.BoxNumber = customBox.ID;
+				boxRow.BoxName = customBox.BoxName;
+				boxRow.BoxPassword = customBox.Password;
+				bool isPasswordRequired = (string.IsNullOrEmpty(customBox.Password) ? false : true);
+				boxRow.RequirePassword = isPasswordRequired;
+				boxRow.SharedBox = customBox.IsShared;
+				boxRow.UserName = customBox.BoxUsername;
 			}
 		}
 
@@ -773,7 +773,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 		    this.toolStripButtonRemove.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 		    resources.ApplyResources(this.toolStripButtonRemove, "toolStripButtonRemove");
 		    this.toolStripButtonRemove.Name = "toolStripButtonRemove";
-		    this.toolStripButtonRemove.Click += new System.EventHandler(this.toolStripButtonRemoveUser_Click);
+		    this.toolStripButtonRemove.Click += new System.EventHandler(this.toolStripButtonRemove_Click);
 		    // 
 		    // toolStripSeparator1
 		    // 
@@ -982,7 +982,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 		    // 
 		    this.deleteToolStripMenuItem.Name = "deleteToolStripMenuItem";
 		    resources.ApplyResources(this.deleteToolStripMenuItem, "deleteToolStripMenuItem");
-		    this.deleteToolStripMenuItem.Click += new System.EventHandler(this.toolStripButtonRemoveUser_Click);
+		    this.deleteToolStripMenuItem.Click += new System.EventHandler(this.toolStripButtonRemove_Click);
 		    // 
 		    // propertiesToolStripMenuItem
 		    // 

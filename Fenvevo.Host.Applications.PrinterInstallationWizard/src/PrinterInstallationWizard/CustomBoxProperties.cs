@@ -101,7 +101,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             if (result)
             {
                 // Проверка совпадения номера ящика
-                string Num = this.tbxBoxNumber.Text.PadLeft(4, '0');
+                string boxNumber = this.tbxBoxNumber.Text.PadLeft(4, '0');
 
                 foreach (CustomBox item in this.boxes)
                 {
@@ -111,10 +111,10 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                     {
                         continue;
                     }
-                    if (item.ID == Num)
+                    if (item.ID == boxNumber)
                     {
                         result = false;
-                        MessageBox.Show(string.Format(LocalizeManager.GetLocalized("box_already_exists"), Num), this.Text,
+                        MessageBox.Show(string.Format(LocalizeManager.GetLocalized("box_already_exists"), boxNumber), this.Text,
                                         MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
