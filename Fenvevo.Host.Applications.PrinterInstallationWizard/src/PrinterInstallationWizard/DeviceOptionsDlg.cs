@@ -42,17 +42,17 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         #region Event handlers
         private void DeviceOptionsDlg_Load(object sender, EventArgs e)
         {
-            DeviceOptionsPanel Panel = new DeviceOptionsPanel(_isModelGrayCheckCass1);
-            Panel.Size = new Size(280, 165);
-            Panel.Location = new Point(12, 35);
+            DeviceOptionsPanel optionsPanel = new DeviceOptionsPanel(_isModelGrayCheckCass1);
+            optionsPanel.Size = new Size(280, 165);
+            optionsPanel.Location = new Point(12, 35);
 
             // Pass a copy of _deviceOption
             _deviceOptionsCopy = CreateDeviceOptionsCopy(_deviceOptions);
 
             // The panel writes user changes into the copies, so Cancel leaves Options and its
             // items untouched.
-            Panel.DeviceOtions = _deviceOptionsCopy;
-            Controls.Add(Panel);
+            optionsPanel.DeviceOptions = _deviceOptionsCopy;
+            Controls.Add(optionsPanel);
         }
         #endregion
 

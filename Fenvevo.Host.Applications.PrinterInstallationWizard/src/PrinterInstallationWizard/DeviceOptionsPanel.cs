@@ -38,7 +38,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         #endregion
 
         #region Properties
-        public List<Fenvevo.Host.HostController.DeviceOption> DeviceOtions
+        public List<Fenvevo.Host.HostController.DeviceOption> DeviceOptions
         {
             get { return _deviceOptions; }
             set { _deviceOptions = value; }
@@ -94,12 +94,12 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             // re-enter CheckBoxCheckedChanged.
             SetCheckedCheckBoxes();
             UpdateCheckBoxesState();
-            SetHandlerOnCheckeEvent();
+            SetHandlerOnCheckEvent();
         }
         #endregion
 
         #region Methods
-        private void SetHandlerOnCheckeEvent()
+        private void SetHandlerOnCheckEvent()
         {
             for(int i = 0; i < _checkBoxes.Count; i++)
             {
@@ -107,7 +107,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             }
         }
 
-        private void RemoveHandlerOnCheckeEvent()
+        private void RemoveHandlerOnCheckEvent()
         {
             for(int i = 0; i < _checkBoxes.Count; i++)
             {
@@ -135,10 +135,10 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 // One int gives 32 bits, so at most 32 options can be indexed. Bit j set means
                 // option j must be "1". For example, Requirement 5 (binary 101) needs options 0
                 // and 2.
-                BitArray Requirement = new BitArray(new int[]{_deviceOptions[i].Requirement});
+                BitArray requirement = new BitArray(new int[]{_deviceOptions[i].Requirement});
                 for(int j = 0; j < _deviceOptions.Count; j++)
                 {
-                    if(!Requirement[j])
+                    if(!requirement[j])
                         continue;
 
                     if(_deviceOptions[j].Value != "1")
@@ -208,7 +208,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 option.Value = clickedCheckBox.Checked ? "1" : "0";
             }
 
-            RemoveHandlerOnCheckeEvent();
+            RemoveHandlerOnCheckEvent();
             for (int i = 0; i < _deviceOptions.Count; i++)
             {
                 // Resetting to Normal lets UpdateCheckBoxesState restyle every box from scratch.
@@ -218,7 +218,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 
             SetCheckedCheckBoxes();
             UpdateCheckBoxesState();
-            SetHandlerOnCheckeEvent();
+            SetHandlerOnCheckEvent();
         }
         #endregion
 

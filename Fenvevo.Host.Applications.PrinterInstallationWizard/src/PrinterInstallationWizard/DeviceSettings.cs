@@ -153,7 +153,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         /// <summary>
         /// Gets/sets whether the selected discovered device is a Japanese Model or not.
         /// </summary>
-        public bool IsJapanesModel
+        public bool IsJapaneseModel
         {
             get
             {

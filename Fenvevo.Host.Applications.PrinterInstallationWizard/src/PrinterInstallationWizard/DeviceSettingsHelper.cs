@@ -697,9 +697,9 @@ private static PdfEncryptionType ConvertVersionToPdfEncryptionType(int version)
 
         private static void LogAdministrationSettingParams(HostParam hostParam, DeviceSettings deviceSettings) 
         {
-            string logMessage = string.Format("PrinterSettingsControl.DisplayTree(): HostName = {0}, IsSnmpEnabled = {1}, IsJapanesModel = {2}, IsModelSupportUserLogin = {3}, IsModelSupportJobAccountAndPanel = {4}, "+
+            string logMessage = string.Format("PrinterSettingsControl.DisplayTree(): HostName = {0}, IsSnmpEnabled = {1}, IsJapaneseModel = {2}, IsModelSupportUserLogin = {3}, IsModelSupportJobAccountAndPanel = {4}, "+
                                                     "UserLoginIdLength = {5}, IsModelGrayCheckCass1 = {6}, IsModelColor = {7}, IsModelDisableReverseOrder = {8}.",
-                                                    hostParam.HostName, deviceSettings.IsSnmpEnabled, deviceSettings.IsJapanesModel, deviceSettings.IsModelSupportUserLogin, deviceSettings.IsModelSupportJobAccountAndPanel,
+                                                    hostParam.HostName, deviceSettings.IsSnmpEnabled, deviceSettings.IsJapaneseModel, deviceSettings.IsModelSupportUserLogin, deviceSettings.IsModelSupportJobAccountAndPanel,
                                                     deviceSettings.UserLoginIdLength, deviceSettings.IsModelGrayCheckCass1, deviceSettings.IsModelColor, deviceSettings.IsModelDisableReverseOrder);
 
             log.Debug(logMessage);
@@ -708,7 +708,7 @@ private static PdfEncryptionType ConvertVersionToPdfEncryptionType(int version)
         private static DeviceSettings GetAdministrationSettingParamsFromInf(PrinterParameters printerParams, HostParam hostParam, DeviceSettings deviceSettings, string infFile, string modelName)
         {
             deviceSettings.IsSnmpEnabled = HostController.HostController.Instance.IsKxModelSnmpSupport(infFile, modelName);
-            deviceSettings.IsJapanesModel = HostController.HostController.Instance.IsKxModelJapanese(infFile, modelName);            
+            deviceSettings.IsJapaneseModel = HostController.HostController.Instance.IsKxModelJapanese(infFile, modelName);            
             deviceSettings.IsModelColor = HostController.HostController.Instance.IsKxModelColor(infFile, modelName);
             deviceSettings.PdfEncryptionType = DeviceSettingsHelper.GetPdfEncryptionType(infFile, modelName);
             deviceSettings.IsModelSupportUserLogin = HostController.HostController.Instance.IsModelSupportUserLogin(infFile, modelName);
@@ -746,7 +746,7 @@ private static PdfEncryptionType ConvertVersionToPdfEncryptionType(int version)
         private static DeviceSettings GetAdministrationSettingParamsFromMdx(PrinterParameters printerParams, HostParam hostParam, DeviceSettings deviceSettings, string mdxPath)
         {
             deviceSettings.IsSnmpEnabled = HostController.HostController.Instance.IsMdxSnmpSupport(mdxPath);
-            deviceSettings.IsJapanesModel = HostController.HostController.Instance.IsMdxJapanese(mdxPath);
+            deviceSettings.IsJapaneseModel = HostController.HostController.Instance.IsMdxJapanese(mdxPath);
             deviceSettings.IsModelColor = HostController.HostController.Instance.IsMdxColor(mdxPath);
             deviceSettings.PdfEncryptionType = DeviceSettingsHelper.GetPdfEncryptionType(mdxPath); 
             deviceSettings.IsModelSupportUserLogin = HostController.HostController.Instance.IsMdxSupportUserLogin(mdxPath);

@@ -1395,7 +1395,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 if (value != null && deviceSettings != null)
                 {
                     value.IsSnmpEnabled = this.deviceSettings.IsSnmpEnabled;
-                    value.IsJapanesModel = this.deviceSettings.IsJapanesModel;
+                    value.IsJapaneseModel = this.deviceSettings.IsJapaneseModel;
                     value.IsModelColor = this.deviceSettings.IsModelColor;
                     value.PdfEncryptionType = this.deviceSettings.PdfEncryptionType;
                     value.IsModelSupportUserLogin = this.deviceSettings.IsModelSupportUserLogin;
