@@ -1,10 +1,7 @@
-#define CYRALIO_ENHANCEMENT
 using System;
 using System.Windows.Forms;
 using Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationGUI.AdministratorSettings;
 using Fenvevo.Host.HostController;
-#if CYRALIO_ENHANCEMENT
-#endif
 
 namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 {
