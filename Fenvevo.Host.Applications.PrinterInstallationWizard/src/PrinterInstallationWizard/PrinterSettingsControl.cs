@@ -509,7 +509,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             if (dialog.ShowDialog(this.ParentForm) == DialogResult.OK)
             {
                 settingsFile = dialog.FileName;
-                new Thread(new PrinterSettingsExportImportHelper().startReading).Start(this);
+                new Thread(new PrinterSettingsExportImportHelper().StartReading).Start(this);
             }
         }
 

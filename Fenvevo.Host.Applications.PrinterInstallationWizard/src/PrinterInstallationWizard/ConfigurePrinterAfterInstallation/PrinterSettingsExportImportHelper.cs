@@ -13,7 +13,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
             printersettingInstance = new PrinterSettingsControl(); 
 
         }
-        public void startReading(object sender)
+        public void StartReading(object sender)
         {
             try
             {
