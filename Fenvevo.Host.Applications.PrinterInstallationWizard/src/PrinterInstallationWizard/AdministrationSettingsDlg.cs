@@ -11,10 +11,10 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
     {
         private string minimumDriverVersion;
         private bool isAfterInstallation;
-        private AdministrationSettings userSettings;
+        private AdministrationSettings settings;
 
         /// <summary>
-        /// User settings dialog with given <see cref="PrinterInstallation.MinimumDriverVersion"/>.
+        /// Administration settings dialog with given <see cref="PrinterInstallation.MinimumDriverVersion"/>.
         /// </summary>
         /// <param name="minimumDriverVersion">minimum driver version of device</param>
         /// <param name="isAfterInstallation">Context sensitive click status</param>
@@ -26,17 +26,17 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         }
 
         /// <summary>
-        /// User settings
+        /// Administration settings
         /// </summary>
         public AdministrationSettings Settings
         {
             get
             {
-                return userSettings;
+                return settings;
             }
             set
             {
-                userSettings = value;
+                settings = value;
             }
         }
 
@@ -55,19 +55,19 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             // their boxes show.
             if (chkShowsQuickPrintTab.Checked == true)
             {
-                userSettings.ShowPrintTab = true;
-                userSettings.HideOtherTab = chkHideOtherTab.Checked;
-                userSettings.PrintAsDefault = chkSetQuickPrintAsDefault.Checked;
+                settings.ShowPrintTab = true;
+                settings.HideOtherTab = chkHideOtherTab.Checked;
+                settings.PrintAsDefault = chkSetQuickPrintAsDefault.Checked;
             }
             else
             {
-                userSettings.ShowPrintTab = false;
-                userSettings.HideOtherTab = false;
-                userSettings.PrintAsDefault = false;
+                settings.ShowPrintTab = false;
+                settings.HideOtherTab = false;
+                settings.PrintAsDefault = false;
             }
 
-            userSettings.EnableStatusMonitor = chkEnableStatusMonitor.Checked;
-            userSettings.ColorPageCount = chkColorPageCount.Checked;
+            settings.EnableStatusMonitor = chkEnableStatusMonitor.Checked;
+            settings.ColorPageCount = chkColorPageCount.Checked;
         }
 
         /// <summary>
@@ -90,20 +90,20 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             // Settings must be assigned before the dialog loads, because it is read here without a
             // check. The quick-print box is checked first because the hide-tab handler only
             // re-enables the default box while the quick-print box is checked.
-            if (userSettings.ShowPrintTab == true)
+            if (settings.ShowPrintTab == true)
             {
                 chkShowsQuickPrintTab.Checked = true;
-                chkHideOtherTab.Checked = userSettings.HideOtherTab;
+                chkHideOtherTab.Checked = settings.HideOtherTab;
 
                 // When other tabs are hidden, the hide-tab handler has already checked and locked
                 // the default box, so the stored default is not applied.
                 if (chkHideOtherTab.Checked == false)
                 {
-                    chkSetQuickPrintAsDefault.Checked = userSettings.PrintAsDefault;
+                    chkSetQuickPrintAsDefault.Checked = settings.PrintAsDefault;
                 }
             }
 
-            chkEnableStatusMonitor.Checked = userSettings.EnableStatusMonitor;
+            chkEnableStatusMonitor.Checked = settings.EnableStatusMonitor;
         }
 
         void chkShowsQuickPrintTab_CheckedChanged(object sender, EventArgs e)
@@ -161,7 +161,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 
             // The box shows the stored ColorPageCount for every version, so OK writes it back
             // unchanged. This is an exact string match: only "5.0" enables colour page counting.
-            chkColorPageCount.Checked = userSettings.ColorPageCount;
+            chkColorPageCount.Checked = settings.ColorPageCount;
             if (minimumDriverVersion == "5.0")
             {
                 chkColorPageCount.Enabled = true;

@@ -38,11 +38,11 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             // drivers and the name match would fail.
             string bitType = driverInstallManager.isHost32bit(hostName)? "x86" : "x64";
             var driverList = driverInstallManager.DriverList(hostName, bitType);
-            var tmpPrinter = driverInstallManager.GetPrinterInfo(printerName, hostName);
+            var printer = driverInstallManager.GetPrinterInfo(printerName, hostName);
 
             for (int i = 0; i < driverList.Count; i++)
             {
-                if (tmpPrinter.DriverName == driverList[i].DriverName)
+                if (printer.DriverName == driverList[i].DriverName)
                 {
                     return driverList[i];
                 }
@@ -297,8 +297,8 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             sb.Append(Environment.NewLine);
 
             sb.Append(LocalizeManager.GetLocalized("User login:"));
-            string tmp = administratorSettings.LoginParams.EnableLogin ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
-            sb.Append(tmp);
+            string onOffText = administratorSettings.LoginParams.EnableLogin ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
+            sb.Append(onOffText);
             sb.Append(Environment.NewLine);
 
             sb.Append(LocalizeManager.GetLocalized("Login type:"));
@@ -319,8 +319,8 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 
             sb.Append(Environment.NewLine);
             sb.Append(LocalizeManager.GetLocalized("Job accounting:"));
-            tmp = administratorSettings.JobAccountingParams.EnableAccounting ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
-            sb.Append(tmp);
+            onOffText = administratorSettings.JobAccountingParams.EnableAccounting ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
+            sb.Append(onOffText);
             sb.Append(Environment.NewLine);
 
             sb.Append(LocalizeManager.GetLocalized("Accounting type:") + LocalizeManager.GetLocalized(administratorSettings.JobAccountingParams.AccountType.ToString()));
@@ -333,76 +333,76 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             sb.Append(Environment.NewLine);
             sb.Append(LocalizeManager.GetLocalized("Accounts count:") + administratorSettings.JobAccountingParams.Accounts.Count.ToString("N0", System.Threading.Thread.CurrentThread.CurrentUICulture));
             sb.Append(Environment.NewLine);
-            tmp = administratorSettings.ShowQuickPrintParams.ShowQuickPrintTab ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
+            onOffText = administratorSettings.ShowQuickPrintParams.ShowQuickPrintTab ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
 
-            sb.Append(string.Format(LocalizeManager.GetLocalized("Show Quick Print tab:"), tmp));
+            sb.Append(string.Format(LocalizeManager.GetLocalized("Show Quick Print tab:"), onOffText));
             sb.Append(Environment.NewLine);
-            tmp = administratorSettings.ShowQuickPrintParams.HideOtherTabs ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
+            onOffText = administratorSettings.ShowQuickPrintParams.HideOtherTabs ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
 
-            sb.Append(string.Format(LocalizeManager.GetLocalized("Hide other tabs:"), tmp));
+            sb.Append(string.Format(LocalizeManager.GetLocalized("Hide other tabs:"), onOffText));
             sb.Append(Environment.NewLine);
-            tmp = administratorSettings.ShowQuickPrintParams.SetQuickTabAsDefault ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
+            onOffText = administratorSettings.ShowQuickPrintParams.SetQuickTabAsDefault ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
 
-            sb.Append(string.Format(LocalizeManager.GetLocalized("Set Quick Print tab as default:"), tmp));
+            sb.Append(string.Format(LocalizeManager.GetLocalized("Set Quick Print tab as default:"), onOffText));
             sb.Append(Environment.NewLine);
-            tmp = administratorSettings.ShowQuickPrintParams.HideEditQuickPrintControl ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
+            onOffText = administratorSettings.ShowQuickPrintParams.HideEditQuickPrintControl ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
 
-            sb.Append(string.Format(LocalizeManager.GetLocalized("Hide Edit quick Print control:"), tmp));
+            sb.Append(string.Format(LocalizeManager.GetLocalized("Hide Edit quick Print control:"), onOffText));
             sb.Append(Environment.NewLine);
 
             sb.Append(LocalizeManager.GetLocalized("Send count information:"));
-            tmp = administratorSettings.SendCountInformation ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
-            sb.Append(tmp);
+            onOffText = administratorSettings.SendCountInformation ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
+            sb.Append(onOffText);
             sb.Append(Environment.NewLine);
 
             sb.Append(LocalizeManager.GetLocalized("Send application name:"));
-            tmp = administratorSettings.SendApplicationName ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
-            sb.Append(tmp);
+            onOffText = administratorSettings.SendApplicationName ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
+            sb.Append(onOffText);
             sb.Append(Environment.NewLine);
 
             sb.Append(LocalizeManager.GetLocalized("Associate Profile with application:"));
-            tmp = administratorSettings.AssociateProfileWithApplication ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
-            sb.Append(tmp);
+            onOffText = administratorSettings.AssociateProfileWithApplication ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
+            sb.Append(onOffText);
             sb.Append(Environment.NewLine);
 
             sb.Append(LocalizeManager.GetLocalized("Password protect administrator settings:"));
-            tmp = administratorSettings.PasswordProtectAdministratorSettings ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
-            sb.Append(tmp);
+            onOffText = administratorSettings.PasswordProtectAdministratorSettings ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
+            sb.Append(onOffText);
             sb.Append(Environment.NewLine);
 
             sb.Append(LocalizeManager.GetLocalized("Black & White mode:"));
-            tmp = administratorSettings.LockSettings.BlackWhiteMode ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
-            sb.Append(tmp);
+            onOffText = administratorSettings.LockSettings.BlackWhiteMode ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
+            sb.Append(onOffText);
             sb.Append(Environment.NewLine);
 
             sb.Append(LocalizeManager.GetLocalized("Lock EcoPrint:"));
-            tmp = administratorSettings.LockSettings.LockEcoPrint ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
-            sb.Append(tmp);
+            onOffText = administratorSettings.LockSettings.LockEcoPrint ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
+            sb.Append(onOffText);
             sb.Append(Environment.NewLine);
 
             sb.Append(LocalizeManager.GetLocalized("Lock Duplex:"));
-            tmp = administratorSettings.LockSettings.LockDuplex ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
-            sb.Append(tmp);
+            onOffText = administratorSettings.LockSettings.LockDuplex ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
+            sb.Append(onOffText);
             sb.Append(Environment.NewLine);
 
             sb.Append(LocalizeManager.GetLocalized("Lock Multiple pages per sheet:"));
-            tmp = administratorSettings.LockSettings.LockMultiplePagesPerSheet ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
-            sb.Append(tmp);
+            onOffText = administratorSettings.LockSettings.LockMultiplePagesPerSheet ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
+            sb.Append(onOffText);
             sb.Append(Environment.NewLine);
 
             sb.Append(LocalizeManager.GetLocalized("Lock Profile with Application:"));
-            tmp = administratorSettings.LockSettings.LockProfileWithApplication ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
-            sb.Append(tmp);
+            onOffText = administratorSettings.LockSettings.LockProfileWithApplication ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
+            sb.Append(onOffText);
             sb.Append(Environment.NewLine);
 
             sb.Append(LocalizeManager.GetLocalized("Lock Job tab:"));
-            tmp = administratorSettings.LockSettings.LockJobTab ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
-            sb.Append(tmp);
+            onOffText = administratorSettings.LockSettings.LockJobTab ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
+            sb.Append(onOffText);
             sb.Append(Environment.NewLine);
 
             sb.Append(LocalizeManager.GetLocalized("Password settings:"));
-            tmp = administratorSettings.LockSettings.PasswordSettings ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
-            sb.Append(tmp);
+            onOffText = administratorSettings.LockSettings.PasswordSettings ? LocalizeManager.GetLocalized("On") : LocalizeManager.GetLocalized("Off");
+            sb.Append(onOffText);
             sb.Append(Environment.NewLine);
 
             sb.Append(LocalizeManager.GetLocalized("SNMP version:"));
