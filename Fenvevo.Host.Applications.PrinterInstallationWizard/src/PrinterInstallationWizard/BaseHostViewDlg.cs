@@ -20,7 +20,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         private PrinterInstallParameter parameters;
 
         private BaseHostViewControl hostStep;
-        private DriverSelection temp;
+        private DriverSelection lastDriverSelection;
 
         // The handler that is raised when dialog is about to finish
         public EventHandler<EventArgs> Finished;
@@ -71,7 +71,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        public void hostStep_EnabeleFinishThread(object sender, EventArgs e)
+        public void hostStep_EnableFinishThread(object sender, EventArgs e)
         {
             EnableNextButton();
         }
@@ -179,7 +179,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             {
                 // Keeps the last driver selection step so its model lists can still be released
                 // after the user has moved on to another page.
-                this.temp = this.hostStep as DriverSelection;
+                this.lastDriverSelection = this.hostStep as DriverSelection;
             }
 
             // A null NextStepType marks the last page, so Next acts as Finish here.
@@ -230,7 +230,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 // Handle Next button click
                 hostStep.NextQuery += this.basehostviewdlg_NextQuery;
                 hostStep.EnableNext += this.basehostviewdlg_EnableNext;
-                hostStep.EnabeleFinishThread += this.hostStep_EnabeleFinishThread;
+                hostStep.EnableFinishThread += this.hostStep_EnableFinishThread;
 
                 this.Controls.Add(hostStep);
 
@@ -262,7 +262,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 
                 if (this.hostStep is DriverSelection)
                 {
-                    this.temp = this.hostStep as DriverSelection;
+                    this.lastDriverSelection = this.hostStep as DriverSelection;
 
                 }
 
@@ -335,14 +335,14 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             // FormClosing, so it can be called more than once per dialog.
             if (this.hostStep is DriverSelection)
             {
-                this.temp = this.hostStep as DriverSelection;
-                this.temp.deallocModelLists();
+                this.lastDriverSelection = this.hostStep as DriverSelection;
+                this.lastDriverSelection.deallocModelLists();
             }
 
             else
             {
-                if (this.temp != null)
-                    this.temp.deallocModelLists();
+                if (this.lastDriverSelection != null)
+                    this.lastDriverSelection.deallocModelLists();
             }
         }
 

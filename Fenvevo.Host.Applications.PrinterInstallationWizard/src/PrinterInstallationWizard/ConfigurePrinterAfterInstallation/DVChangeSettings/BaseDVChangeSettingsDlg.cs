@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using Fenvevo.Core.Workbench;
 
 using Fenvevo.Host.Applications.PrinterInstallationWizard.Resources;
-using DVProcessWizard = Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAfterInstallation.QVChangeSettings.QVProcessWizard;
+using Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAfterInstallation.QVChangeSettings;
 
 namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAfterInstallation.DVChangeSettings
 {
@@ -44,7 +44,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
             NextClickExecuted += buttonNextClick_Executed;
             Controls.Add(hostStep);
         }
-        public void hostStep_EnabeleFinishThread(object sender, EventArgs e)
+        public void hostStep_EnableFinishThread(object sender, EventArgs e)
         {
             buttonNext.Enabled = true;
         }
@@ -102,7 +102,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
                 DialogResult = DialogResult.OK;
 
                 //プロセスウィンドウ表示
-                DVProcessWizard wiz = new DVProcessWizard(hostStep.Parameters);
+                QVProcessWizard wiz = new QVProcessWizard(hostStep.Parameters);
                 Hide();
                 wiz.Owner = this;
                 // ShowDialog blocks until the progress window closes, so the Close and Finished
@@ -134,7 +134,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
             hostStep.Parameters = parameters;
             hostStep.NextQuery += baseDVdlg_NextQuery;
             hostStep.EnableNext += baseDVdlg_EnableNext;
-            hostStep.EnabeleFinishThread += hostStep_EnabeleFinishThread;
+            hostStep.EnableFinishThread += hostStep_EnableFinishThread;
             Controls.Add(hostStep);
 
             buttonBack.Enabled = true;
