@@ -238,7 +238,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
         private void EnableNextButton(bool enable)
         {
             if (enableNext != null)
-                enableNext(this, new BoolEventArgs(enable));
+                enableNext(this, new PrinterInstallationWizard.BoolEventArgs(enable));
         }
 
         private TreeNode PrinterNode(TreeNode node)
