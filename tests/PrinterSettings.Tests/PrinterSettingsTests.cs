@@ -190,7 +190,7 @@ namespace PrinterSettings.Tests
 			}
 			parameters.hostproperty.Add(host);
 			PlugInSetting plugIns = Open(new PlugInSetting(DeviceSettingsHelper.DriverManufacturer.Jalrovik) { plparameters = parameters, HostName = "HOST-A", PrinterName = "Colour" });
-			Assert.True(plugIns.ColorOptimizier.Enabled);
+			Assert.True(plugIns.ColorOptimizer.Enabled);
 			plugIns.Dispose();
 		}
 
@@ -267,7 +267,7 @@ namespace PrinterSettings.Tests
 		{
 			PrinterInstallParameter parameters = new PrinterInstallParameter();
 			string inf = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/DriverPackage/KX_x64.inf"));
-			parameters.printerPropertyNames.Add(new PrinterParameters { PrinterName = name, DriverName_32Bit = "Jalrovik P-4020 KX", DriverName_64Bit = "Jalrovik P-4020 KX", FilePath_64Bit = inf, DriverVer_64Bit = HostController.Instance.GetInfVersion(inf), DeviceIp = device, DCatogory = HostController.EDriverCategory.KX });
+			parameters.printerPropertyNames.Add(new PrinterParameters { PrinterName = name, DriverName_32Bit = "Jalrovik P-4020 KX", DriverName_64Bit = "Jalrovik P-4020 KX", FilePath_64Bit = inf, DriverVer_64Bit = HostController.Instance.GetInfVersion(inf), DeviceIp = device, DriverCategory = HostController.EDriverCategory.KX });
 			parameters.hostproperty.Add(new HostParam { HostName = "HOST-A", Bit_Type = "x64" });
 			page = Activator.CreateInstance(wizard.GetType("Fenvevo.Host.Applications.PrinterInstallationWizard.PrinterSettingsControl"));
 			page.GetType().GetProperty("Parameters").SetValue(page, parameters);
@@ -432,8 +432,8 @@ namespace PrinterSettings.Tests
 			});
 			Drive(() => Click(load, "buttonOpenSetting"));
 			Click(load, "buttonApply");
-			Assert.Equal("Second floor", second.printerPropertyNames[0].MutlitParameters.Comment);
-			Assert.True(second.printerPropertyNames[0].MutlitParameters.MultiPlugInValue.OutputToPDF);
+			Assert.Equal("Second floor", second.printerPropertyNames[0].MultiSetParameters.Comment);
+			Assert.True(second.printerPropertyNames[0].MultiSetParameters.MultiPlugInValue.OutputToPDF);
 			save.Dispose();
 			load.Dispose();
 		}

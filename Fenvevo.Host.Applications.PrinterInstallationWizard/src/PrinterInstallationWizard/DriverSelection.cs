@@ -550,19 +550,19 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                         // and the 64-bit file.
                         if (parameters.MiniDriver.Count != 0 && (!item.Text.Contains(StringResources.x_sixtyfour_bit) && !item.Text.Contains(StringResources.x_thirtytwo_bit)))
                         {
-                            printerProperty.DCatogory = HostController.HostController.Instance.GetInfDriverCategory(parameters.MiniDriver[driverNameToCheck].ToString());
+                            printerProperty.DriverCategory = HostController.HostController.Instance.GetInfDriverCategory(parameters.MiniDriver[driverNameToCheck].ToString());
                             printerProperty.FilePath_32Bit = parameters.MiniDriver[driverNameToCheck].ToString();
                             printerProperty.FilePath_64Bit = parameters.MiniDriver[driverNameToCheck].ToString();
                         }
                         if (inftype.ToString().Contains(StringResources.x_thirtytwo_bit))
                         {
                             printerProperty.FilePath_32Bit = parameters.DriverPath_32[driverNameToCheck].ToString();
-                            printerProperty.DCatogory = HostController.HostController.Instance.GetInfDriverCategory(parameters.DriverPath_32[driverNameToCheck].ToString());
+                            printerProperty.DriverCategory = HostController.HostController.Instance.GetInfDriverCategory(parameters.DriverPath_32[driverNameToCheck].ToString());
                         }
                         if (inftype.ToString().Contains(StringResources.x_sixtyfour_bit))
                         {
                             printerProperty.FilePath_64Bit = parameters.DriverPath_64[driverNameToCheck].ToString();
-                            printerProperty.DCatogory = HostController.HostController.Instance.GetInfDriverCategory(parameters.DriverPath_64[driverNameToCheck].ToString());
+                            printerProperty.DriverCategory = HostController.HostController.Instance.GetInfDriverCategory(parameters.DriverPath_64[driverNameToCheck].ToString());
                         }
                         parameters.printerPropertyNames.Add(printerProperty);
                     }
@@ -613,7 +613,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 
                 for (int i = 0; i < parameters.printerPropertyNames.Count; i++)
                 {
-                    logger.Debug("Install without device" + parameters.printerPropertyNames[i].DCatogory.ToString());
+                    logger.Debug("Install without device" + parameters.printerPropertyNames[i].DriverCategory.ToString());
                     logger.Debug("Install without device" + parameters.printerPropertyNames[i].PrinterName);
 
                     // The files needed depend on which host bitnesses are present: 32-bit hosts

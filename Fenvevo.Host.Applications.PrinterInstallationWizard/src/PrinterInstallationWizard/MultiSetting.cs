@@ -102,23 +102,23 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 				// Each printer gets its own shared name from the resource prefix and its index;
 				// index 2 gives the prefix followed by "2". Add-drivers and default-values are
 				// fixed to the no resource.
-				mparameters.printerPropertyNames[i].MutlitParameters.SharedName = StringResources.jalrovik+i.ToString();
-				mparameters.printerPropertyNames[i].MutlitParameters.AddDrivers = StringResources.no;
-				mparameters.printerPropertyNames[i].MutlitParameters.DefaultValues = StringResources.no;
-				mparameters.printerPropertyNames[i].MutlitParameters.Comment = Comments;
-				mparameters.printerPropertyNames[i].MutlitParameters.SelectedProfile = Selecteditem;
+				mparameters.printerPropertyNames[i].MultiSetParameters.SharedName = StringResources.jalrovik+i.ToString();
+				mparameters.printerPropertyNames[i].MultiSetParameters.AddDrivers = StringResources.no;
+				mparameters.printerPropertyNames[i].MultiSetParameters.DefaultValues = StringResources.no;
+				mparameters.printerPropertyNames[i].MultiSetParameters.Comment = Comments;
+				mparameters.printerPropertyNames[i].MultiSetParameters.SelectedProfile = Selecteditem;
 				// Color support is read per printer index from the whole parameter set; the other
 				// plug-in flags are the same for every printer.
 				PlugInSetting SPlugin = new PlugInSetting(DeviceSettingsHelper.DriverManufacturer.Unknown);
 				SPlugin.plparameters = this.mparameters;
-				mparameters.printerPropertyNames[i].MutlitParameters.MultiPlugInValue.ColorEnabled = SPlugin.Multi_checkcolor(i);
-				mparameters.printerPropertyNames[i].MutlitParameters.MultiPlugInValue.ColorOptimizer = checkboxColorOptimizier.Checked;
-				mparameters.printerPropertyNames[i].MutlitParameters.MultiPlugInValue.OutputToPDF = checkBoxOutput.Checked;
-				mparameters.printerPropertyNames[i].MutlitParameters.MultiPlugInValue.SecurityWaterMark = checkboxSecurity.Checked;
-                mparameters.printerPropertyNames[i].MutlitParameters.MultiPlugInValue.KnpmPlg = cbx_knpm.Checked;
+				mparameters.printerPropertyNames[i].MultiSetParameters.MultiPlugInValue.ColorEnabled = SPlugin.Multi_checkcolor(i);
+				mparameters.printerPropertyNames[i].MultiSetParameters.MultiPlugInValue.ColorOptimizer = checkboxColorOptimizier.Checked;
+				mparameters.printerPropertyNames[i].MultiSetParameters.MultiPlugInValue.OutputToPDF = checkBoxOutput.Checked;
+				mparameters.printerPropertyNames[i].MultiSetParameters.MultiPlugInValue.SecurityWaterMark = checkboxSecurity.Checked;
+                mparameters.printerPropertyNames[i].MultiSetParameters.MultiPlugInValue.KnpmPlg = cbx_knpm.Checked;
                 // Records whether the knpm box was enabled, so a checked but disabled box can be
                 // told apart.
-                mparameters.printerPropertyNames[i].MutlitParameters.MultiPlugInValue.KNPMEnabled = cbx_knpm.Enabled;
+                mparameters.printerPropertyNames[i].MultiSetParameters.MultiPlugInValue.KNPMEnabled = cbx_knpm.Enabled;
 			}
 		}
 		/// <summary>
@@ -129,7 +129,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 		{
 			foreach (PrinterParameters param in mparameters.printerPropertyNames)
 			{
-                if (param.DCatogory == HostController.HostController.EDriverCategory.KX && !HostController.HostController.Instance.IsUPD(param.PrinterName))
+                if (param.DriverCategory == HostController.HostController.EDriverCategory.KX && !HostController.HostController.Instance.IsUPD(param.PrinterName))
                 return true;
 			}
 			return false;
@@ -145,7 +145,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         {
             foreach (PrinterParameters param in mparameters.printerPropertyNames)
             {
-                if (param.DCatogory == HostController.HostController.EDriverCategory.KX)
+                if (param.DriverCategory == HostController.HostController.EDriverCategory.KX)
                 {
                     if (param.DriverVer_32Bit != null && param.DriverVer_32Bit != "")
                     {
@@ -199,68 +199,68 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 			// that holds a value decides what is shown.
 			for (int i = 0; i < mparameters.printerPropertyNames.Count; i++)
 			{
-				if (mparameters.printerPropertyNames[i].MutlitParameters.Comment != null)
+				if (mparameters.printerPropertyNames[i].MultiSetParameters.Comment != null)
 				{
-					Comments = mparameters.printerPropertyNames[i].MutlitParameters.Comment;
+					Comments = mparameters.printerPropertyNames[i].MultiSetParameters.Comment;
 				}
 				// A null or empty profile selects the no entry.
-				if (mparameters.printerPropertyNames[i].MutlitParameters.SelectedProfile != null && mparameters.printerPropertyNames[i].MutlitParameters.SelectedProfile != "")
+				if (mparameters.printerPropertyNames[i].MultiSetParameters.SelectedProfile != null && mparameters.printerPropertyNames[i].MultiSetParameters.SelectedProfile != "")
 				{
-					if (mparameters.printerPropertyNames[i].MutlitParameters.ProfileList != null)
+					if (mparameters.printerPropertyNames[i].MultiSetParameters.ProfileList != null)
 					{
 						if (MultiCombo.Enabled == true )
 						{
-                            logger.Debug("HM printer installation multisetprofile:" + mparameters.printerPropertyNames[i].MutlitParameters.ProfileList.Count.ToString() + "selected profile:" + mparameters.printerPropertyNames[i].MutlitParameters.SelectedProfile);
-							if (mparameters.printerPropertyNames[i].MutlitParameters.ProfileList.Count >0)
+                            logger.Debug("HM printer installation multisetprofile:" + mparameters.printerPropertyNames[i].MultiSetParameters.ProfileList.Count.ToString() + "selected profile:" + mparameters.printerPropertyNames[i].MultiSetParameters.SelectedProfile);
+							if (mparameters.printerPropertyNames[i].MultiSetParameters.ProfileList.Count >0)
 							{
 
 								// Here the profile names are listed before the yes and no entries.
 								MultiCombo.Items.Clear();
-								for (int j = 0; j<mparameters.printerPropertyNames[i].MutlitParameters.ProfileList.Count; j++)
+								for (int j = 0; j<mparameters.printerPropertyNames[i].MultiSetParameters.ProfileList.Count; j++)
 								{
-									MultiCombo.Items.Add(mparameters.printerPropertyNames[i].MutlitParameters.ProfileList[j]);
+									MultiCombo.Items.Add(mparameters.printerPropertyNames[i].MultiSetParameters.ProfileList[j]);
 								}
 								MultiCombo.Items.Add(StringResources.yes);
 								MultiCombo.Items.Add(StringResources.no);
 								// FindString matches by prefix, ignoring case, and returns -1 when
 								// nothing matches, which clears the selection. Changing
 								// SelectedIndex runs ComboBoxDefaultSelectedIndexChanged.
-								MultiCombo.SelectedIndex = MultiCombo.FindString(mparameters.printerPropertyNames[i].MutlitParameters.SelectedProfile);
-								ProfilePath = mparameters.printerPropertyNames[i].MutlitParameters.Filepath;
+								MultiCombo.SelectedIndex = MultiCombo.FindString(mparameters.printerPropertyNames[i].MultiSetParameters.SelectedProfile);
+								ProfilePath = mparameters.printerPropertyNames[i].MultiSetParameters.Filepath;
 								
 							}
 							else{
-								MultiCombo.SelectedIndex = MultiCombo.FindString(mparameters.printerPropertyNames[i].MutlitParameters.SelectedProfile);
+								MultiCombo.SelectedIndex = MultiCombo.FindString(mparameters.printerPropertyNames[i].MultiSetParameters.SelectedProfile);
 							}
 						}
 
 					}
 					else
-					MultiCombo.SelectedIndex = MultiCombo.FindString(mparameters.printerPropertyNames[i].MutlitParameters.SelectedProfile);
+					MultiCombo.SelectedIndex = MultiCombo.FindString(mparameters.printerPropertyNames[i].MultiSetParameters.SelectedProfile);
 				}
 				else
 				MultiCombo.SelectedIndex = MultiCombo.FindString(StringResources.no);
-				if (mparameters.printerPropertyNames[i].MutlitParameters.MultiPlugInValue != null)
+				if (mparameters.printerPropertyNames[i].MultiSetParameters.MultiPlugInValue != null)
 				{
 					if (checkboxColorOptimizier.Enabled == true )
 					{
-                        logger.Debug("HM printer installation multiset checkboxColorOptimizier" + mparameters.printerPropertyNames[i].MutlitParameters.MultiPlugInValue.ColorOptimizer.ToString());
-						checkboxColorOptimizier.Checked = mparameters.printerPropertyNames[i].MutlitParameters.MultiPlugInValue.ColorOptimizer;
+                        logger.Debug("HM printer installation multiset checkboxColorOptimizier" + mparameters.printerPropertyNames[i].MultiSetParameters.MultiPlugInValue.ColorOptimizer.ToString());
+						checkboxColorOptimizier.Checked = mparameters.printerPropertyNames[i].MultiSetParameters.MultiPlugInValue.ColorOptimizer;
 					}
 					if (checkBoxOutput.Enabled == true )
 					{
-                        logger.Debug("HM printer installation multiset checkBoxOutput" + mparameters.printerPropertyNames[i].MutlitParameters.MultiPlugInValue.OutputToPDF.ToString());
-						checkBoxOutput.Checked = mparameters.printerPropertyNames[i].MutlitParameters.MultiPlugInValue.OutputToPDF;
+                        logger.Debug("HM printer installation multiset checkBoxOutput" + mparameters.printerPropertyNames[i].MultiSetParameters.MultiPlugInValue.OutputToPDF.ToString());
+						checkBoxOutput.Checked = mparameters.printerPropertyNames[i].MultiSetParameters.MultiPlugInValue.OutputToPDF;
 					}
 					if (checkboxSecurity.Enabled == true )
 					{
-                        logger.Debug("HM printer installation multiset SecurityWaterMark" + mparameters.printerPropertyNames[i].MutlitParameters.MultiPlugInValue.SecurityWaterMark.ToString());
-						checkboxSecurity.Checked = mparameters.printerPropertyNames[i].MutlitParameters.MultiPlugInValue.SecurityWaterMark;
+                        logger.Debug("HM printer installation multiset SecurityWaterMark" + mparameters.printerPropertyNames[i].MultiSetParameters.MultiPlugInValue.SecurityWaterMark.ToString());
+						checkboxSecurity.Checked = mparameters.printerPropertyNames[i].MultiSetParameters.MultiPlugInValue.SecurityWaterMark;
 					}
                     if (cbx_knpm.Enabled == true)
                     {
-                        logger.Debug("HM printer installation multiset SecurityWaterMark" + mparameters.printerPropertyNames[i].MutlitParameters.MultiPlugInValue.KnpmPlg.ToString());
-                        cbx_knpm.Checked = mparameters.printerPropertyNames[i].MutlitParameters.MultiPlugInValue.KnpmPlg;
+                        logger.Debug("HM printer installation multiset SecurityWaterMark" + mparameters.printerPropertyNames[i].MultiSetParameters.MultiPlugInValue.KnpmPlg.ToString());
+                        cbx_knpm.Checked = mparameters.printerPropertyNames[i].MultiSetParameters.MultiPlugInValue.KnpmPlg;
                     }
 					
 				}
@@ -493,9 +493,9 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 							temp = Path.ChangeExtension(temp, ".kxp");
 							File.Copy(ProfilePath, temp);
 							ProfilePath = temp;
-							mparameters.printerPropertyNames[i].MutlitParameters.Filepath = temp;
+							mparameters.printerPropertyNames[i].MultiSetParameters.Filepath = temp;
 						
-							mparameters.printerPropertyNames[i].MutlitParameters.ProfileList = alList;
+							mparameters.printerPropertyNames[i].MultiSetParameters.ProfileList = alList;
                             }
 						}
 						if (alList.Count > 0)
@@ -574,7 +574,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 						// When a printer already has a profile file and its list holds the yes
 						// entry, the file is not asked for again. This return also skips the width
 						// adjustment below.
-						if ((mparameters.printerPropertyNames[i].MutlitParameters.Filepath != null && mparameters.printerPropertyNames[i].MutlitParameters.Filepath !="") && mparameters.printerPropertyNames[i].MutlitParameters.ProfileList.Contains(StringResources.yes) )
+						if ((mparameters.printerPropertyNames[i].MultiSetParameters.Filepath != null && mparameters.printerPropertyNames[i].MultiSetParameters.Filepath !="") && mparameters.printerPropertyNames[i].MultiSetParameters.ProfileList.Contains(StringResources.yes) )
 						{
 							return;
 						}
@@ -602,10 +602,10 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 								alList = hca.getDefaultList(mparameters.printerPropertyNames[i].DriverName_32Bit,browseDlg.FilePath);
 								if (alList.Count>0)
 								{
-									mparameters.printerPropertyNames[i].MutlitParameters.Filepath = browseDlg.FilePath;
+									mparameters.printerPropertyNames[i].MultiSetParameters.Filepath = browseDlg.FilePath;
 									ProfilePath = browseDlg.FilePath;
                                     logger.Debug("HM printer installation multiset combo box selection" + ProfilePath + mparameters.printerPropertyNames[i].DriverName_32Bit + alList.ToString());
-									mparameters.printerPropertyNames[i].MutlitParameters.ProfileList = alList;
+									mparameters.printerPropertyNames[i].MultiSetParameters.ProfileList = alList;
 								}
 								else
 									break;
@@ -620,10 +620,10 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 								((ComboBox)sender).Text = StringResources.yes;
 						comboBoxDefault.SelectedText = StringResources.yes;
                                 {
-                                    mparameters.printerPropertyNames[i].MutlitParameters.Filepath = browseDlg.FilePath;
+                                    mparameters.printerPropertyNames[i].MultiSetParameters.Filepath = browseDlg.FilePath;
                                     ProfilePath = browseDlg.FilePath;
-                                    alList = hca.getDefaultList(mparameters.printerPropertyNames[i].DriverName_32Bit, mparameters.printerPropertyNames[i].MutlitParameters.Filepath);
-                                    mparameters.printerPropertyNames[i].MutlitParameters.ProfileList = alList;
+                                    alList = hca.getDefaultList(mparameters.printerPropertyNames[i].DriverName_32Bit, mparameters.printerPropertyNames[i].MultiSetParameters.Filepath);
+                                    mparameters.printerPropertyNames[i].MultiSetParameters.ProfileList = alList;
                                     logger.Debug("HM printer installation multiset combo box selection" + ProfilePath + mparameters.printerPropertyNames[i].DriverName_32Bit + alList.ToString());
                                 }
 							}
@@ -671,11 +671,11 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                     // profile list in place.
                     for (int i = 0; i < mparameters.printerPropertyNames.Count; i++)
                     {
-						mparameters.printerPropertyNames[i].MutlitParameters.Filepath = "";
-						if (mparameters.printerPropertyNames[i].MutlitParameters.ProfileList != null && mparameters.printerPropertyNames[i].MutlitParameters.ProfileList.Count > 0)
+						mparameters.printerPropertyNames[i].MultiSetParameters.Filepath = "";
+						if (mparameters.printerPropertyNames[i].MultiSetParameters.ProfileList != null && mparameters.printerPropertyNames[i].MultiSetParameters.ProfileList.Count > 0)
 						{
                             cb.Items.Clear();
-							mparameters.printerPropertyNames[i].MutlitParameters.ProfileList.Clear();
+							mparameters.printerPropertyNames[i].MultiSetParameters.ProfileList.Clear();
                             cb.Items.Add(StringResources.yes);
                             cb.Items.Add(StringResources.no);
 							((ComboBox)sender).Text = StringResources.no;

@@ -90,7 +90,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 			}
 		}
 
-		public CheckBox ColorOptimizier
+		public CheckBox ColorOptimizer
 		{
 			get
 			{
@@ -240,7 +240,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 		{
 			// OK writes the checkbox states back into plparameters, and only for entries on the
 			// host named by HostName. Output and watermark are also mirrored into DeviceSettings.
-			// KnpmPlg and ColorOptimizier go to PlugInValues only.
+			// KnpmPlg and ColorOptimizer go to PlugInValues only.
 			for (int i = 0; i < plparameters.hostproperty.Count; i++)
 			{
 				if (plparameters.hostproperty[i].HostName != HostName)
@@ -257,7 +257,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 						}
 						// A SettingChanged_* flag is true when the checkbox differs from its Org_*
 						// baseline. Returning a box to its original state clears the flag again.
-						if (Org_Col != ColorOptimizier.Checked)
+						if (Org_Col != ColorOptimizer.Checked)
 						{
 							plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.SettingChanged_Col = true;
 						}
@@ -265,7 +265,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 						{
 							plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.SettingChanged_Col = false;
 						}
-						plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorOptimizier = ColorOptimizier.Checked;
+						plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorOptimizer = ColorOptimizer.Checked;
 						if (Org_Opt != Output.Checked)
 						{
 							plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.SettingChanged_Opt = true;
@@ -298,7 +298,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 					}
 					else if (PrinterName == plparameters.hostproperty[i].Host_PrinterProperty[j].Key_PrinterName && DeviceIP == plparameters.hostproperty[i].Host_PrinterProperty[j].Key_DeviceIP)
 					{
-						plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorOptimizier = ColorOptimizier.Checked;
+						plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorOptimizer = ColorOptimizer.Checked;
 						plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.Output = Output.Checked;
 						plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.SecurityWatermark = SecurityWaterMark.Checked;
 						plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.KnpmPlg = cbx_knpm.Checked;
@@ -521,7 +521,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 							{
 								continue;
 							}
-							ColorOptimizier.Enabled = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorEnabled;
+							ColorOptimizer.Enabled = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorEnabled;
 							KNPM.Enabled = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.KNPMEnabled;
 							// The SettingChanged_* flags come from an earlier OK on this dialog.
 							// When a flag is set, the stored choice is loaded back into the
@@ -529,14 +529,14 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 							// into the stored value.
 							if (plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.SettingChanged_Col)
 							{
-								if (ColorOptimizier.Enabled)
+								if (ColorOptimizer.Enabled)
 								{
-									ColorOptimizier.Checked = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorOptimizier;
+									ColorOptimizer.Checked = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorOptimizer;
 								}
 							}
-							else if (ColorOptimizier.Enabled)
+							else if (ColorOptimizer.Enabled)
 							{
-								plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorOptimizier = ColorOptimizier.Checked;
+								plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorOptimizer = ColorOptimizer.Checked;
 							}
 							if (plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.SettingChanged_Opt)
 							{
@@ -581,12 +581,12 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 						// match.
 						if (plparameters.SourceType == SourceType.Device && PrinterName == plparameters.hostproperty[i].Host_PrinterProperty[j].Key_PrinterName && DeviceIP == plparameters.hostproperty[i].Host_PrinterProperty[j].Key_DeviceIP)
 						{
-							ColorOptimizier.Enabled = CheckForColor(0, i, j);
+							ColorOptimizer.Enabled = CheckForColor(0, i, j);
 							KNPM.Enabled = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.KNPMEnabled;
 							plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorEnabled = CheckForColor(0, i, j);
-							if (ColorOptimizier.Enabled)
+							if (ColorOptimizer.Enabled)
 							{
-								ColorOptimizier.Checked = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorOptimizier;
+								ColorOptimizer.Checked = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorOptimizer;
 							}
 							Output.Checked = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.Output;
 							SecurityWaterMark.Checked = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.SecurityWatermark;
@@ -598,11 +598,11 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 						if (plparameters.SourceType == SourceType.NoDevice && PrinterName == plparameters.hostproperty[i].Host_PrinterProperty[j].Key_PrinterName)
 						{
 							KNPM.Enabled = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.KNPMEnabled;
-							ColorOptimizier.Enabled = CheckForColor(1, i, j);
+							ColorOptimizer.Enabled = CheckForColor(1, i, j);
 							plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorEnabled = CheckForColor(1, i, j);
-							if (ColorOptimizier.Enabled)
+							if (ColorOptimizer.Enabled)
 							{
-								ColorOptimizier.Checked = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorOptimizier;
+								ColorOptimizer.Checked = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorOptimizer;
 							}
 							Output.Checked = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.Output;
 							SecurityWaterMark.Checked = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.SecurityWatermark;
@@ -622,19 +622,19 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 				// defaults.
 				for (int k = 0; k < plparameters.printerPropertyNames.Count; k++)
 				{
-					ColorOptimizier.Enabled = Multi_checkcolor(k);
+					ColorOptimizer.Enabled = Multi_checkcolor(k);
 					KNPM.Enabled = Multi_PMsupport(k);
-					plparameters.printerPropertyNames[k].MutlitParameters.MultiPlugInValue.KNPMEnabled = KNPM.Enabled;
-					plparameters.printerPropertyNames[k].MutlitParameters.MultiPlugInValue.ColorEnabled = Multi_checkcolor(k);
-					if (ColorOptimizier.Enabled)
+					plparameters.printerPropertyNames[k].MultiSetParameters.MultiPlugInValue.KNPMEnabled = KNPM.Enabled;
+					plparameters.printerPropertyNames[k].MultiSetParameters.MultiPlugInValue.ColorEnabled = Multi_checkcolor(k);
+					if (ColorOptimizer.Enabled)
 					{
-						ColorOptimizier.Checked = plparameters.printerPropertyNames[k].MutlitParameters.MultiPlugInValue.ColorOptimizer;
+						ColorOptimizer.Checked = plparameters.printerPropertyNames[k].MultiSetParameters.MultiPlugInValue.ColorOptimizer;
 					}
-					Output.Checked = plparameters.printerPropertyNames[k].MutlitParameters.MultiPlugInValue.OutputToPDF;
-					SecurityWaterMark.Checked = plparameters.printerPropertyNames[k].MutlitParameters.MultiPlugInValue.SecurityWaterMark;
+					Output.Checked = plparameters.printerPropertyNames[k].MultiSetParameters.MultiPlugInValue.OutputToPDF;
+					SecurityWaterMark.Checked = plparameters.printerPropertyNames[k].MultiSetParameters.MultiPlugInValue.SecurityWaterMark;
 					if (KNPM.Enabled)
 					{
-						cbx_knpm.Checked = plparameters.printerPropertyNames[k].MutlitParameters.MultiPlugInValue.KnpmPlg;
+						cbx_knpm.Checked = plparameters.printerPropertyNames[k].MultiSetParameters.MultiPlugInValue.KnpmPlg;
 					}
 				}
 			}

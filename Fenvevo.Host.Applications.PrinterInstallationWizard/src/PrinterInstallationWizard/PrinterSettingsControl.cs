@@ -201,7 +201,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             entry.AdditionalDriverParam.DriverType = host.Bit_Type;
             entry.AdditionalDriverParam.Filepath = host.Bit_Type == DriverType.x64.ToString() ? printer.FilePath_32Bit : printer.FilePath_64Bit;
             entry.DefaultProfileParam.DefaultSelected = StringResources.no;
-            entry.DCatogory = printer.DCatogory.ToString();
+            entry.DriverCategory = printer.DriverCategory.ToString();
             entry.DeviceSettings = DeviceSettingsHelper.GetAdministrationSettingParams(printer, host, entry.DeviceSettings);
             return entry;
         }
@@ -261,7 +261,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             selected.DefaultValues = checkDefault.Checked ? StringResources.yes : StringResources.no;
             selected.AddDrivers = checkAddDriver.Checked ? StringResources.yes : StringResources.no;
             // once changed, the comment stays to be written, also when it is shown again unchanged
-            selected.CommmentChanged |= selected.Comment != textComment.Text;
+            selected.CommentChanged |= selected.Comment != textComment.Text;
             selected.Comment = textComment.Text;
             if (treePrinters.SelectedNode != null && treePrinters.SelectedNode.Tag == selected)
             {
@@ -347,14 +347,14 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             {
                 for (int i = 0; i < host.Host_PrinterProperty.Count; i++)
                 {
-                    MultiSetParameters multi = parameters.printerPropertyNames[i].MutlitParameters;
+                    MultiSetParameters multi = parameters.printerPropertyNames[i].MultiSetParameters;
                     HostPrinterProperty entry = host.Host_PrinterProperty[i];
-                    entry.CommmentChanged |= multi.Comment != entry.Comment;
+                    entry.CommentChanged |= multi.Comment != entry.Comment;
                     entry.Comment = multi.Comment ?? "";
                     entry.DefaultProfileParam.SelectedProfile = multi.SelectedProfile;
                     entry.DefaultProfileParam.FilePath = dialog.ProfilePath;
                     entry.DefaultProfileParam.DefaultSelected = string.IsNullOrEmpty(multi.SelectedProfile) ? StringResources.no : StringResources.yes;
-                    entry.PlugInValues.ColorOptimizier = multi.MultiPlugInValue.ColorOptimizer;
+                    entry.PlugInValues.ColorOptimizer = multi.MultiPlugInValue.ColorOptimizer;
                     entry.PlugInValues.Output = multi.MultiPlugInValue.OutputToPDF;
                     entry.PlugInValues.SecurityWatermark = multi.MultiPlugInValue.SecurityWaterMark;
                     entry.PlugInValues.KnpmPlg = multi.MultiPlugInValue.KnpmPlg;
@@ -466,7 +466,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             controlParams.Caption = selected.User_PrinterName;
             controlParams.ParentFormCaption = this.ParentForm == null ? "" : this.ParentForm.Text;
             controlParams.Is32BitDriver = host.Bit_Type == DriverType.x86.ToString();
-            controlParams.DriverCategory = selected.DCatogory;
+            controlParams.DriverCategory = selected.DriverCategory;
             controlParams.IsSnmpEnabled = selected.DeviceSettings.IsSnmpEnabled;
             controlParams.IsModelSupportUserLogin = selected.DeviceSettings.IsModelSupportUserLogin;
             controlParams.IsModelFrontPanel = selected.DeviceSettings.IsModelFrontPanel;
@@ -536,7 +536,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                             entry.SharedName = (string)row["ShareName"];
                             entry.DefaultValues = (string)row["Default"];
                             entry.AddDrivers = (string)row["AddDrivers"];
-                            entry.CommmentChanged |= entry.Comment != (string)row["Comment"];
+                            entry.CommentChanged |= entry.Comment != (string)row["Comment"];
                             entry.Comment = (string)row["Comment"];
                         }
                     }

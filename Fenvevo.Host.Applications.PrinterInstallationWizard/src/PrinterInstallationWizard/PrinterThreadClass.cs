@@ -836,7 +836,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                 // When the comment is unchanged it is set to an empty string, and
                                 // that step's failure is reported only if the printer install
                                 // result is 0.
-                                if (parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].CommmentChanged)
+                                if (parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].CommentChanged)
                                 {
                                     int res = pic.setComment(parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].User_PrinterName, parameters.hostproperty[hostpropertyindex].HostName, parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].Comment);
                                     if (res == 0)
@@ -973,10 +973,10 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                     pic.DisableStatusMonitor(parameters.hostproperty[hostpropertyindex].HostName, parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].User_PrinterName);
 
                                 }
-                                // The plugin switches run only for drivers whose DCatogory equals
+                                // The plugin switches run only for drivers whose DriverCategory equals
                                 // the KX category name. Other categories keep their plugin state
                                 // as it was.
-                                if (parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].DCatogory == HostController.HostController.EDriverCategory.KX.ToString())
+                                if (parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].DriverCategory == HostController.HostController.EDriverCategory.KX.ToString())
                                 {
                                     if (parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].PlugInValues.Output)
                                     {
@@ -1006,12 +1006,12 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                     {
                                         pic.DisableSecurityWMPlugin(parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].User_PrinterName, parameters.hostproperty[hostpropertyindex].HostName);
                                     }
-                                    logger.Debug("PrinterThreadClass.PrinterInstall() ColorOptimizier = " + parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].PlugInValues.ColorOptimizier.ToString());
+                                    logger.Debug("PrinterThreadClass.PrinterInstall() ColorOptimizier = " + parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].PlugInValues.ColorOptimizer.ToString());
                                     logger.Debug("PrinterThreadClass.PrinterInstall() ColorEnabled = " + parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].PlugInValues.ColorEnabled.ToString());
                                     // The colour plugin is changed only when ColorEnabled is true.
-                                    // Then ColorOptimizier picks on or off, and with ColorEnabled
+                                    // Then ColorOptimizer picks on or off, and with ColorEnabled
                                     // false neither call is made.
-                                    if (parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].PlugInValues.ColorOptimizier && parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].PlugInValues.ColorEnabled)
+                                    if (parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].PlugInValues.ColorOptimizer && parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].PlugInValues.ColorEnabled)
                                     {
                                         logger.Debug("PrinterThreadClass.PrinterInstall() Calling EnableColorPlugin...");
                                         pic.EnableColorPlugin(parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].User_PrinterName, parameters.hostproperty[hostpropertyindex].HostName);
@@ -1092,7 +1092,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                             // BeginInvoke path is taken.
                                             if ((parameters.hostproperty[hostpropertyindex].OS_Type == "XP") || (parameters.hostproperty[hostpropertyindex].OS_Type == "w2003"))
                                             {
-                                                if (parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].DCatogory == HostController.HostController.EDriverCategory.DOPA.ToString() || parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].DCatogory == HostController.HostController.EDriverCategory.BRK.ToString())
+                                                if (parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].DriverCategory == HostController.HostController.EDriverCategory.DOPA.ToString() || parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].DriverCategory == HostController.HostController.EDriverCategory.BRK.ToString())
                                                 {
                                                     rootnode[j].TreeView.BeginInvoke(new AddTosubnode(ADDsubnode), temp, StringResources.inffile_generic);
                                                 }

@@ -181,8 +181,8 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                     //for combined driver
                     if (parameters.printerPropertyNames[i].FilePath_32Bit != "" && parameters.printerPropertyNames[i].FilePath_64Bit != "")
                     {
-                        // Categories are read again from both INF files instead of from DCatogory.
-                        // DCatogory holds one value per printer and is overwritten by whichever
+                        // Categories are read again from both INF files instead of from DriverCategory.
+                        // DriverCategory holds one value per printer and is overwritten by whichever
                         // file was chosen last.
                         if (HostController.HostController.Instance.GetInfDriverCategory(parameters.printerPropertyNames[i].FilePath_64Bit) != HostController.HostController.Instance.GetInfDriverCategory(parameters.printerPropertyNames[i].FilePath_32Bit))
                         {
@@ -461,9 +461,9 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                     parameters.printerPropertyNames[i].DriverVer_32Bit = HostController.HostController.Instance.GetInfVersion(haveDiskdlg.FilePath);
                                     parameters.printerPropertyNames[i].DriverName_32Bit = (foundProd[j]).ToString();
                                     driverCategory = HostController.HostController.Instance.GetInfDriverCategory(haveDiskdlg.FilePath);
-                                    // DCatogory is shared by both architectures, so choosing a
+                                    // DriverCategory is shared by both architectures, so choosing a
                                     // file for the other architecture later replaces this value.
-                                    parameters.printerPropertyNames[i].DCatogory = driverCategory;
+                                    parameters.printerPropertyNames[i].DriverCategory = driverCategory;
                                     parameters.printerPropertyNames[i].FilePath_32Bit = haveDiskdlg.FilePath;
                                     logger.Debug("PrinterInstallation SelectPrintModel INF file selection for 32 bit " +
                                     "PrinterName-- " + parameters.printerPropertyNames[i].PrinterName + "--DriverVer_32Bit--" + parameters.printerPropertyNames[i].DriverVer_32Bit + "--DriverName_32Bit " + parameters.printerPropertyNames[i].DriverName_32Bit + "--driverCat--" + driverCategory.ToString());
@@ -514,7 +514,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                     {
                                         parameters.printerPropertyNames[i].DriverVer_64Bit = HostController.HostController.Instance.GetInfVersion(haveDiskdlg.FilePath);
                                         parameters.printerPropertyNames[i].DriverName_64Bit = (foundProd[j]).ToString();
-                                        parameters.printerPropertyNames[i].DCatogory = driverCategory;
+                                        parameters.printerPropertyNames[i].DriverCategory = driverCategory;
                                         parameters.printerPropertyNames[i].FilePath_64Bit = haveDiskdlg.FilePath;
 
                                         logger.Debug("PrinterInstallation SelectPrintModel INF file selection for 64 bit " +
@@ -589,7 +589,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                     MessageBox.Show(this.ParentForm, StringResources.inffile_generic,StringResources.driver_installation_msg_title, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 }
 
-                                parameters.printerPropertyNames[i].DCatogory = driverCategory;
+                                parameters.printerPropertyNames[i].DriverCategory = driverCategory;
 
 
                                 if(this.displayCheckedItems.Columns.Contains(columnHeader3))
@@ -655,7 +655,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
            
 			// The switch is on the enum member name, so the e-constants must spell the
 			// EDriverCategory names exactly. Any other name displays as OTHER.
-			switch (parameters.printerPropertyNames[i].DCatogory.ToString())
+			switch (parameters.printerPropertyNames[i].DriverCategory.ToString())
             {
                 case eKX:
                     this.displayCheckedItems.Items[index].SubItems[1].Text = DriverCategory.KX.ToString();

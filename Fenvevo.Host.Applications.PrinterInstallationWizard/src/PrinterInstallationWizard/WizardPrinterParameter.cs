@@ -377,8 +377,8 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         /// Each printer gets its own multi-set parameters object, so changes made for one printer
         /// do not reach another.
         /// </summary>
-        private MultiSetParameters mutlisetparameters = new MultiSetParameters();
-        private Fenvevo.Host.HostController.HostController.EDriverCategory dcatogory;
+        private MultiSetParameters multisetparameters = new MultiSetParameters();
+        private Fenvevo.Host.HostController.HostController.EDriverCategory drivercategory;
         private string hostName;
 
         #endregion
@@ -474,26 +474,26 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 this.deviceip = value;
             }
         }
-        public Fenvevo.Host.HostController.HostController.EDriverCategory DCatogory
+        public Fenvevo.Host.HostController.HostController.EDriverCategory DriverCategory
         {
             get
             {
-                return this.dcatogory;
+                return this.drivercategory;
             }
             set
             {
-                this.dcatogory=value;
+                this.drivercategory=value;
             }
         }
-        public MultiSetParameters MutlitParameters
+        public MultiSetParameters MultiSetParameters
         {
             get
             {
-                return this.mutlisetparameters;
+                return this.multisetparameters;
             }
             set
             {
-                this.mutlisetparameters= value;
+                this.multisetparameters= value;
             }
         }
         public string HostName
@@ -631,7 +631,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
     public class PlugInSettingParam
     {
         #region Member Variables
-        private bool coloroptimizier;
+        private bool coloroptimizer;
         private bool knpm;
         private bool securitywatermark;
         private bool output;
@@ -651,15 +651,15 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 
         #region Member Properties
 
-        public bool ColorOptimizier
+        public bool ColorOptimizer
         {
             get
             {
-                return this.coloroptimizier;
+                return this.coloroptimizer;
             }
             set
             {
-                this.coloroptimizier=value;
+                this.coloroptimizer=value;
             }
         }
        
@@ -1283,7 +1283,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 
     public class HostPrinterProperty
     {
-        string dcatogory;
+        string drivercategory;
         string printerport;
         string defaultvalue;
         string sharedname;
@@ -1303,7 +1303,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         string org_portvalue;
         string primary_drivername;
         /// <summary>
-        /// Found and CommmentChanged start false and are set only by callers. A fresh object means
+        /// Found and CommentChanged start false and are set only by callers. A fresh object means
         /// the host printer has not yet been matched and its comment is unchanged.
         /// </summary>
         bool found = false;
@@ -1333,7 +1333,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         /// </summary>
         Fenvevo.Host.HostController.CompatibilitySettingsObject compatibilitySettings = new Fenvevo.Host.HostController.CompatibilitySettingsObject();
 
-        public UserSettingsParameters UserSetttingValue
+        public UserSettingsParameters UserSettingValue
         {
             get
             {
@@ -1455,7 +1455,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             }
 
         }
-        public bool CommmentChanged
+        public bool CommentChanged
         {
             get
             {
@@ -1592,15 +1592,15 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 this.additionaldriver = value;
             }
         }
-        public string DCatogory
+        public string DriverCategory
         {
             get
             {
-                return this.dcatogory;
+                return this.drivercategory;
             }
             set
             {
-                this.dcatogory=value;
+                this.drivercategory=value;
             }
         }
         public string Comment

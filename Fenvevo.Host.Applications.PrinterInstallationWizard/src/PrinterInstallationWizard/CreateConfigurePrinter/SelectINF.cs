@@ -342,13 +342,13 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
                             (pic.GetModelFromDriver(driverNames[i].ToString()) ==
                              parameters.printerPropertyNames[m].PrinterName))
                         {
-                            // Both driver names get the same value, and DCatogory follows the file
+                            // Both driver names get the same value, and DriverCategory follows the file
                             // just chosen, so the last file picked for a printer sets its
                             // category.
                             parameters.printerPropertyNames[m].FilePath_32Bit = haveDisk.Filepath_32bit;
                             parameters.printerPropertyNames[m].DriverName_32Bit = driverNames[i].ToString();
                             parameters.printerPropertyNames[m].DriverName_64Bit = driverNames[i].ToString();
-                            parameters.printerPropertyNames[m].DCatogory =
+                            parameters.printerPropertyNames[m].DriverCategory =
                                 HostController.HostController.Instance.GetInfDriverCategory(haveDisk.Filepath_32bit);
                             var path = parameters.printerPropertyNames[m].FilePath_32Bit;
                             if (!string.IsNullOrEmpty(path))
@@ -368,7 +368,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
                             parameters.printerPropertyNames[m].FilePath_64Bit = haveDisk.Filepath_64bit;
                             parameters.printerPropertyNames[m].DriverName_64Bit = driverNames[i].ToString();
                             parameters.printerPropertyNames[m].DriverName_32Bit = driverNames[i].ToString();
-                            parameters.printerPropertyNames[m].DCatogory =
+                            parameters.printerPropertyNames[m].DriverCategory =
                                 HostController.HostController.Instance.GetInfDriverCategory(haveDisk.Filepath_64bit);
 
                             var path = parameters.printerPropertyNames[m].FilePath_64Bit;
@@ -390,7 +390,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
                             parameters.printerPropertyNames[m].FilePath_64Bit = haveDisk.FilePath;
                             parameters.printerPropertyNames[m].DriverName_64Bit = driverNames[i].ToString();
                             parameters.printerPropertyNames[m].DriverName_32Bit = driverNames[i].ToString();
-                            parameters.printerPropertyNames[m].DCatogory =
+                            parameters.printerPropertyNames[m].DriverCategory =
                                 HostController.HostController.Instance.GetInfDriverCategory(haveDisk.FilePath);
                             pdnone = true;
                             break;

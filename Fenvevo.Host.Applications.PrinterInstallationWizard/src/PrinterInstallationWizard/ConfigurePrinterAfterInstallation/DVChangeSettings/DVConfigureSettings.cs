@@ -159,7 +159,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
             printer.Comment = info.Comment;
             DriverObject driver = DeviceSettingsHelper.GetDriverVersion(hostName, printerName);
             printer.Driver = new DriverInfo(driver.Version, driver.DriverCategory.ToString());
-            printer.DCatogory = driver.DriverCategory.ToString();
+            printer.DriverCategory = driver.DriverCategory.ToString();
             manufacturers[printer] = driver.Manufacturer == "Jalrovik" ? DeviceSettingsHelper.DriverManufacturer.Jalrovik
                 : (driver.Manufacturer == "CALSANIA/TA" ? DeviceSettingsHelper.DriverManufacturer.TaCalsania : DeviceSettingsHelper.DriverManufacturer.Unknown);
 
@@ -167,7 +167,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
             HostController.HostController controller = HostController.HostController.Instance;
             PlugInSettingParam plugIns = printer.PlugInValues;
             plugIns.Output = controller.IsPlugInOn(hostName, login.UserName, login.Password, login.Domain, printerName, HostController.HostController.EPLUGIN.OutputPDFPlugin).Status;
-            plugIns.ColorOptimizier = controller.IsPlugInOn(hostName, login.UserName, login.Password, login.Domain, printerName, HostController.HostController.EPLUGIN.ColorOptimizerPlugin).Status;
+            plugIns.ColorOptimizer = controller.IsPlugInOn(hostName, login.UserName, login.Password, login.Domain, printerName, HostController.HostController.EPLUGIN.ColorOptimizerPlugin).Status;
             plugIns.SecurityWatermark = IsValueOn(controller, login, hostName, printerName, "Plugin.SecurityWatermark");
             plugIns.KnpmPlg = IsValueOn(controller, login, hostName, printerName, "Plugin.Knpm");
             // The colour optimizer needs driver 5.0 or later, print management 5.3 or later, as
@@ -207,7 +207,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
                     printerNode.Nodes.Add(new TreeNode(StringResources.tree_comment));
                     AddSettingNode(printerNode, StringResources.plug_in_setting, NODE_PLUGIN);
                     AddSettingNode(printerNode, StringResources.Administration_settings, NODE_ADMINISTRATION);
-                    if (DeviceSettingsHelper.IsDriverSupportDeviceSettings(printer.DCatogory))
+                    if (DeviceSettingsHelper.IsDriverSupportDeviceSettings(printer.DriverCategory))
                     {
                         AddSettingNode(printerNode, StringResources.Administrator_Settings, NODE_DEVICE);
                         AddSettingNode(printerNode, StringResources.Compatibility_settings, NODE_COMPATIBILITY);
@@ -285,7 +285,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
             if (showing || printer == null)
                 return;
             printer.Comment = textBoxComment.Text;
-            printer.CommmentChanged = true;
+            printer.CommentChanged = true;
             ShowValues(PrinterNode(treeViewSettings.SelectedNode));
         }
 
@@ -322,11 +322,11 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
                         dialog.DriverVersion = driverVersion;
                         // The host's values: a changed flag means the current value is the other one.
                         dialog.Org_Opt = plugIns.SettingChanged_Opt != plugIns.Output;
-                        dialog.Org_Col = plugIns.SettingChanged_Col != plugIns.ColorOptimizier;
+                        dialog.Org_Col = plugIns.SettingChanged_Col != plugIns.ColorOptimizer;
                         dialog.Org_Sec = plugIns.SettingChanged_Sec != plugIns.SecurityWatermark;
                         dialog.Org_Knpm = plugIns.SettingChanged_Knpm != plugIns.KnpmPlg;
                         dialog.Output.Checked = plugIns.Output;
-                        dialog.ColorOptimizier.Checked = plugIns.ColorOptimizier;
+                        dialog.ColorOptimizer.Checked = plugIns.ColorOptimizer;
                         dialog.SecurityWaterMark.Checked = plugIns.SecurityWatermark;
                         dialog.KNPM.Checked = plugIns.KnpmPlg;
                         dialog.ShowDialog(ParentForm);
@@ -355,7 +355,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
                     controlParams.HostName = hostName;
                     controlParams.PrinterName = printer.Key_PrinterName;
                     controlParams.DriverVersion = driverVersion;
-                    controlParams.DriverCategory = printer.DCatogory;
+                    controlParams.DriverCategory = printer.DriverCategory;
                     controlParams.Caption = printer.Key_PrinterName;
                     controlParams.Manufacturer = Manufacturer(printer);
                     controlParams.IsSecurityWatermarkenabled = printer.PlugInValues.SecurityWatermark;

@@ -112,7 +112,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
             {
                 failures += ", " + StringResources.failed_sharedname;
             }
-            if (printer.CommmentChanged && pic.setComment(printerName, hostName, printer.Comment ?? "") != 0)
+            if (printer.CommentChanged && pic.setComment(printerName, hostName, printer.Comment ?? "") != 0)
             {
                 failures += ", " + StringResources.failed_setcomment;
             }
@@ -161,7 +161,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
             }
             if (plugIns.SettingChanged_Col && plugIns.ColorEnabled)
             {
-                if (plugIns.ColorOptimizier)
+                if (plugIns.ColorOptimizer)
                     pic.EnableColorPlugin(printerName, hostName);
                 else
                     pic.DisableColorPlugin(printerName, hostName);
