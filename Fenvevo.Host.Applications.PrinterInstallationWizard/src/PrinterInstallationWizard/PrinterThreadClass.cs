@@ -1,4 +1,5 @@
 using log4net;
+using Fenvevo.Core.Common.ErrorHandle;
 using Fenvevo.Host.Applications.PrinterInstallationWizard.Resources;
 using Fenvevo.Host.HostController;
 using System;
@@ -76,7 +77,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             int[] parsedParams = new int[subVersionNumbers.Length + 1];
             for (int y = 0; y < subVersionNumbers.Length; y++)
             {
-                parsedParams[y] = Convert.ToInt32(subVersionNumbers[y].ToString());
+                parsedParams[y] = Convert.ToInt32(subVersionNumbers[y]);
             }
             return parsedParams;
         }
@@ -90,28 +91,27 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         public bool CheckVersion(string path, string version, string hostname, string drivername)
         {
             string infversion = pic.checkVersion(path, hostname);
-            int[] infver = parseAndconvert(infversion);
-            bool driverincluded = false;
-            string driverver = version;
-            int[] driv = parseAndconvert(driverver);
+            int[] infNumbers = parseAndconvert(infversion);
+            bool isSameOrNewer = false;
+            int[] installedNumbers = parseAndconvert(version);
             for (int i = 0; i <= 3; i++)
             {
-                if (infver[i] > driv[i])
+                if (infNumbers[i] > installedNumbers[i])
                 {
-                    driverincluded = true;
+                    isSameOrNewer = true;
                     break;
                 }
-                if (infver[i] == driv[i])
+                if (infNumbers[i] == installedNumbers[i])
                 {
-                    driverincluded = true;
+                    isSameOrNewer = true;
                 }
-                if (infver[i] < driv[i])
+                if (infNumbers[i] < installedNumbers[i])
                 {
-                    driverincluded = false;
+                    isSameOrNewer = false;
                     break;
                 }
             }
-            return driverincluded;
+            return isSameOrNewer;
         }
         /// <summary>
         /// Raised once after the summary line is written, so the owner can tell this host's worker
@@ -172,10 +172,10 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                             // The Tag of a matching node must equal the 32-bit driver name
                             // followed by the printer name, joined with no separator, whatever the
                             // host's Bit_Type is.
-                            string Check = parameters.printerPropertyNames[i].DriverName_32Bit + parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].Key_PrinterName;
+                            string expectedTag = parameters.printerPropertyNames[i].DriverName_32Bit + parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].Key_PrinterName;
                             // Tag.ToString() throws NullReferenceException if a root node has no
                             // Tag, and the catch below then ends the whole host run.
-                            if (rootnode[j].Tag.ToString() == Check)
+                            if (rootnode[j].Tag.ToString() == expectedTag)
                             {
                                 // Starts this printer's summary entry as host\bit type\device
                                 // IP\printer name. Every later result is appended with a backslash
@@ -203,7 +203,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                 int perrorcode = 0;
                                 int drivererrorcode = 0;
                                 DriverObject driver = new DriverObject();
-                                string drivverval = "";
+                                string driverVersion = "";
                                 // Bit_Type picks the 32-bit or 64-bit driver name and file path.
                                 // Any value other than the x86 name is treated as 64-bit.
                                 if (parameters.hostproperty[hostpropertyindex].Bit_Type == DriverType.x86.ToString())
@@ -211,17 +211,17 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                     driver = pic.IsDriverInstalled(parameters.hostproperty[hostpropertyindex].HostName, parameters.printerPropertyNames[i].DriverName_32Bit, parameters.printerPropertyNames[i].FilePath_32Bit, true);
                                     // When the driver is already installed, its reported version
                                     // is kept. Otherwise the version of the driver file is used,
-                                    // so drivverval always holds some version for the QuickTab
+                                    // so driverVersion always holds some version for the QuickTab
                                     // check near the end.
                                     if (driver != null)
                                     {
                                         logger.Debug("FENVEVO installation process---- saved the existing driverversion 32 : " + driver.Version.ToString());
-                                        drivverval = driver.Version;
+                                        driverVersion = driver.Version;
                                     }
                                     else
                                     {
-                                        drivverval = pic.checkVersion(parameters.printerPropertyNames[i].FilePath_32Bit, parameters.hostproperty[hostpropertyindex].HostName);
-                                        logger.Debug("FENVEVO installation process 32 ---- if the driver is not there always take up the inf file version : " + drivverval.ToString());
+                                        driverVersion = pic.checkVersion(parameters.printerPropertyNames[i].FilePath_32Bit, parameters.hostproperty[hostpropertyindex].HostName);
+                                        logger.Debug("FENVEVO installation process 32 ---- if the driver is not there always take up the inf file version : " + driverVersion.ToString());
                                     }
                                 }
                                 else
@@ -230,12 +230,12 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                     if (driver != null)
                                     {
                                         logger.Debug("FENVEVO installation process---- saved the existing driverversion 64 : " + driver.Version.ToString());
-                                        drivverval = driver.Version;
+                                        driverVersion = driver.Version;
                                     }
                                     else
                                     {
-                                        drivverval = pic.checkVersion(parameters.printerPropertyNames[i].FilePath_64Bit, parameters.hostproperty[hostpropertyindex].HostName);
-                                        logger.Debug("FENVEVO installation process 64 ---- if the driver is not there always take up the inf file version : " + drivverval.ToString());
+                                        driverVersion = pic.checkVersion(parameters.printerPropertyNames[i].FilePath_64Bit, parameters.hostproperty[hostpropertyindex].HostName);
+                                        logger.Debug("FENVEVO installation process 64 ---- if the driver is not there always take up the inf file version : " + driverVersion.ToString());
                                     }
                                 }
                                 // The upgrade branch runs only when the user chose to upgrade
@@ -306,7 +306,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                                     // again from the file, so the QuickTab check below
                                                     // uses the new driver version and not the old
                                                     // installed one.
-                                                    drivverval = pic.checkVersion(parameters.printerPropertyNames[i].FilePath_32Bit, parameters.hostproperty[hostpropertyindex].HostName);
+                                                    driverVersion = pic.checkVersion(parameters.printerPropertyNames[i].FilePath_32Bit, parameters.hostproperty[hostpropertyindex].HostName);
                                                     TreeNode temp = new TreeNode(StringResources.driverupgrade_sucess, 0, 0);
                                                     line = line + "\\" + temp.Text;
                                                     if (rootnode[j].TreeView.InvokeRequired)
@@ -370,7 +370,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                                 }
                                                 else
                                                 {
-                                                    drivverval = pic.checkVersion(parameters.printerPropertyNames[i].FilePath_64Bit, parameters.hostproperty[hostpropertyindex].HostName);
+                                                    driverVersion = pic.checkVersion(parameters.printerPropertyNames[i].FilePath_64Bit, parameters.hostproperty[hostpropertyindex].HostName);
                                                     TreeNode temp = new TreeNode(StringResources.driverupgrade_sucess, 0, 0);
                                                     line = line + "\\" + temp.Text;
                                                     if (rootnode[j].TreeView.InvokeRequired)
@@ -477,7 +477,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 
                                 // Code 5 adds the access-denied node here. The printer's final
                                 // status node at the end is still added from the same perrorcode.
-                                if (perrorcode == 5)
+                                if (perrorcode == (int)ERROR_ERRORS.ERROR_ACCESS_DENIED)
                                 {
                                     TreeNode temp = new TreeNode(StringResources.acess_denied, 1, 1);
                                     line = line + "\\" + StringResources.acess_denied;
@@ -557,7 +557,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                     // Counter for the bracket suffix added to the share name. It
                                     // starts at 1 and only counts up while the add-suffix option
                                     // keeps getting 1215.
-                                    int i1 = 1;
+                                    int suffix = 1;
                                     int errorcode = pic.setSharedName(parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].User_PrinterName, parameters.hostproperty[hostpropertyindex].HostName, parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].SharedName);
                                     if (errorcode == 0)
                                     {
@@ -621,8 +621,8 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                                 // "Office[1]", then "Office[2]", and so on.
                                                 string[] array = parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].SharedName.Split(new string[] { "[" }, StringSplitOptions.None);
                                                 array[0] = array[0].Trim();
-                                                array[0] = array[0] + "[" + i1.ToString() + "]";
-                                                i1++;
+                                                array[0] = array[0] + "[" + suffix.ToString() + "]";
+                                                suffix++;
                                                 errorcode = pic.setSharedName(parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].User_PrinterName, parameters.hostproperty[hostpropertyindex].HostName, array[0]);
                                                 if (errorcode == 0)
                                                 {
@@ -925,10 +925,10 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                 // helper's name. That is the version saved or re-read above.
                                 if (parameters.DriverExistsOption == StringResources.rio_dexists_up)
                                 {
-                                    if (drivverval != null)
+                                    if (driverVersion != null)
                                     {
-                                        logger.Debug("Host Management Driver upgrade during PrinterInstallation: Driver version used: " + drivverval.ToString());
-                                        if(!DeviceSettingsHelper.IsDriverVersionNotLessMinimum(drivverval, "5.2") && !DeviceSettingsHelper.IsDriverVersionNotLessMinimum(drivverval, "5.0"))
+                                        logger.Debug("Host Management Driver upgrade during PrinterInstallation: Driver version used: " + driverVersion.ToString());
+                                        if(!DeviceSettingsHelper.IsDriverVersionNotLessMinimum(driverVersion, "5.2") && !DeviceSettingsHelper.IsDriverVersionNotLessMinimum(driverVersion, "5.0"))
                                         pic.ShowQuickTab(parameters.hostproperty[hostpropertyindex].HostName, parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].User_PrinterName, parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].AdministrationSettings.ShowPrintTab, parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].AdministrationSettings.HideOtherTab, parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].AdministrationSettings.PrintAsDefault);
                                     }
                                 }    
@@ -1094,7 +1094,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                             {
                                                 if (parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].DriverCategory == HostController.HostController.EDriverCategory.DOPA.ToString() || parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].DriverCategory == HostController.HostController.EDriverCategory.BRK.ToString())
                                                 {
-                                                    rootnode[j].TreeView.BeginInvoke(new AddTosubnode(ADDsubnode), temp, StringResources.inffile_generic);
+                                                    rootnode[j].TreeView.BeginInvoke(new AddToSubNode(AddSubNode), temp, StringResources.inffile_generic);
                                                 }
                                                 line = line + "\\" + StringResources.inffile_generic + "\r";
                                             }
@@ -1150,7 +1150,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         /// Adds a text-only child under tnode. Called through BeginInvoke, so it runs on the UI
         /// thread after the earlier AddChildNode for the same node.
         /// </summary>
-        private void ADDsubnode(TreeNode tnode, string text)
+        private void AddSubNode(TreeNode tnode, string text)
         {
             tnode.Nodes.Add(text);
         }
@@ -1163,6 +1163,6 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             rootnode[pc].Nodes.Add(tnode);
         }
 
-        public delegate void AddTosubnode(TreeNode tnode, string text);
+        public delegate void AddToSubNode(TreeNode tnode, string text);
     }
 }
