@@ -319,25 +319,25 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 		}
 
 		/// <summary>
-		/// temp indexes printerPropertyNames and must be in range. Returns the colour capability of
+		/// printerIndex indexes printerPropertyNames and must be in range. Returns the colour capability of
 		/// the first host entry matching that printer's name and IP, using the driver path and name
 		/// for that host's bitness.
 		/// </summary>
-		public bool Multi_checkcolor(int temp)
+		public bool Multi_checkcolor(int printerIndex)
 		{
 			for (int i = 0; i < plparameters.hostproperty.Count; i++)
 			{
 				for (int j = 0; j < plparameters.hostproperty[i].Host_PrinterProperty.Count; j++)
 				{
-					if (plparameters.hostproperty[i].Host_PrinterProperty[j].Key_PrinterName == plparameters.printerPropertyNames[temp].PrinterName && plparameters.hostproperty[i].Host_PrinterProperty[j].Key_DeviceIP == plparameters.printerPropertyNames[temp].DeviceIp)
+					if (plparameters.hostproperty[i].Host_PrinterProperty[j].Key_PrinterName == plparameters.printerPropertyNames[printerIndex].PrinterName && plparameters.hostproperty[i].Host_PrinterProperty[j].Key_DeviceIP == plparameters.printerPropertyNames[printerIndex].DeviceIp)
 					{
 						if (plparameters.hostproperty[i].Bit_Type == StringResources.x_thirtytwo_bit)
 						{
-							return HostController.HostController.Instance.IsKxModelColor(plparameters.printerPropertyNames[temp].FilePath_32Bit, plparameters.printerPropertyNames[temp].DriverName_32Bit);
+							return HostController.HostController.Instance.IsKxModelColor(plparameters.printerPropertyNames[printerIndex].FilePath_32Bit, plparameters.printerPropertyNames[printerIndex].DriverName_32Bit);
 						}
 						if (plparameters.hostproperty[i].Bit_Type == StringResources.x_sixtyfour_bit)
 						{
-							return HostController.HostController.Instance.IsKxModelColor(plparameters.printerPropertyNames[temp].FilePath_64Bit, plparameters.printerPropertyNames[temp].DriverName_64Bit);
+							return HostController.HostController.Instance.IsKxModelColor(plparameters.printerPropertyNames[printerIndex].FilePath_64Bit, plparameters.printerPropertyNames[printerIndex].DriverName_64Bit);
 						}
 						// A matching entry whose Bit_Type is neither the 32-bit nor the 64-bit
 						// resource string ends the inner search only. The outer loop goes on to
@@ -353,21 +353,21 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 		/// Print-management support requires a driver version passing IsVersionUP against "5.3" for
 		/// the matched host's bitness. Returns false when no entry matches.
 		/// </summary>
-		public bool Multi_PMsupport(int temp)
+		public bool Multi_PMsupport(int printerIndex)
 		{
 			for (int i = 0; i < plparameters.hostproperty.Count; i++)
 			{
 				for (int j = 0; j < plparameters.hostproperty[i].Host_PrinterProperty.Count; j++)
 				{
-					if (plparameters.hostproperty[i].Host_PrinterProperty[j].Key_PrinterName == plparameters.printerPropertyNames[temp].PrinterName && plparameters.hostproperty[i].Host_PrinterProperty[j].Key_DeviceIP == plparameters.printerPropertyNames[temp].DeviceIp)
+					if (plparameters.hostproperty[i].Host_PrinterProperty[j].Key_PrinterName == plparameters.printerPropertyNames[printerIndex].PrinterName && plparameters.hostproperty[i].Host_PrinterProperty[j].Key_DeviceIP == plparameters.printerPropertyNames[printerIndex].DeviceIp)
 					{
 						if (plparameters.hostproperty[i].Bit_Type == StringResources.x_thirtytwo_bit)
 						{
-							return plparameters.IsVersionUP(plparameters.printerPropertyNames[temp].DriverVer_32Bit, "5.3");
+							return plparameters.IsVersionUP(plparameters.printerPropertyNames[printerIndex].DriverVer_32Bit, "5.3");
 						}
 						if (plparameters.hostproperty[i].Bit_Type == StringResources.x_sixtyfour_bit)
 						{
-							return plparameters.IsVersionUP(plparameters.printerPropertyNames[temp].DriverVer_64Bit, "5.3");
+							return plparameters.IsVersionUP(plparameters.printerPropertyNames[printerIndex].DriverVer_64Bit, "5.3");
 						}
 						break;
 					}
@@ -392,10 +392,10 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 					{
 						continue;
 					}
-					logger.Debug((object)("HM Plugin settingsprintername" + plparameters.hostproperty[j].Host_PrinterProperty[hp].Key_PrinterName + "IP" + plparameters.hostproperty[j].Host_PrinterProperty[hp].Key_DeviceIP));
+					logger.Debug("HM Plugin settingsprintername" + plparameters.hostproperty[j].Host_PrinterProperty[hp].Key_PrinterName + "IP" + plparameters.hostproperty[j].Host_PrinterProperty[hp].Key_DeviceIP);
 					if (plparameters.hostproperty[j].Bit_Type == StringResources.x_thirtytwo_bit)
 					{
-						logger.Debug((object)("HM Plugin settings printername result" + HostController.HostController.Instance.IsKxModelColor(plparameters.printerPropertyNames[i].FilePath_32Bit, plparameters.printerPropertyNames[i].DriverName_32Bit)));
+						logger.Debug("HM Plugin settings printername result" + HostController.HostController.Instance.IsKxModelColor(plparameters.printerPropertyNames[i].FilePath_32Bit, plparameters.printerPropertyNames[i].DriverName_32Bit));
 						if (!plparameters.IsVersionUP(plparameters.printerPropertyNames[i].DriverVer_32Bit, "5.0"))
 						{
 							return false;
@@ -404,7 +404,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 					}
 					if (plparameters.hostproperty[j].Bit_Type == StringResources.x_sixtyfour_bit)
 					{
-						logger.Debug((object)("HM Plugin settings printername result" + HostController.HostController.Instance.IsKxModelColor(plparameters.printerPropertyNames[i].FilePath_64Bit, plparameters.printerPropertyNames[i].DriverName_64Bit)));
+						logger.Debug("HM Plugin settings printername result" + HostController.HostController.Instance.IsKxModelColor(plparameters.printerPropertyNames[i].FilePath_64Bit, plparameters.printerPropertyNames[i].DriverName_64Bit));
 						if (!plparameters.IsVersionUP(plparameters.printerPropertyNames[i].DriverVer_64Bit, "5.0"))
 						{
 							return false;
@@ -417,7 +417,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 				{
 					if (plparameters.hostproperty[j].Bit_Type == StringResources.x_thirtytwo_bit)
 					{
-						logger.Debug((object)("HM Plugin settings printername result" + HostController.HostController.Instance.IsKxModelColor(plparameters.printerPropertyNames[i].FilePath_32Bit, plparameters.printerPropertyNames[i].DriverName_32Bit)));
+						logger.Debug("HM Plugin settings printername result" + HostController.HostController.Instance.IsKxModelColor(plparameters.printerPropertyNames[i].FilePath_32Bit, plparameters.printerPropertyNames[i].DriverName_32Bit));
 						if (!plparameters.IsVersionUP(plparameters.printerPropertyNames[i].DriverVer_32Bit, "5.0"))
 						{
 							return false;
@@ -426,7 +426,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 					}
 					if (plparameters.hostproperty[j].Bit_Type == StringResources.x_sixtyfour_bit)
 					{
-						logger.Debug((object)("HM Plugin settings printername result" + HostController.HostController.Instance.IsKxModelColor(plparameters.printerPropertyNames[i].FilePath_64Bit, plparameters.printerPropertyNames[i].DriverName_64Bit)));
+						logger.Debug("HM Plugin settings printername result" + HostController.HostController.Instance.IsKxModelColor(plparameters.printerPropertyNames[i].FilePath_64Bit, plparameters.printerPropertyNames[i].DriverName_64Bit));
 						if (!plparameters.IsVersionUP(plparameters.printerPropertyNames[i].DriverVer_64Bit, "5.0"))
 						{
 							return false;
@@ -453,10 +453,10 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 					{
 						continue;
 					}
-					logger.Debug((object)("HM Plugin settingsprintername" + plparameters.hostproperty[j].Host_PrinterProperty[hp].Key_PrinterName + "IP" + plparameters.hostproperty[j].Host_PrinterProperty[hp].Key_DeviceIP));
+					logger.Debug("HM Plugin settingsprintername" + plparameters.hostproperty[j].Host_PrinterProperty[hp].Key_PrinterName + "IP" + plparameters.hostproperty[j].Host_PrinterProperty[hp].Key_DeviceIP);
 					if (plparameters.hostproperty[j].Bit_Type == StringResources.x_thirtytwo_bit)
 					{
-						logger.Debug((object)("HM Plugin settings printername result" + plparameters.printerPropertyNames[i].DriverVer_32Bit));
+						logger.Debug("HM Plugin settings printername result" + plparameters.printerPropertyNames[i].DriverVer_32Bit);
 						if (!plparameters.IsVersionUP(plparameters.printerPropertyNames[i].DriverVer_32Bit, "5.3"))
 						{
 							return false;
@@ -465,7 +465,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 					}
 					if (plparameters.hostproperty[j].Bit_Type == StringResources.x_sixtyfour_bit)
 					{
-						logger.Debug((object)("HM Plugin settings printername result" + plparameters.printerPropertyNames[i].DriverVer_64Bit));
+						logger.Debug("HM Plugin settings printername result" + plparameters.printerPropertyNames[i].DriverVer_64Bit);
 						if (!plparameters.IsVersionUP(plparameters.printerPropertyNames[i].DriverVer_64Bit, "5.3"))
 						{
 							return false;
@@ -478,7 +478,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 				{
 					if (plparameters.hostproperty[j].Bit_Type == StringResources.x_thirtytwo_bit)
 					{
-						logger.Debug((object)("HM Plugin settings printername result" + plparameters.printerPropertyNames[i].DriverVer_32Bit));
+						logger.Debug("HM Plugin settings printername result" + plparameters.printerPropertyNames[i].DriverVer_32Bit);
 						if (!plparameters.IsVersionUP(plparameters.printerPropertyNames[i].DriverVer_32Bit, "5.3"))
 						{
 							return false;
@@ -487,7 +487,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 					}
 					if (plparameters.hostproperty[j].Bit_Type == StringResources.x_sixtyfour_bit)
 					{
-						logger.Debug((object)("HM Plugin settings printername result" + plparameters.printerPropertyNames[i].DriverVer_64Bit));
+						logger.Debug("HM Plugin settings printername result" + plparameters.printerPropertyNames[i].DriverVer_64Bit);
 						if (!plparameters.IsVersionUP(plparameters.printerPropertyNames[i].DriverVer_64Bit, "5.3"))
 						{
 							return false;
