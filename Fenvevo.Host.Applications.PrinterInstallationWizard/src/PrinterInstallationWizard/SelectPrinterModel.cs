@@ -400,7 +400,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             {
                 // A non-numeric or empty field, as in "3..1", makes Convert.ToInt32 throw
                 // FormatException; a null version throws on Split.
-                ver[k] = Convert.ToInt32(fields[k].ToString());
+                ver[k] = Convert.ToInt32(fields[k]);
             }
             return ver;
         }
@@ -569,7 +569,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                         for (int j = 0; j < foundProd.Count; j++)
                         {
  
-                            if ((parameters.printerPropertyNames[i].PrinterName == pic.GetModelFromDriver((foundProd[j]).ToString())) && (parameters.printerPropertyNames[i].PrinterName == pic.GetModelFromDriver((foundProd[j]).ToString())))
+                            if (parameters.printerPropertyNames[i].PrinterName == pic.GetModelFromDriver((foundProd[j]).ToString()))
                             {
                                 
                                 driverCategory = HostController.HostController.Instance.GetInfDriverCategory(haveDiskdlg.FilePath);
@@ -640,8 +640,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 if (!DriverFound)
                 {
                     //message for the no PrintModelname found in have disk
-                    string s = string.Format(StringResources.selectedinf_has_no_drivername, parameters.printerPropertyNames[0].PrinterName);
-                    MessageBox.Show(s, StringResources.driver_installation_msg_title, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    MessageBox.Show(string.Format(StringResources.selectedinf_has_no_drivername, parameters.printerPropertyNames[0].PrinterName), StringResources.driver_installation_msg_title, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }	 	
             }
 
@@ -786,16 +785,16 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 // row needs both paths.
                 if (no_32bit > 0 && no_64bit == 0)
                 {
-                    for (int is64InfFilesExists = 0; is64InfFilesExists < parameters.printerPropertyNames.Count; is64InfFilesExists++)
+                    for (int i = 0; i < parameters.printerPropertyNames.Count; i++)
                     {
-                        logger.Debug("FENVEVO ----selectprintermodel " + parameters.printerPropertyNames[is64InfFilesExists].PrinterName);
-                        if (parameters.printerPropertyNames[is64InfFilesExists].FilePath_64Bit != null && parameters.printerPropertyNames[is64InfFilesExists].FilePath_64Bit != "")
+                        logger.Debug("FENVEVO ----selectprintermodel " + parameters.printerPropertyNames[i].PrinterName);
+                        if (parameters.printerPropertyNames[i].FilePath_64Bit != null && parameters.printerPropertyNames[i].FilePath_64Bit != "")
                         {
-                            logger.Debug("FENVEVO ----selectprintermodel " + parameters.printerPropertyNames[is64InfFilesExists].FilePath_64Bit);
+                            logger.Debug("FENVEVO ----selectprintermodel " + parameters.printerPropertyNames[i].FilePath_64Bit);
                             // Paths of an architecture no host uses are cleared here. That way
                             // getCheckedList never takes its combined branch, which writes
                             // SubItems[3], on a row that has only three cells.
-                            parameters.printerPropertyNames[is64InfFilesExists].FilePath_64Bit = "";
+                            parameters.printerPropertyNames[i].FilePath_64Bit = "";
                         }
                     }
                     if (this.displayCheckedItems.Columns.Contains(columnHeader4))
@@ -806,12 +805,12 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 }
                 else if (no_64bit > 0 && no_32bit == 0)
                 {
-                    for (int is32InfFilesExists = 0; is32InfFilesExists < parameters.printerPropertyNames.Count; is32InfFilesExists++)
+                    for (int i = 0; i < parameters.printerPropertyNames.Count; i++)
                     {
-                        if (parameters.printerPropertyNames[is32InfFilesExists].FilePath_32Bit != null && parameters.printerPropertyNames[is32InfFilesExists].FilePath_32Bit != "")
+                        if (parameters.printerPropertyNames[i].FilePath_32Bit != null && parameters.printerPropertyNames[i].FilePath_32Bit != "")
                         {
-                            logger.Debug("FENVEVO ----selectprintermodel " + parameters.printerPropertyNames[is32InfFilesExists].FilePath_32Bit);
-                            parameters.printerPropertyNames[is32InfFilesExists].FilePath_32Bit = "";
+                            logger.Debug("FENVEVO ----selectprintermodel " + parameters.printerPropertyNames[i].FilePath_32Bit);
+                            parameters.printerPropertyNames[i].FilePath_32Bit = "";
                         }
                     }
                     if (this.displayCheckedItems.Columns.Contains(columnHeader3))
