@@ -122,7 +122,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 			this.Name = "UserProperties";
 			this.ShowIcon = false;
 			this.ShowInTaskbar = false;
-			this.Load += new System.EventHandler(this.CustomBoxProperties_Load);
+			this.Load += new System.EventHandler(this.UserProperties_Load);
 			this.panelData.ResumeLayout(false);
 			this.panelData.PerformLayout();
 			this.ResumeLayout(false);

@@ -41,7 +41,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 			get { return user; }
 		}
 
-		private void CustomBoxProperties_Load(object sender, EventArgs e)
+		private void UserProperties_Load(object sender, EventArgs e)
 		{
 			BindDataToControls();
 			UpdateControls();
