@@ -14,8 +14,8 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             // Adjust these values to draw checkbox better
             int paddingX = 2;
             int textIndent = 5;
-            int ovalY = 6;
-            int ovalSize = 11;
+            int boxY = 6;
+            int boxSize = 11;
 
             // Draw checkbox background
             graph.Clear(checkBox.BackColor);
@@ -25,31 +25,31 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             int boxX = paddingX + checkBox.Padding.Left;
 
             // Set height scale around checkbox
-            int height = (int)(checkBox.ClientRectangle.Height - textSize.Height) / 2;
-            if(height < 0)
+            int top = (int)(checkBox.ClientRectangle.Height - textSize.Height) / 2;
+            if(top < 0)
             {
-                height = paddingX + checkBox.Padding.Top;
+                top = paddingX + checkBox.Padding.Top;
             }
             else
             {
-                height += checkBox.Padding.Top;
+                top += checkBox.Padding.Top;
             }
 
             // Now draw red cross with box
-            graph.FillRectangle(Brushes.White, boxX, height + ovalY, ovalSize, ovalSize);                       //fill check box
-            graph.DrawRectangle(Pens.Black, boxX, height + ovalY, ovalSize, ovalSize);                          //draw check box
+            graph.FillRectangle(Brushes.White, boxX, top + boxY, boxSize, boxSize);                       //fill check box
+            graph.DrawRectangle(Pens.Black, boxX, top + boxY, boxSize, boxSize);                          //draw check box
             // The cross sits inside the box: with no padding, height 32 and 13 px text, the box
             // spans x 2-13 and y 15-26, and the cross runs from (4, 17) to (11, 23).
             using (Pen cross = new Pen(Color.Red, 2))
             {
-                graph.DrawLine(cross, new Point(boxX + 2, height + ovalY + 2), new Point(boxX + 9, height + ovalY + 8));                             //first diagonal line for cross
-                graph.DrawLine(cross, new Point(boxX + 2, height + ovalY + 8), new Point(boxX + 9, height + ovalY + 2));                             //second diagonal line for cross
+                graph.DrawLine(cross, new Point(boxX + 2, top + boxY + 2), new Point(boxX + 9, top + boxY + 8));                             //first diagonal line for cross
+                graph.DrawLine(cross, new Point(boxX + 2, top + boxY + 8), new Point(boxX + 9, top + boxY + 2));                             //second diagonal line for cross
             }
 
             //Write Text
             using (SolidBrush text = new SolidBrush(checkBox.ForeColor))
             {
-                graph.DrawString(checkBox.Text, checkBox.Font, text, new PointF(boxX + ovalSize + textIndent, height + ovalY));   //draw text
+                graph.DrawString(checkBox.Text, checkBox.Font, text, new PointF(boxX + boxSize + textIndent, top + boxY));   //draw text
             }
         }
 
