@@ -22,7 +22,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             logger.Debug("Log file For PrinterInstallation");
         }
 
-        #region All Member declerations
+        #region All Member declarations
         
         /// <summary>
         /// This list is untyped, so anything taken out of it needs a cast by the reader.
@@ -132,7 +132,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 
         
 
-        #region All properties for the member declartions
+        #region All properties for the member declarations
         public string PrinterExistsOption
         {
             get
@@ -791,7 +791,6 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         #endregion
     }
 
-    //Added for Printer Externals
     public class AdditionalDriverParam
     {
         #region Member Variables
