@@ -244,7 +244,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
             {
                 return StringResources.status_not_in_inf;
             }
-            string infVersion = pic.checkVersion(row.InfPath, row.HostName);
+            string infVersion = pic.GetInfVersion(row.InfPath, row.HostName);
             var installed = pic.IsDriverInstalled(row.HostName, row.DriverName, row.InfPath, !row.IsX64Driver);
             if (installed != null && !IsNewer(infVersion, installed.Version))
             {

@@ -74,7 +74,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                     int driverIndex = j;
                     DriverUpgradeParam driver = host.Printer_DriverParam[j];
                     int error = pic.driverInstallation(host.Is64Bit, driver.DriverName, host.HostName, driver.InfPath, true);
-                    string result = error == 0 ? string.Format(StringResources.driver_upgraded, pic.checkVersion(driver.InfPath, host.HostName)) : string.Format(StringResources.driver_upgrade_failed, error);
+                    string result = error == 0 ? string.Format(StringResources.driver_upgraded, pic.GetInfVersion(driver.InfPath, host.HostName)) : string.Format(StringResources.driver_upgrade_failed, error);
                     Report(block, driver.DriverName + " (" + driver.Driver_Version + ")", result, delegate { return DriverNodes(driverIndex); });
 
                     foreach (string queue in driver.QueueList)
@@ -90,7 +90,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                     AddlDriverUpgradeParam driver = host.AddlDriverParam[k];
                     int error = pic.driverInstallation(host.Is64Bit, driver.AddlDriverName, host.HostName, driver.InfPath, false);
                     string environment = host.Is64Bit ? DriverType.x86.ToString() : DriverType.x64.ToString();
-                    string result = error == 0 ? string.Format(StringResources.addl_driver_installed, environment, pic.checkVersion(driver.InfPath, host.HostName)) : string.Format(StringResources.driver_upgrade_failed, error);
+                    string result = error == 0 ? string.Format(StringResources.addl_driver_installed, environment, pic.GetInfVersion(driver.InfPath, host.HostName)) : string.Format(StringResources.driver_upgrade_failed, error);
                     Report(block, driver.AddlDriverName + " (" + environment + ")", result, delegate { return AddlDriverNodes(addlIndex); });
                 }
             }

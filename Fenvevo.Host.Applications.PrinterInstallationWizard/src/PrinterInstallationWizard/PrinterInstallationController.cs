@@ -174,7 +174,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         /// <summary>
         /// The driver version of the INF file (its DriverVer).
         /// </summary>
-        public string checkVersion(string infPath, string host)
+        public string GetInfVersion(string infPath, string host)
         {
             return Controller.GetInfVersion(infPath);
         }

@@ -90,7 +90,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         /// </summary>
         public bool CheckVersion(string path, string version, string hostname, string drivername)
         {
-            string infversion = pic.checkVersion(path, hostname);
+            string infversion = pic.GetInfVersion(path, hostname);
             int[] infNumbers = parseAndconvert(infversion);
             bool isSameOrNewer = false;
             int[] installedNumbers = parseAndconvert(version);
@@ -220,7 +220,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                     }
                                     else
                                     {
-                                        driverVersion = pic.checkVersion(parameters.printerPropertyNames[i].FilePath_32Bit, parameters.hostproperty[hostpropertyindex].HostName);
+                                        driverVersion = pic.GetInfVersion(parameters.printerPropertyNames[i].FilePath_32Bit, parameters.hostproperty[hostpropertyindex].HostName);
                                         logger.Debug("FENVEVO installation process 32 ---- if the driver is not there always take up the inf file version : " + driverVersion.ToString());
                                     }
                                 }
@@ -234,7 +234,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                     }
                                     else
                                     {
-                                        driverVersion = pic.checkVersion(parameters.printerPropertyNames[i].FilePath_64Bit, parameters.hostproperty[hostpropertyindex].HostName);
+                                        driverVersion = pic.GetInfVersion(parameters.printerPropertyNames[i].FilePath_64Bit, parameters.hostproperty[hostpropertyindex].HostName);
                                         logger.Debug("FENVEVO installation process 64 ---- if the driver is not there always take up the inf file version : " + driverVersion.ToString());
                                     }
                                 }
@@ -306,7 +306,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                                     // again from the file, so the QuickTab check below
                                                     // uses the new driver version and not the old
                                                     // installed one.
-                                                    driverVersion = pic.checkVersion(parameters.printerPropertyNames[i].FilePath_32Bit, parameters.hostproperty[hostpropertyindex].HostName);
+                                                    driverVersion = pic.GetInfVersion(parameters.printerPropertyNames[i].FilePath_32Bit, parameters.hostproperty[hostpropertyindex].HostName);
                                                     TreeNode temp = new TreeNode(StringResources.driverupgrade_sucess, 0, 0);
                                                     line = line + "\\" + temp.Text;
                                                     if (rootnode[j].TreeView.InvokeRequired)
@@ -370,7 +370,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                                 }
                                                 else
                                                 {
-                                                    driverVersion = pic.checkVersion(parameters.printerPropertyNames[i].FilePath_64Bit, parameters.hostproperty[hostpropertyindex].HostName);
+                                                    driverVersion = pic.GetInfVersion(parameters.printerPropertyNames[i].FilePath_64Bit, parameters.hostproperty[hostpropertyindex].HostName);
                                                     TreeNode temp = new TreeNode(StringResources.driverupgrade_sucess, 0, 0);
                                                     line = line + "\\" + temp.Text;
                                                     if (rootnode[j].TreeView.InvokeRequired)
