@@ -927,7 +927,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                 {
                                     if (driverVersion != null)
                                     {
-                                        logger.Debug("Host Management Driver upgrade during PrinterInstallation: Driver version used: " + driverVersion.ToString());
+                                        logger.Debug("Host Management Driver upgrade during PrinterInstallation: Driver version used: " + driverVersion);
                                         if(!DeviceSettingsHelper.IsDriverVersionNotLessMinimum(driverVersion, "5.2") && !DeviceSettingsHelper.IsDriverVersionNotLessMinimum(driverVersion, "5.0"))
                                         pic.ShowQuickTab(parameters.hostproperty[hostpropertyindex].HostName, parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].User_PrinterName, parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].AdministrationSettings.ShowPrintTab, parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].AdministrationSettings.HideOtherTab, parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].AdministrationSettings.PrintAsDefault);
                                     }
@@ -943,7 +943,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                     {
                                         printerprogressbar.BeginInvoke(new InvokeProgressDelegate(SetProgressBarValue), 1);
                                     }
-                                    if (parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].AdministrationSettings.EnableStatusMonitor == true)
+                                    if (parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].AdministrationSettings.EnableStatusMonitor)
                                     {
                                         pic.EnableStatus(parameters.hostproperty[hostpropertyindex].HostName, parameters.hostproperty[hostpropertyindex].Host_PrinterProperty[i].User_PrinterName);
                                         if (printerprogressbar.InvokeRequired)

@@ -987,7 +987,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 
                     }
                 
-                    if (disableNext == true)
+                    if (disableNext)
                     {
                         ctrl["buttonNext"].Enabled = false;
                         // Focus goes to Have Disk when a choice is still needed, and to Next when
