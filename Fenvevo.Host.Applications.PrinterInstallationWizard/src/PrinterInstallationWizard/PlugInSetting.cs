@@ -90,7 +90,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 			}
 		}
 
-		public CheckBox ColorOptimizier
+		public CheckBox ColorOptimizer
 		{
 			get
 			{
@@ -240,7 +240,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 		{
 			// OK writes the checkbox states back into plparameters, and only for entries on the
 			// host named by HostName. Output and watermark are also mirrored into DeviceSettings.
-			// KnpmPlg and ColorOptimizier go to PlugInValues only.
+			// KnpmPlg and ColorOptimizer go to PlugInValues only.
 			for (int i = 0; i < plparameters.hostproperty.Count; i++)
 			{
 				if (plparameters.hostproperty[i].HostName != HostName)
@@ -257,7 +257,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 						}
 						// A SettingChanged_* flag is true when the checkbox differs from its Org_*
 						// baseline. Returning a box to its original state clears the flag again.
-						if (Org_Col != ColorOptimizier.Checked)
+						if (Org_Col != ColorOptimizer.Checked)
 						{
 							plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.SettingChanged_Col = true;
 						}
@@ -265,7 +265,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 						{
 							plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.SettingChanged_Col = false;
 						}
-						plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorOptimizier = ColorOptimizier.Checked;
+						plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorOptimizer = ColorOptimizer.Checked;
 						if (Org_Opt != Output.Checked)
 						{
 							plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.SettingChanged_Opt = true;
@@ -298,7 +298,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 					}
 					else if (PrinterName == plparameters.hostproperty[i].Host_PrinterProperty[j].Key_PrinterName && DeviceIP == plparameters.hostproperty[i].Host_PrinterProperty[j].Key_DeviceIP)
 					{
-						plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorOptimizier = ColorOptimizier.Checked;
+						plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorOptimizer = ColorOptimizer.Checked;
 						plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.Output = Output.Checked;
 						plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.SecurityWatermark = SecurityWaterMark.Checked;
 						plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.KnpmPlg = cbx_knpm.Checked;
@@ -319,25 +319,25 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 		}
 
 		/// <summary>
-		/// temp indexes printerPropertyNames and must be in range. Returns the colour capability of
+		/// printerIndex indexes printerPropertyNames and must be in range. Returns the colour capability of
 		/// the first host entry matching that printer's name and IP, using the driver path and name
 		/// for that host's bitness.
 		/// </summary>
-		public bool Multi_checkcolor(int temp)
+		public bool Multi_checkcolor(int printerIndex)
 		{
 			for (int i = 0; i < plparameters.hostproperty.Count; i++)
 			{
 				for (int j = 0; j < plparameters.hostproperty[i].Host_PrinterProperty.Count; j++)
 				{
-					if (plparameters.hostproperty[i].Host_PrinterProperty[j].Key_PrinterName == plparameters.printerPropertyNames[temp].PrinterName && plparameters.hostproperty[i].Host_PrinterProperty[j].Key_DeviceIP == plparameters.printerPropertyNames[temp].DeviceIp)
+					if (plparameters.hostproperty[i].Host_PrinterProperty[j].Key_PrinterName == plparameters.printerPropertyNames[printerIndex].PrinterName && plparameters.hostproperty[i].Host_PrinterProperty[j].Key_DeviceIP == plparameters.printerPropertyNames[printerIndex].DeviceIp)
 					{
 						if (plparameters.hostproperty[i].Bit_Type == StringResources.x_thirtytwo_bit)
 						{
-							return HostController.HostController.Instance.IsKxModelColor(plparameters.printerPropertyNames[temp].FilePath_32Bit, plparameters.printerPropertyNames[temp].DriverName_32Bit);
+							return HostController.HostController.Instance.IsKxModelColor(plparameters.printerPropertyNames[printerIndex].FilePath_32Bit, plparameters.printerPropertyNames[printerIndex].DriverName_32Bit);
 						}
 						if (plparameters.hostproperty[i].Bit_Type == StringResources.x_sixtyfour_bit)
 						{
-							return HostController.HostController.Instance.IsKxModelColor(plparameters.printerPropertyNames[temp].FilePath_64Bit, plparameters.printerPropertyNames[temp].DriverName_64Bit);
+							return HostController.HostController.Instance.IsKxModelColor(plparameters.printerPropertyNames[printerIndex].FilePath_64Bit, plparameters.printerPropertyNames[printerIndex].DriverName_64Bit);
 						}
 						// A matching entry whose Bit_Type is neither the 32-bit nor the 64-bit
 						// resource string ends the inner search only. The outer loop goes on to
@@ -353,21 +353,21 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 		/// Print-management support requires a driver version passing IsVersionUP against "5.3" for
 		/// the matched host's bitness. Returns false when no entry matches.
 		/// </summary>
-		public bool Multi_PMsupport(int temp)
+		public bool Multi_PMsupport(int printerIndex)
 		{
 			for (int i = 0; i < plparameters.hostproperty.Count; i++)
 			{
 				for (int j = 0; j < plparameters.hostproperty[i].Host_PrinterProperty.Count; j++)
 				{
-					if (plparameters.hostproperty[i].Host_PrinterProperty[j].Key_PrinterName == plparameters.printerPropertyNames[temp].PrinterName && plparameters.hostproperty[i].Host_PrinterProperty[j].Key_DeviceIP == plparameters.printerPropertyNames[temp].DeviceIp)
+					if (plparameters.hostproperty[i].Host_PrinterProperty[j].Key_PrinterName == plparameters.printerPropertyNames[printerIndex].PrinterName && plparameters.hostproperty[i].Host_PrinterProperty[j].Key_DeviceIP == plparameters.printerPropertyNames[printerIndex].DeviceIp)
 					{
 						if (plparameters.hostproperty[i].Bit_Type == StringResources.x_thirtytwo_bit)
 						{
-							return plparameters.IsVersionUP(plparameters.printerPropertyNames[temp].DriverVer_32Bit, "5.3");
+							return plparameters.IsVersionUP(plparameters.printerPropertyNames[printerIndex].DriverVer_32Bit, "5.3");
 						}
 						if (plparameters.hostproperty[i].Bit_Type == StringResources.x_sixtyfour_bit)
 						{
-							return plparameters.IsVersionUP(plparameters.printerPropertyNames[temp].DriverVer_64Bit, "5.3");
+							return plparameters.IsVersionUP(plparameters.printerPropertyNames[printerIndex].DriverVer_64Bit, "5.3");
 						}
 						break;
 					}
@@ -392,10 +392,10 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 					{
 						continue;
 					}
-					logger.Debug((object)("HM Plugin settingsprintername" + plparameters.hostproperty[j].Host_PrinterProperty[hp].Key_PrinterName + "IP" + plparameters.hostproperty[j].Host_PrinterProperty[hp].Key_DeviceIP));
+					logger.Debug("HM Plugin settingsprintername" + plparameters.hostproperty[j].Host_PrinterProperty[hp].Key_PrinterName + "IP" + plparameters.hostproperty[j].Host_PrinterProperty[hp].Key_DeviceIP);
 					if (plparameters.hostproperty[j].Bit_Type == StringResources.x_thirtytwo_bit)
 					{
-						logger.Debug((object)("HM Plugin settings printername result" + HostController.HostController.Instance.IsKxModelColor(plparameters.printerPropertyNames[i].FilePath_32Bit, plparameters.printerPropertyNames[i].DriverName_32Bit)));
+						logger.Debug("HM Plugin settings printername result" + HostController.HostController.Instance.IsKxModelColor(plparameters.printerPropertyNames[i].FilePath_32Bit, plparameters.printerPropertyNames[i].DriverName_32Bit));
 						if (!plparameters.IsVersionUP(plparameters.printerPropertyNames[i].DriverVer_32Bit, "5.0"))
 						{
 							return false;
@@ -404,7 +404,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 					}
 					if (plparameters.hostproperty[j].Bit_Type == StringResources.x_sixtyfour_bit)
 					{
-						logger.Debug((object)("HM Plugin settings printername result" + HostController.HostController.Instance.IsKxModelColor(plparameters.printerPropertyNames[i].FilePath_64Bit, plparameters.printerPropertyNames[i].DriverName_64Bit)));
+						logger.Debug("HM Plugin settings printername result" + HostController.HostController.Instance.IsKxModelColor(plparameters.printerPropertyNames[i].FilePath_64Bit, plparameters.printerPropertyNames[i].DriverName_64Bit));
 						if (!plparameters.IsVersionUP(plparameters.printerPropertyNames[i].DriverVer_64Bit, "5.0"))
 						{
 							return false;
@@ -417,7 +417,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 				{
 					if (plparameters.hostproperty[j].Bit_Type == StringResources.x_thirtytwo_bit)
 					{
-						logger.Debug((object)("HM Plugin settings printername result" + HostController.HostController.Instance.IsKxModelColor(plparameters.printerPropertyNames[i].FilePath_32Bit, plparameters.printerPropertyNames[i].DriverName_32Bit)));
+						logger.Debug("HM Plugin settings printername result" + HostController.HostController.Instance.IsKxModelColor(plparameters.printerPropertyNames[i].FilePath_32Bit, plparameters.printerPropertyNames[i].DriverName_32Bit));
 						if (!plparameters.IsVersionUP(plparameters.printerPropertyNames[i].DriverVer_32Bit, "5.0"))
 						{
 							return false;
@@ -426,7 +426,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 					}
 					if (plparameters.hostproperty[j].Bit_Type == StringResources.x_sixtyfour_bit)
 					{
-						logger.Debug((object)("HM Plugin settings printername result" + HostController.HostController.Instance.IsKxModelColor(plparameters.printerPropertyNames[i].FilePath_64Bit, plparameters.printerPropertyNames[i].DriverName_64Bit)));
+						logger.Debug("HM Plugin settings printername result" + HostController.HostController.Instance.IsKxModelColor(plparameters.printerPropertyNames[i].FilePath_64Bit, plparameters.printerPropertyNames[i].DriverName_64Bit));
 						if (!plparameters.IsVersionUP(plparameters.printerPropertyNames[i].DriverVer_64Bit, "5.0"))
 						{
 							return false;
@@ -453,10 +453,10 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 					{
 						continue;
 					}
-					logger.Debug((object)("HM Plugin settingsprintername" + plparameters.hostproperty[j].Host_PrinterProperty[hp].Key_PrinterName + "IP" + plparameters.hostproperty[j].Host_PrinterProperty[hp].Key_DeviceIP));
+					logger.Debug("HM Plugin settingsprintername" + plparameters.hostproperty[j].Host_PrinterProperty[hp].Key_PrinterName + "IP" + plparameters.hostproperty[j].Host_PrinterProperty[hp].Key_DeviceIP);
 					if (plparameters.hostproperty[j].Bit_Type == StringResources.x_thirtytwo_bit)
 					{
-						logger.Debug((object)("HM Plugin settings printername result" + plparameters.printerPropertyNames[i].DriverVer_32Bit));
+						logger.Debug("HM Plugin settings printername result" + plparameters.printerPropertyNames[i].DriverVer_32Bit);
 						if (!plparameters.IsVersionUP(plparameters.printerPropertyNames[i].DriverVer_32Bit, "5.3"))
 						{
 							return false;
@@ -465,7 +465,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 					}
 					if (plparameters.hostproperty[j].Bit_Type == StringResources.x_sixtyfour_bit)
 					{
-						logger.Debug((object)("HM Plugin settings printername result" + plparameters.printerPropertyNames[i].DriverVer_64Bit));
+						logger.Debug("HM Plugin settings printername result" + plparameters.printerPropertyNames[i].DriverVer_64Bit);
 						if (!plparameters.IsVersionUP(plparameters.printerPropertyNames[i].DriverVer_64Bit, "5.3"))
 						{
 							return false;
@@ -478,7 +478,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 				{
 					if (plparameters.hostproperty[j].Bit_Type == StringResources.x_thirtytwo_bit)
 					{
-						logger.Debug((object)("HM Plugin settings printername result" + plparameters.printerPropertyNames[i].DriverVer_32Bit));
+						logger.Debug("HM Plugin settings printername result" + plparameters.printerPropertyNames[i].DriverVer_32Bit);
 						if (!plparameters.IsVersionUP(plparameters.printerPropertyNames[i].DriverVer_32Bit, "5.3"))
 						{
 							return false;
@@ -487,7 +487,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 					}
 					if (plparameters.hostproperty[j].Bit_Type == StringResources.x_sixtyfour_bit)
 					{
-						logger.Debug((object)("HM Plugin settings printername result" + plparameters.printerPropertyNames[i].DriverVer_64Bit));
+						logger.Debug("HM Plugin settings printername result" + plparameters.printerPropertyNames[i].DriverVer_64Bit);
 						if (!plparameters.IsVersionUP(plparameters.printerPropertyNames[i].DriverVer_64Bit, "5.3"))
 						{
 							return false;
@@ -521,7 +521,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 							{
 								continue;
 							}
-							ColorOptimizier.Enabled = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorEnabled;
+							ColorOptimizer.Enabled = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorEnabled;
 							KNPM.Enabled = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.KNPMEnabled;
 							// The SettingChanged_* flags come from an earlier OK on this dialog.
 							// When a flag is set, the stored choice is loaded back into the
@@ -529,14 +529,14 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 							// into the stored value.
 							if (plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.SettingChanged_Col)
 							{
-								if (ColorOptimizier.Enabled)
+								if (ColorOptimizer.Enabled)
 								{
-									ColorOptimizier.Checked = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorOptimizier;
+									ColorOptimizer.Checked = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorOptimizer;
 								}
 							}
-							else if (ColorOptimizier.Enabled)
+							else if (ColorOptimizer.Enabled)
 							{
-								plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorOptimizier = ColorOptimizier.Checked;
+								plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorOptimizer = ColorOptimizer.Checked;
 							}
 							if (plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.SettingChanged_Opt)
 							{
@@ -581,12 +581,12 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 						// match.
 						if (plparameters.SourceType == SourceType.Device && PrinterName == plparameters.hostproperty[i].Host_PrinterProperty[j].Key_PrinterName && DeviceIP == plparameters.hostproperty[i].Host_PrinterProperty[j].Key_DeviceIP)
 						{
-							ColorOptimizier.Enabled = CheckForColor(0, i, j);
+							ColorOptimizer.Enabled = CheckForColor(0, i, j);
 							KNPM.Enabled = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.KNPMEnabled;
 							plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorEnabled = CheckForColor(0, i, j);
-							if (ColorOptimizier.Enabled)
+							if (ColorOptimizer.Enabled)
 							{
-								ColorOptimizier.Checked = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorOptimizier;
+								ColorOptimizer.Checked = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorOptimizer;
 							}
 							Output.Checked = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.Output;
 							SecurityWaterMark.Checked = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.SecurityWatermark;
@@ -598,11 +598,11 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 						if (plparameters.SourceType == SourceType.NoDevice && PrinterName == plparameters.hostproperty[i].Host_PrinterProperty[j].Key_PrinterName)
 						{
 							KNPM.Enabled = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.KNPMEnabled;
-							ColorOptimizier.Enabled = CheckForColor(1, i, j);
+							ColorOptimizer.Enabled = CheckForColor(1, i, j);
 							plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorEnabled = CheckForColor(1, i, j);
-							if (ColorOptimizier.Enabled)
+							if (ColorOptimizer.Enabled)
 							{
-								ColorOptimizier.Checked = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorOptimizier;
+								ColorOptimizer.Checked = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.ColorOptimizer;
 							}
 							Output.Checked = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.Output;
 							SecurityWaterMark.Checked = plparameters.hostproperty[i].Host_PrinterProperty[j].PlugInValues.SecurityWatermark;
@@ -622,19 +622,19 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 				// defaults.
 				for (int k = 0; k < plparameters.printerPropertyNames.Count; k++)
 				{
-					ColorOptimizier.Enabled = Multi_checkcolor(k);
+					ColorOptimizer.Enabled = Multi_checkcolor(k);
 					KNPM.Enabled = Multi_PMsupport(k);
-					plparameters.printerPropertyNames[k].MutlitParameters.MultiPlugInValue.KNPMEnabled = KNPM.Enabled;
-					plparameters.printerPropertyNames[k].MutlitParameters.MultiPlugInValue.ColorEnabled = Multi_checkcolor(k);
-					if (ColorOptimizier.Enabled)
+					plparameters.printerPropertyNames[k].MultiSetParameters.MultiPlugInValue.KNPMEnabled = KNPM.Enabled;
+					plparameters.printerPropertyNames[k].MultiSetParameters.MultiPlugInValue.ColorEnabled = Multi_checkcolor(k);
+					if (ColorOptimizer.Enabled)
 					{
-						ColorOptimizier.Checked = plparameters.printerPropertyNames[k].MutlitParameters.MultiPlugInValue.ColorOptimizer;
+						ColorOptimizer.Checked = plparameters.printerPropertyNames[k].MultiSetParameters.MultiPlugInValue.ColorOptimizer;
 					}
-					Output.Checked = plparameters.printerPropertyNames[k].MutlitParameters.MultiPlugInValue.OutputToPDF;
-					SecurityWaterMark.Checked = plparameters.printerPropertyNames[k].MutlitParameters.MultiPlugInValue.SecurityWaterMark;
+					Output.Checked = plparameters.printerPropertyNames[k].MultiSetParameters.MultiPlugInValue.OutputToPDF;
+					SecurityWaterMark.Checked = plparameters.printerPropertyNames[k].MultiSetParameters.MultiPlugInValue.SecurityWaterMark;
 					if (KNPM.Enabled)
 					{
-						cbx_knpm.Checked = plparameters.printerPropertyNames[k].MutlitParameters.MultiPlugInValue.KnpmPlg;
+						cbx_knpm.Checked = plparameters.printerPropertyNames[k].MultiSetParameters.MultiPlugInValue.KnpmPlg;
 					}
 				}
 			}
