@@ -156,11 +156,11 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
         /// </summary>
         private string Report(TreeNode hostNode, string text)
         {
-            hostNode.TreeView.Invoke(new AddToTreeNode(AddSubnode), hostNode, text);
+            hostNode.TreeView.Invoke(new AddToTreeNode(AddSubNode), hostNode, text);
             return text;
         }
 
-        private void AddSubnode(TreeNode tnode, string text)
+        private void AddSubNode(TreeNode tnode, string text)
         {
             tnode.Nodes.Add(text);
             tnode.TreeView.ExpandAll();
