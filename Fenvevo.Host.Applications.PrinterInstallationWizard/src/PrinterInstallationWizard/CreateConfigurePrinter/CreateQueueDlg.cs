@@ -1,110 +1,256 @@
+using System.Net.Sockets;
 using System.Windows.Forms;
 using System;
+using System.Security.Cryptography;
 
-
-
+using Fenvevo.Device.Applications.CommonDeviceProperties;
+using Fenvevo.Host.Applications.HostInfo;
+using System.Data.SqlClient;
+using Fenvevo.Host.Applications.PrinterInstallationWizard.Resources;
+using System.Collections.Generic;
+using System.Xml.Linq;
+using Fenvevo.Host.Data.HostInfoData;
+using Fenvevo.Device.Applications.CommonDeviceProperties.WindowManager;
+using Fenvevo.Core.Workbench;
 
 namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePrinter
 {
-
-    /// <summary>
-    /// Summary description for CreateQueueDlg.
-    /// </summary>
-    partial class CreateQueueDlg : System.Windows.Forms.Form
+    partial class CreateQueueDlg
     {
         /*--------------------------------------------------------*/
-        // Private Variables
+        // Constructor
         /*--------------------------------------------------------*/
-        #region Variables
-        private System.ComponentModel.IContainer components;	// Required designer variable.
-
-        /// <summary>
-        /// Placeholder group box added before the buttons; the active step control is added later
-        /// by the constructor.
-        /// </summary>
-        private GroupBox groupBox1;
-
-        private PrinterInstallParameter parameters;
-
-        #region hostStep
-        /// <summary>
-        /// Current wizard step. It is swapped on Next and Back, and every replacement must be
-        /// re-wired to NextQuery and EnableNext, or this dialog stops hearing from it.
-        /// </summary>
-        private BaseHostViewControl hostStep;
-        #endregion
-
-        private Button buttonCancel;
-        private Button buttonNext;
-        private Button buttonBack;
-
-        #endregion
-        /*--------------------------------------------------------*/
-        // Event Handler
-        /*--------------------------------------------------------*/
-        public System.EventHandler<System.EventArgs> Finished = null;
-        /// <summary>
-        /// Raised by the step control, through BeginInvoke on the UI thread, once its background
-        /// check of the Next click has finished; args.AllowProceed decides whether the wizard
-        /// advances.
-        /// </summary>
-        public System.EventHandler<NextClickEventArgs> NextClickExecuted = null;
-
-        /*--------------------------------------------------------*/
-        // Initialize of CreateQueueDlg
-        /*--------------------------------------------------------*/
-        #region InitializeComponent
-        private void InitializeComponent()
+        #region Constructor
+        public CreateQueueDlg()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(CreateQueueDlg));
-            this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.buttonCancel = new System.Windows.Forms.Button();
-            this.buttonNext = new System.Windows.Forms.Button();
-            this.buttonBack = new System.Windows.Forms.Button();
-            this.SuspendLayout();
+            InitializeComponent();
 
-            // groupBox1
-            resources.ApplyResources(this.groupBox1, "groupBox1");
-            this.groupBox1.Name = "groupBox1";
-            this.groupBox1.TabStop = false;
+            this.parameters = new PrinterInstallParameter();
 
-            // buttonCancel
-            resources.ApplyResources(this.buttonCancel, "buttonCancel");
-            this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.buttonCancel.Name = "buttonCancel";
-            this.buttonCancel.UseVisualStyleBackColor = true;
-            this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
+            hostStep = new HostListControl();
+            hostStep.Parameters = parameters;
+            hostStep.NextQuery += new EventHandler<EventArgs>(this.basehostviewdlg_NextQuery);
+            hostStep.EnableNext += new EventHandler<BoolEventArgs>(this.basehostviewdlg_EnableNext);
+            NextClickExecuted += new EventHandler<NextClickEventArgs>(this.buttonNextClick_Executed);
+            WindowManager.SetFormIcon(this);
+            this.Controls.Add(hostStep);
 
-            // buttonNext
-            resources.ApplyResources(this.buttonNext, "buttonNext");
-            this.buttonNext.Name = "buttonNext";
-            this.buttonNext.UseVisualStyleBackColor = true;
-            this.buttonNext.Click += new System.EventHandler(this.buttonNext_Click);
-
-            // buttonBack
-            resources.ApplyResources(this.buttonBack, "buttonBack");
-            this.buttonBack.Name = "buttonBack";
-            this.buttonBack.UseVisualStyleBackColor = true;
-            this.buttonBack.Click += new System.EventHandler(this.buttonBack_Click);
-
-            // CreateQueueDlg
-            this.AcceptButton = this.buttonNext;
-            resources.ApplyResources(this, "$this");
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.groupBox1);
-            this.Controls.Add(this.buttonCancel);
-            this.Controls.Add(this.buttonNext);
-            this.Controls.Add(this.buttonBack);
-            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
-            this.MaximizeBox = false;
-            this.Name = "CreateQueueDlg";
-            this.ShowIcon = false;
-            this.ShowInTaskbar = false;
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.CreateQueueDlg_FormClosing);
-            this.HelpRequested += new System.Windows.Forms.HelpEventHandler(this.CreateQueueDlg_HelpRequested);
-            this.ResumeLayout(false);
         }
         #endregion
+
+        /*--------------------------------------------------------*/
+        // Enables the Next button when the current step has finished.
+        /*--------------------------------------------------------*/
+        #region hostStep_EnabeleFinishThread
+        public void hostStep_EnabeleFinishThread(object sender, EventArgs e)
+        {
+            this.buttonNext.Enabled = true;
+        }
+        #endregion
+
+        #region basehostviewdlg_EnableNext
+        public void basehostviewdlg_EnableNext(object sender, BoolEventArgs e)
+        {
+            this.buttonNext.Enabled = e.Trigger;
+
+        }
+        #endregion
+
+        /*--------------------------------------------------------*/
+        // Properties
+        /*--------------------------------------------------------*/
+        #region Properties
+        public PrinterInstallParameter Parameters
+        {
+            get { return this.parameters; }
+        }
+
+        public void basehostviewdlg_NextQuery(object sender, EventArgs e)
+        {
+            this.buttonNext_Click(sender, e);
+        }
+
+        public bool NextButtonEnable
+        {
+            set
+            {
+                this.buttonNext.Enabled = value;
+            }
+
+            get
+            {
+                return this.buttonNext.Enabled;
+            }
+        }
+
+        public bool BackButtonEnable
+        {
+            set
+            {
+                this.buttonBack.Enabled = value;
+            }
+            get
+            {
+                return this.buttonBack.Enabled;
+            }
+        }
+
+        protected bool NavigationButtonsVisible
+        {
+            set
+            {
+                this.buttonBack.Visible = value;
+                this.buttonNext.Visible = value;
+            }
+            get
+            {
+                return this.buttonBack.Visible && this.buttonNext.Visible;
+            }
+        }
+        #endregion
+
+        /*--------------------------------------------------------*/
+        // Event Handlers
+        /*--------------------------------------------------------*/
+        #region Methods for buttons click
+
+        private void buttonBack_Click(object sender, EventArgs e)
+        {
+
+            if (this.hostStep.PrevStepType != null)
+            {
+
+                hostStep.buttonBack_click(sender, e);
+                this.Controls.Remove(this.hostStep);
+                this.hostStep = (BaseHostViewControl)System.Activator.CreateInstance(this.hostStep.PrevStepType);
+                this.hostStep.Parameters = this.parameters;
+                this.hostStep.NextQuery += new EventHandler<EventArgs>(this.basehostviewdlg_NextQuery);
+                this.hostStep.EnableNext += new EventHandler<BoolEventArgs>(this.basehostviewdlg_EnableNext);
+                this.buttonNext.Text = (this.hostStep.NextStepType == null) ? Resources.StringResources.finish : Resources.StringResources.next;
+
+
+                this.Controls.Add(this.hostStep);
+                this.buttonBack.Enabled = (this.hostStep.PrevStepType == null) ? false : true;
+
+
+                this.buttonNext.Enabled = true;
+
+                this.NavigationButtonsVisible = this.hostStep.NavigationButtonsVisible;
+                this.buttonBack.Visible = (this.hostStep.PrevStepType == null) ? false : true;
+            }
+        }
+
+        protected void buttonNextClick_Executed(object sender, NextClickEventArgs args)
+        {
+            if (!args.AllowProceed)
+            {
+                return;
+            }
+
+
+
+
+            this.parameters = hostStep.Parameters;
+            if (hostStep.NextStepType == null)
+            {
+
+
+
+                this.buttonNext.Text = Resources.StringResources.finish;
+                DialogResult = DialogResult.OK;
+                InstallationWizard printerInstallationWizard = new InstallationWizard(hostStep.Parameters);
+                Hide();
+                printerInstallationWizard.ShowDialog(this);
+                Close();
+                if (Finished != null)
+                {
+                    Finished(this, new EventArgs());
+                }
+            }
+            else
+            {
+                this.Controls.Remove(this.hostStep);
+                try
+                {
+                    this.hostStep = (BaseHostViewControl)System.Activator.CreateInstance(this.hostStep.NextStepType);
+                    
+
+                }
+                catch (Exception)
+                {
+                }
+                this.hostStep.Parameters = this.parameters;
+                this.hostStep.ClearHB();
+
+                this.hostStep.NextQuery += new EventHandler<EventArgs>(this.basehostviewdlg_NextQuery);
+                this.hostStep.EnableNext += new EventHandler<BoolEventArgs>(this.basehostviewdlg_EnableNext);
+                this.hostStep.EnabeleFinishThread += new EventHandler(hostStep_EnabeleFinishThread);
+                this.buttonNext.Text = (this.hostStep.NextStepType == null) ? Resources.StringResources.finish : Resources.StringResources.next;
+
+                this.Controls.Add(this.hostStep);
+                this.buttonBack.Enabled = true;
+                NavigationButtonsVisible = hostStep.NavigationButtonsVisible;
+
+                this.buttonNext.Text = (this.hostStep.NextStepType == null) ? Resources.StringResources.finish : Resources.StringResources.next;
+                this.buttonNext.Enabled = hostStep.NextButtonEnable;
+                this.buttonBack.Enabled = this.hostStep.BackButtonEnable;
+
+
+
+            }
+
+
+        }
+
+        private void buttonNext_Click(object sender, EventArgs e)
+        {
+            NextClickEventArgs nextClickStatus = new NextClickEventArgs();
+            hostStep.buttonNext_click(sender, nextClickStatus);
+        }
+
+        private void buttonCancel_Click(object sender, EventArgs e)
+        {
+
+
+            DialogResult = DialogResult.Cancel;
+            this.hostStep.NextButtonEnable = true;
+            Close();
+            if (Finished != null)
+            {
+                Finished(this, new EventArgs());
+            }
+        }
+        #endregion
+
+        private void CreateQueueDlg_HelpRequested(object sender, HelpEventArgs hlpevent){
+            if (WorkbenchForm.Instance.IsHelpFileENorJA)
+            {
+                Help.ShowHelp(new Form(), WorkbenchForm.Instance.HelpFilePath, HelpNavigator.Topic, HelpTopicTitles.GetNewTopicTitle(this.GetType().Name));
+            }
+            else
+            {
+                Help.ShowHelp(new Form(), WorkbenchForm.Instance.HelpFilePath, HelpNavigator.Topic, HelpTopicTitles.GetOldTopicTitle(this.GetType().Name));
+            }                
+        }
+
+		private void CreateQueueDlg_FormClosing(object sender, FormClosingEventArgs e)
+		{
+			hostStep.NextButtonEnable = true;
+        }
+
+		#region end of CreateQueueDlg
+		/*--------------------------------------------------------*/
+		// Dispose are of CreateQueueDlg
+		/*--------------------------------------------------------*/
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && components != null)
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+		#endregion
 
     }
 }
