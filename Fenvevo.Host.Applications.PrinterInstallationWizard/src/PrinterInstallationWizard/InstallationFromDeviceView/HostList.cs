@@ -471,7 +471,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 			SendMessage(getList.Handle, HostList.LVM_SETCOLUMN, (uint)e.Column, ref lvColumn);
 			// The comparer is set after the Sort call, so it takes effect on the next sort and
 			// keeps the items in the new order from then on.
-			getList.ListViewItemSorter = new ListViewItemComparerDV(e.Column, getList.Sorting);
+			getList.ListViewItemSorter = new ListViewItemComparer(e.Column, getList.Sorting);
 			this.sortingSkip = false;
 		}
 
@@ -507,36 +507,4 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 			}
 		}
 	}
-
-	internal class ListViewItemComparerDV : IComparer
-	{
-		private int col;
-		private System.Windows.Forms.SortOrder order;
-		public ListViewItemComparerDV()
-		{
-			col = 0;
-			order = System.Windows.Forms.SortOrder.Ascending;
-		}
-		public ListViewItemComparerDV(int column, System.Windows.Forms.SortOrder order)
-		{
-			col = column;
-			this.order = order;
-		}
-		/// <summary>
-		/// Compares the text in the chosen column. Both items must have a subitem at that index, or
-		/// the lookup throws.
-		/// </summary>
-		public int Compare(object x, object y)
-		{
-			int returnVal = -1;
-			returnVal = String.Compare(((ListViewItem)x).SubItems[col].Text,
-					((ListViewItem)y).SubItems[col].Text);
-			// Determine whether the sort order is descending.
-			if (order == SortOrder.Descending)
-				// Invert the value returned by String.Compare.
-				returnVal *= -1;
-			return returnVal;        
-		}
-	}
-
 }
