@@ -22,8 +22,8 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 	{
 		List<QueueValue> list=new List<QueueValue>();
 		PrinterInstallationController pic = new PrinterInstallationController();
-        private string HostName = "";// mark_1343 , mark_1344
-        private string old_QueueName="";//mark_1344
+        private string HostName = "";
+        private string old_QueueName="";
 		public EditQueueName()
 		{
 			InitializeComponent();
@@ -50,13 +50,12 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 			list = HostInfoManager.Instance.GetSelectedQueues();
 			for(int i=0;i<list.Count;i++)
 			{
-                HostName = list[i].HostName;// mark_1343 , mark_1344
-                old_QueueName = list[i].QueueName;//mark_1344
+                HostName = list[i].HostName;
+                old_QueueName = list[i].QueueName;
 
                 // Checking the host authorization
                 try
                 {
-                    // mark_1344
                     if (!pic.IsHostAuthorized(list[i].HostName))
                     {
                         MessageBox.Show(this, StringResources.new_acess_denied, WorkbenchForm.Instance.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -98,7 +97,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 			// closes the dialog.
 			if(buttonEdit.Text != StringResources.finish)
 			{
-				bool print_flag=false;
+				bool nameExists=false;
 				// Because of the Trim, a name made only of whitespace is rejected as empty.
 				if(textBoxQueueName.Text.Trim() == "")
 				{
@@ -121,25 +120,25 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 								
 				// The match against existing printers is exact and case-sensitive. A name that
 				// differs only in letter case passes this check.
-				PrinterList added_printers = pic.PrinterList(HostName); //mark_1344, mark_1343
+				PrinterList added_printers = pic.PrinterList(HostName);
 				for(int i=0;i<added_printers.Count;i++)
 				{
 					if(added_printers[i].PrinterName==textBoxQueueName.Text)
 					{
-						print_flag=true;
+						nameExists=true;
 					}
 				}
-				if(print_flag)
+				if(nameExists)
 				{
 					lbMsg.Visible=false;
 					buttonEdit.Enabled=true;
 					textBoxQueueName.Enabled = true;
 					buttonCancel.Enabled=true;
-                    string error_msg = string.Format(StringResources.printername_exists1, textBoxQueueName.Text, HostName); //mark_1344
+                    string error_msg = string.Format(StringResources.printername_exists1, textBoxQueueName.Text, HostName);
 					MessageBox.Show(this, error_msg, StringResources.configure_queue_msg_title, MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return;
 				}
-				else if(print_flag == false)
+				else if(nameExists == false)
 				{
 					try
 					{
