@@ -270,9 +270,9 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             this.dataGridViewUsers.ShowEditingIcon = false;
             this.dataGridViewUsers.ShowRowErrors = false;
             this.dataGridViewUsers.StandardTab = true;
-            this.dataGridViewUsers.MouseClick += new System.Windows.Forms.MouseEventHandler(this.dataGridViewBoxes_MouseClick);
-            this.dataGridViewUsers.CellMouseDoubleClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dataGridViewBoxes_CellMouseDoubleClick);
-            this.dataGridViewUsers.SelectionChanged += new System.EventHandler(this.dataGridViewBoxes_SelectionChanged);
+            this.dataGridViewUsers.MouseClick += new System.Windows.Forms.MouseEventHandler(this.dataGridViewUsers_MouseClick);
+            this.dataGridViewUsers.CellMouseDoubleClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dataGridViewUsers_CellMouseDoubleClick);
+            this.dataGridViewUsers.SelectionChanged += new System.EventHandler(this.dataGridViewUsers_SelectionChanged);
             // 
             // administrationSettingsDataSet
             // 
@@ -362,8 +362,8 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             this.Name = "LoginListDlg";
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
-            this.Load += new System.EventHandler(this.CustomBoxListDlg_Load);
-            this.HelpRequested += new System.Windows.Forms.HelpEventHandler(this.CustomBoxListDlg_HelpRequested);
+            this.Load += new System.EventHandler(this.LoginListDlg_Load);
+            this.HelpRequested += new System.Windows.Forms.HelpEventHandler(this.LoginListDlg_HelpRequested);
             this.panelToolbox.ResumeLayout(false);
             this.panelToolbox.PerformLayout();
             this.toolStrip.ResumeLayout(false);

@@ -29,7 +29,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         /// <summary>
         /// Upper limit on accounts. It decides when Add is enabled and is shown in the count label.
         /// </summary>
-        const int maximumAllowedBoxes = 1000;
+        const int maximumAllowedUsers = 1000;
         const string loginUserNameColumnName = "LoginUserName";
         const string userNameColumnName = "UserName";
 
@@ -104,22 +104,22 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             toolStripTextBoxFilterValue.Text = string.Empty;
         }
 
-        private void CustomBoxListDlg_Load(object sender, EventArgs e)
+        private void LoginListDlg_Load(object sender, EventArgs e)
         {
             LoadUserList();
         }
 
-        private void CustomBoxListDlg_HelpRequested(object sender, HelpEventArgs hlpevent)
+        private void LoginListDlg_HelpRequested(object sender, HelpEventArgs hlpevent)
         {
             ShowHelp();
         }
 
-        private void dataGridViewBoxes_SelectionChanged(object sender, EventArgs e)
+        private void dataGridViewUsers_SelectionChanged(object sender, EventArgs e)
         {
             this.UpdateControls();
         }
 
-        private void dataGridViewBoxes_MouseClick(object sender, MouseEventArgs e)
+        private void dataGridViewUsers_MouseClick(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Right)
             {
@@ -131,7 +131,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             }
         }
 
-        private void dataGridViewBoxes_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
+        private void dataGridViewUsers_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
         {
             // A row index of -1 means the header was clicked. Checking the Edit button applies the
             // same rules as the toolbar: one selected row and data fully loaded.
@@ -145,7 +145,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         private void LoadUserList()
         {
             //update user account # label
-            this.lblUsersAllowed.Text = string.Format(LocalizeManager.GetLocalized("users_allowed"), zero, zero, maximumAllowedBoxes.ToString("N0", Thread.CurrentThread.CurrentUICulture));
+            this.lblUsersAllowed.Text = string.Format(LocalizeManager.GetLocalized("users_allowed"), zero, zero, maximumAllowedUsers.ToString("N0", Thread.CurrentThread.CurrentUICulture));
             // The list-changing buttons stay disabled from here until LoadData has read the list.
             this.dataLoaded = false;
             this.UpdateControls();
@@ -196,8 +196,8 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 return;
             }
 
-            var boxes = (AdministrationSettingsDataSet.UserNamesDataTable)this.administrationSettingsDataSet.Tables["UserNames"];
-            AdministrationSettingsDataSet.UserNamesRow newRow = (AdministrationSettingsDataSet.UserNamesRow)boxes.NewRow();
+            var userNames = (AdministrationSettingsDataSet.UserNamesDataTable)this.administrationSettingsDataSet.Tables["UserNames"];
+            AdministrationSettingsDataSet.UserNamesRow newRow = (AdministrationSettingsDataSet.UserNamesRow)userNames.NewRow();
 
             // Values are assigned by position, so this order has to follow the column order of the
             // UserNames table, which the grid binds as LoginUserName, UserPassword and UserName.
@@ -208,7 +208,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 user.UserName
             };
 
-            boxes.Rows.Add(newRow);
+            userNames.Rows.Add(newRow);
 
             // After each insert, row 0 becomes the only selection and the current cell, so the
             // selection ends up on the first row however many rows were added.
@@ -229,7 +229,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 
         private List<UserValue> GetSelectedUsers()
         {
-            List<UserValue> toRemove = new List<UserValue>();
+            List<UserValue> selectedUsers = new List<UserValue>();
             foreach (DataGridViewRow row in this.dataGridViewUsers.SelectedRows)
             {
                 DataRowView rowView;
@@ -255,17 +255,17 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 {
                     if (loginUserName == user.LoginUserName)
                     {
-                        toRemove.Add(user);
+                        selectedUsers.Add(user);
                         break;
                     }
                 }
             }
-            return toRemove;
+            return selectedUsers;
         }
 
         private List<AdministrationSettingsDataSet.UserNamesRow> GetSelectedRows()
         {
-            List<AdministrationSettingsDataSet.UserNamesRow> toRemove = new List<AdministrationSettingsDataSet.UserNamesRow>();
+            List<AdministrationSettingsDataSet.UserNamesRow> selectedRows = new List<AdministrationSettingsDataSet.UserNamesRow>();
             foreach (DataGridViewRow row in this.dataGridViewUsers.SelectedRows)
             {
                 DataRowView rowView;
@@ -278,9 +278,9 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                     continue;
                 }
                 AdministrationSettingsDataSet.UserNamesRow ubRow = rowView.Row as AdministrationSettingsDataSet.UserNamesRow;
-                toRemove.Add(ubRow);
+                selectedRows.Add(ubRow);
             }
-            return toRemove;
+            return selectedRows;
         }
 
         private void RemoveSelectedUsers()
@@ -291,9 +291,9 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 return;
             }
 
-            foreach (UserValue ubdRow in this.GetSelectedUsers())
+            foreach (UserValue user in this.GetSelectedUsers())
             {
-                this.users.Remove(ubdRow);
+                this.users.Remove(user);
             }
 
             foreach (DataGridViewRow row in this.dataGridViewUsers.SelectedRows)
@@ -350,7 +350,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 string.Format(LocalizeManager.GetLocalized("users_allowed"),
                     this.dataGridViewUsers.SelectedRows.Count.ToString("N0", Thread.CurrentThread.CurrentUICulture),
                     this.dataGridViewUsers.Rows.Count.ToString("N0", Thread.CurrentThread.CurrentUICulture),
-                    maximumAllowedBoxes.ToString("N0", Thread.CurrentThread.CurrentUICulture));
+                    maximumAllowedUsers.ToString("N0", Thread.CurrentThread.CurrentUICulture));
 
             this.toolStripButtonRemove.Enabled = this.deleteToolStripMenuItem.Enabled = this.dataGridViewUsers.SelectedRows.Count != 0 && this.dataLoaded;
             this.toolStripButtonEdit.Enabled = this.propertiesToolStripMenuItem.Enabled = this.dataGridViewUsers.SelectedRows.Count == 1 && this.dataLoaded;
@@ -358,7 +358,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             this.toolStripButtonExport.Enabled = this.users.Count != 0 && this.dataLoaded;
 
             // With 999 users Add stays enabled. At 1000 it is disabled.
-            this.toolStripButtonAdd.Enabled = this.users.Count < maximumAllowedBoxes && this.dataLoaded;
+            this.toolStripButtonAdd.Enabled = this.users.Count < maximumAllowedUsers && this.dataLoaded;
         }
 
         private void ExportList()
