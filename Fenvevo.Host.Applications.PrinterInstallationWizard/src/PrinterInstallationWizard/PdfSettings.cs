@@ -137,11 +137,11 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         }
 
         /// <summary>
-        /// chks the security security checked changed.
+        /// chks the security settings checked changed.
         /// </summary>
         /// <param name="sender">define obj variable type object</param>
         /// <param name="e">define argument variable type EventArgs</param>
-        private void chkSecuritySecurity_CheckedChanged(object sender, System.EventArgs e)
+        private void chkSecuritySettings_CheckedChanged(object sender, System.EventArgs e)
         {
             // This static flag outlives the dialog and is shared by every instance, so the last
             // toggle in any PdfSettings window is what other code reads, even after Cancel.
@@ -313,7 +313,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             resources.ApplyResources(this.chkSecuritySettings, "chkSecuritySettings");
             this.chkSecuritySettings.Name = "chkSecuritySettings";
             this.chkSecuritySettings.UseVisualStyleBackColor = true;
-            this.chkSecuritySettings.CheckedChanged += new System.EventHandler(this.chkSecuritySecurity_CheckedChanged);
+            this.chkSecuritySettings.CheckedChanged += new System.EventHandler(this.chkSecuritySettings_CheckedChanged);
             // 
             // btnSecuritySettings
             // 
