@@ -82,20 +82,20 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 
                 try
                 {
-                    HostController.HostController.EEnvironment EnviromentType =
+                    HostController.HostController.EEnvironment environmentType =
                         HostController.HostController.Instance.GetInfDriverType(result);
                     // Opening and closing the stream confirms the file can be read. A failure goes
                     // to the catch, which resets fileOpened.
                     Stream myStream = openFileDialog_browse32.OpenFile();
 
                     // This is a substring match on the enum value's name, not an equality test.
-                    if (EnviromentType.ToString().Contains(StringResources.x_thirtytwo_bit))
+                    if (environmentType.ToString().Contains(StringResources.x_thirtytwo_bit))
                     {
                         textBoxFile_32.Text = result;
                     }
                     else
                     {
-                        if (EnviromentType.ToString().Contains("none"))
+                        if (environmentType.ToString().Contains("none"))
                         {
                             textBoxFile_32.Text = result;
                         }
@@ -135,10 +135,10 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 
                 try
                 {
-                    HostController.HostController.EEnvironment EnviromentType =
+                    HostController.HostController.EEnvironment environmentType =
                         HostController.HostController.Instance.GetInfDriverType(result);
                     Stream myStream = openFileDialog_browse64.OpenFile();
-                    if (EnviromentType.ToString().Contains(StringResources.x_sixtyfour_bit))
+                    if (environmentType.ToString().Contains(StringResources.x_sixtyfour_bit))
                     {
                         textBoxFile_64.Text = result;
                     }
@@ -174,18 +174,18 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 if (HostController.HostController.Instance.GetInfVersion(textBoxFile_32.Text)
                     .Equals(HostController.HostController.Instance.GetInfVersion(textBoxFile_64.Text)))
                 {
-                    ArrayList FileName32 = new ArrayList();
-                    HostController.HostController.Instance.GetInfModels(textBoxFile_32.Text, ref FileName32);
+                    ArrayList models32 = new ArrayList();
+                    HostController.HostController.Instance.GetInfModels(textBoxFile_32.Text, ref models32);
 
-                    ArrayList FileName64 = new ArrayList();
-                    HostController.HostController.Instance.GetInfModels(textBoxFile_64.Text, ref FileName64);
+                    ArrayList models64 = new ArrayList();
+                    HostController.HostController.Instance.GetInfModels(textBoxFile_64.Text, ref models64);
 
                     bool matches = true;
                     // This is one-directional. Every 32-bit model must appear in the 64-bit list,
                     // but extra 64-bit models are allowed. An empty 32-bit list always passes.
-                    for (int i = 0; i < FileName32.Count; ++i)
+                    for (int i = 0; i < models32.Count; ++i)
                     {
-                        if (!FileName64.Contains(FileName32[i]))
+                        if (!models64.Contains(models32[i]))
                         {
                             matches = false;
                             break;
