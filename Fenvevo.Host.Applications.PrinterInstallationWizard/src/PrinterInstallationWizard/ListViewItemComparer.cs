@@ -28,8 +28,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 		/// </summary>
 		public int Compare(object x, object y)
 		{
-			int returnVal = -1;
-			returnVal = String.Compare(((ListViewItem)x).SubItems[col].Text,
+			int returnVal = String.Compare(((ListViewItem)x).SubItems[col].Text,
 					((ListViewItem)y).SubItems[col].Text);
 			// Determine whether the sort order is descending.
 			if (order == SortOrder.Descending)

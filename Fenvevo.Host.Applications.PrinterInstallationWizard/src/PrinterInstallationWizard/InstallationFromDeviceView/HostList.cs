@@ -166,9 +166,9 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 					for (int i = 0; i < parameters.hostproperty.Count; i++)
 					{
 						bool bselect = false;
-						foreach (var str in checkedItems)
+						foreach (var checkedItem in checkedItems)
 						{
-							if ((str as ListViewItem).Text == parameters.hostproperty[i].HostName)
+							if (checkedItem.Text == parameters.hostproperty[i].HostName)
 							{
 								bselect = true;
 								break;
@@ -322,7 +322,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 			resources.ApplyResources(this, "$this");
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.Name = "HostList";
-			this.Load += new System.EventHandler(this.HostListControl_Load);
+			this.Load += new System.EventHandler(this.HostList_Load);
 			this.panelBaseCenter.ResumeLayout(false);
 			this.panelBaseCenter.PerformLayout();
 			this.panelBaseTop.ResumeLayout(false);
@@ -381,7 +381,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 				getList.Items.Add(item);
 			}
 		}
-		private void HostListControl_Load(object sender, EventArgs e)
+		private void HostList_Load(object sender, EventArgs e)
 		{
 			this.parameters.ViewType = ViewType.DeviceView;
 			this.lbMsg.Visible = true;
@@ -436,11 +436,11 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 			getList.Sort();
 			LVCOLUMN lvColumn = new LVCOLUMN();
 
-			IntPtr imagelisthndl = (IntPtr)imageList1.Handle;
-			IntPtr x1 = SendMessage(getList.Handle, HostList.LVM_GETHEADER, 0, IntPtr.Zero);
+			IntPtr imagelisthndl = imageList1.Handle;
+			IntPtr headerHandle = SendMessage(getList.Handle, HostList.LVM_GETHEADER, 0, IntPtr.Zero);
 			// Gives the header the arrow images: index 0 is the descending arrow and index 1 the
 			// ascending arrow, as set in InitializeComponent.
-			SendMessage(x1, HostList.HDM_SETIMAGELIST, 0, imagelisthndl);
+			SendMessage(headerHandle, HostList.HDM_SETIMAGELIST, 0, imagelisthndl);
 
 			lvColumn.mask = HostList.LVCF_IMAGE | HostList.LVCF_FMT;
 			lvColumn.fmt = HostList.LVCFMT_IMAGE | HostList.LVCFMT_BITMAP_ON_RIGHT;
