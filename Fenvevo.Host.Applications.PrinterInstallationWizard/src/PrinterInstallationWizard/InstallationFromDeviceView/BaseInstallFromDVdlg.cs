@@ -143,9 +143,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 				DialogResult = DialogResult.OK;
 
 				// start a new setup wizard window with the selected parameter
-				InstallationWizard setupWizard =null;
-
-				setupWizard = new InstallationWizard(hostStep.Parameters);
+				InstallationWizard setupWizard = new InstallationWizard(hostStep.Parameters);
 				this.Hide();
 				setupWizard.ShowDialog(this);
 				Close();
