@@ -115,15 +115,13 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             {
                 if (button2.InvokeRequired)
                 {
-                    SetButtonText m = new SetButtonText(SetButtonValue);
                     // Invoke runs SetButtonValue on the UI thread and blocks this pool thread
                     // until it returns.
-                    button2.Invoke(m);
+                    button2.Invoke(new SetButtonText(SetButtonValue));
                 }
                 if (progressBarInstall.InvokeRequired)
                 {
-                    SetProgressBarControl n = new SetProgressBarControl(SetProgressBarValue);
-                    progressBarInstall.Invoke(n);
+                    progressBarInstall.Invoke(new SetProgressBarControl(SetProgressBarValue));
 
                 }
                 for (int i = 0; i < parameters.hostproperty.Count; i++)
