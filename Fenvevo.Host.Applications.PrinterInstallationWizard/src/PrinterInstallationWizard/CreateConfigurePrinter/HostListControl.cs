@@ -27,7 +27,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
         /// Snapshot of all known hosts, taken once when the control is built; the list view and the
         /// bit-type lookup both read from it.
         /// </summary>
-        List<HostValue> nhostlist = new List<HostValue>();
+        List<HostValue> allHosts = new List<HostValue>();
 
         private System.Windows.Forms.ListView listView_hostlist;
         private System.Windows.Forms.Label lbMsg;
@@ -69,7 +69,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
         /// Names of hosts that failed the authorization check. It is never cleared, so a second
         /// check on the same instance counts earlier failures again.
         /// </summary>
-        List<string> authcount = new List<string>();
+        List<string> deniedHosts = new List<string>();
         Control.ControlCollection ctrl;
         /// <summary>
         /// Must match the native LVCOLUMN layout field for field, in this order, because it is
@@ -137,9 +137,9 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
 
             NextClick += new EventHandler<NextClickEventArgs>(buttonNext_Click);
             BackClick += new EventHandler<EventArgs>(buttonBack_Click);
-            nhostlist = HostInfoManager.Instance.GetAllHosts();
+            allHosts = HostInfoManager.Instance.GetAllHosts();
 
-            listView_hostlist.ColumnClick += new ColumnClickEventHandler(getList_ColumnClick);
+            listView_hostlist.ColumnClick += new ColumnClickEventHandler(listView_hostlist_ColumnClick);
         }
         #endregion
 
@@ -184,35 +184,35 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
                 // this step never adds a duplicate. The bit type comes from the second column's
                 // text: if it is found in the 32-bit resource string the type is x86, and if in
                 // the 64-bit one, x64. A host matching neither keeps no bit type.
-                foreach (ListViewItem ll in checkedItems)
+                foreach (ListViewItem item in checkedItems)
                 {
-                    bool flag = false;
+                    bool listed = false;
                     for (int i = 0; i < this.parameters.hostproperty.Count; i++)
                     {
-                        if (ll.Text == this.parameters.hostproperty[i].HostName)
+                        if (item.Text == this.parameters.hostproperty[i].HostName)
                         {
-                            flag = true;
+                            listed = true;
                         }
                     }
-                    if (flag == false)
+                    if (listed == false)
                     {
-                        HostParam hostadd1 = new HostParam();
-                        hostadd1.HostName = ll.Text;
-                        for (int j = 0; j < nhostlist.Count; j++)
+                        HostParam newHost = new HostParam();
+                        newHost.HostName = item.Text;
+                        for (int j = 0; j < allHosts.Count; j++)
                         {
-                            if (nhostlist[j].HostName == ll.Text)
+                            if (allHosts[j].HostName == item.Text)
                             {
-                                if ((StringResources.thirtytwo_bit).Contains(ll.SubItems[1].Text))
+                                if ((StringResources.thirtytwo_bit).Contains(item.SubItems[1].Text))
                                 {
-                                    hostadd1.Bit_Type = DriverType.x86.ToString();
+                                    newHost.Bit_Type = DriverType.x86.ToString();
                                 }
-                                if ((StringResources.sixtyfour_bit).Contains(ll.SubItems[1].Text))
+                                if ((StringResources.sixtyfour_bit).Contains(item.SubItems[1].Text))
                                 {
-                                    hostadd1.Bit_Type = DriverType.x64.ToString();
+                                    newHost.Bit_Type = DriverType.x64.ToString();
                                 }
                             }
                         }
-                        this.parameters.hostproperty.Add(hostadd1);
+                        this.parameters.hostproperty.Add(newHost);
                     }
                 }
                 // Checks the checked hosts of hostproperty, which at this point may still hold hosts
@@ -225,7 +225,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
                     {
                         if (!pic.IsHostAuthorized(this.parameters.hostproperty[j].HostName))
                         {
-                            authcount.Add(this.parameters.hostproperty[j].HostName);
+                            deniedHosts.Add(this.parameters.hostproperty[j].HostName);
                         }
 
                     }
@@ -237,15 +237,15 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
                     catch (Exception)
                     {
                         // A host whose check fails is not taken as authorized.
-                        authcount.Add(this.parameters.hostproperty[j].HostName);
+                        deniedHosts.Add(this.parameters.hostproperty[j].HostName);
                     }
                 }
 
                 // The error text differs depending on whether every host or only some of them were
                 // denied, but both cases close the dialog.
-                if (authcount.Count != 0)
+                if (deniedHosts.Count != 0)
                 {
-                    if (authcount.Count == this.parameters.hostproperty.Count)
+                    if (deniedHosts.Count == this.parameters.hostproperty.Count)
                     {
                         CreateQueueDlg createQueueDlg = (CreateQueueDlg)this.ParentForm;
                         // Disabling the dialog before the modal message box stops further clicks
@@ -276,11 +276,11 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
 
             // Every checked host must support remote calls. The first one that does not shows an
             // error, reports AllowProceed false and closes the dialog.
-            foreach (ListViewItem ll in checkedItems)
+            foreach (ListViewItem item in checkedItems)
                 {
                     try
                     {
-                        if (!pic.IsRPCsupported(ll.Text))
+                        if (!pic.IsRPCsupported(item.Text))
                         {
                             this.Invoke(new MethodInvoker(ShowErrorMessage));
                             nextClickStatus.AllowProceed = false;
@@ -305,15 +305,15 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
                 // current selection. The j -= 1 makes up for the shift caused by each removal.
                 for (int j = 0; j < this.parameters.hostproperty.Count; j++)
                 {
-                    bool flag = false;
+                    bool stillChecked = false;
                     foreach (ListViewItem lists in checkedItems)
                     {
                         if (lists.Text == this.parameters.hostproperty[j].HostName)
                         {
-                            flag = true;
+                            stillChecked = true;
                         }
                     }
-                    if (flag == false)
+                    if (stillChecked == false)
                     {
                         this.parameters.hostproperty.Remove(this.parameters.hostproperty[j]);
                         j -= 1;
@@ -410,7 +410,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
                 {
                     if (!pic.IsHostAuthorized(this.parameters.hostproperty[j].HostName))
                     {
-                        authcount.Add(this.parameters.hostproperty[j].HostName);
+                        deniedHosts.Add(this.parameters.hostproperty[j].HostName);
                     }
 
                 }
@@ -422,9 +422,9 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
                 }
             }
 
-            if (authcount.Count != 0)
+            if (deniedHosts.Count != 0)
             {
-                if (authcount.Count == this.parameters.hostproperty.Count)
+                if (deniedHosts.Count == this.parameters.hostproperty.Count)
                 {
                     this.Invoke((AddLabel)HideLabelToUI);
                     progress.Result = (int)PrinterInstallationWizard.STATUS.ALLDENIED;
@@ -449,7 +449,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
         /// The first click on a new column sorts it ascending, and each repeat click on the same
         /// column reverses the order.
         /// </summary>
-        private void getList_ColumnClick(object sender, ColumnClickEventArgs e)
+        private void listView_hostlist_ColumnClick(object sender, ColumnClickEventArgs e)
         {
             sortingSkip = true;
 
@@ -534,17 +534,17 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
 
             // Columns are added only once, on the first host. Hosts with an empty bit type are
             // left out of the list.
-            for (int i = 0; i < nhostlist.Count; i++)
+            for (int i = 0; i < allHosts.Count; i++)
             {
                 if (listView_hostlist.Columns.Count == 0)
                 {
                     listView_hostlist.Columns.Add(StringResources.hostname, 150, HorizontalAlignment.Left);
                     listView_hostlist.Columns.Add(StringResources.bit_type, 100, HorizontalAlignment.Left);
                 }
-                if (nhostlist[i].BitType != "")
+                if (allHosts[i].BitType != "")
                 {
-                    ListViewItem hostitem = new ListViewItem(nhostlist[i].HostName);
-                    hostitem.SubItems.Add(nhostlist[i].BitType);
+                    ListViewItem hostitem = new ListViewItem(allHosts[i].HostName);
+                    hostitem.SubItems.Add(allHosts[i].BitType);
                     listView_hostlist.Items.Add(hostitem);
                 }
             }
