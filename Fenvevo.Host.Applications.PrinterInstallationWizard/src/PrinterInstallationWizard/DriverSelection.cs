@@ -26,7 +26,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
     {
         #region Variable Declarations
 
-        private List<string> authcount = new List<string>();
+        private List<string> deniedHosts = new List<string>();
         private Control.ControlCollection ctrl;
 
         /// <summary>
@@ -73,18 +73,18 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             // language from the rest of the wizard.
             Thread.CurrentThread.CurrentUICulture = Thread.CurrentThread.CurrentCulture;
             ViewType type = parameters.ViewType;
-            var unauthhost = new List<string>();
+            var rpcUnsupportedHosts = new List<string>();
             for (int i = 0; i < parameters.hostproperty.Count; i++)
             {
                 try
                 {
-                    // A host that fails the RPC check goes into unauthhost, and its authorization
-                    // is never asked. Only hosts that pass RPC but are refused end up in
-                    // authcount.
+                    // A host that fails the RPC check goes into rpcUnsupportedHosts, and its
+                    // authorization is never asked. Only hosts that pass RPC but are refused end up
+                    // in deniedHosts.
                     if (!pic.IsRPCsupported(parameters.hostproperty[i].HostName))
-                        unauthhost.Add(parameters.hostproperty[i].HostName);
+                        rpcUnsupportedHosts.Add(parameters.hostproperty[i].HostName);
                     else if (!pic.IsHostAuthorized(parameters.hostproperty[i].HostName))
-                        authcount.Add(parameters.hostproperty[i].HostName);
+                        deniedHosts.Add(parameters.hostproperty[i].HostName);
                 }
                 catch (NullReferenceException)
                 {
@@ -93,24 +93,24 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                     return;
                 }
             }
-            if ((authcount.Count != 0) || (unauthhost.Count != 0))
+            if ((deniedHosts.Count != 0) || (rpcUnsupportedHosts.Count != 0))
             {
                 // A host that cannot be configured outweighs authorization failures: if both kinds
                 // occur, only HostNotSupportConfig is reported.
-                if (unauthhost.Count > 0)
+                if (rpcUnsupportedHosts.Count > 0)
                 {
                     progress.Result = ExitCode.HostNotSupportConfig;
                     progress.CloseProgress();
                     return;
                 }
                 string hostlist = "";
-                for (int i = 0; i < authcount.Count; i++)
+                for (int i = 0; i < deniedHosts.Count; i++)
                 {
-                    hostlist = hostlist + " " + authcount[i];
+                    hostlist = hostlist + " " + deniedHosts[i];
                 }
                 // Refused by every selected host is reported apart from refused by some of them.
                 // The load handler answers each case with a different message.
-                if (authcount.Count == parameters.hostproperty.Count)
+                if (deniedHosts.Count == parameters.hostproperty.Count)
                 {
                     progress.Result = ExitCode.HostNotAuthorizedToAll;
                     progress.CloseProgress();
@@ -145,7 +145,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             {
                 // Each part must be a plain decimal integer. An empty part, as in "1..2", or a
                 // non-numeric part makes Convert.ToInt32 throw, and nothing here catches it.
-                versionnumber[i] = Convert.ToInt32(vernum[i].ToString());
+                versionnumber[i] = Convert.ToInt32(vernum[i]);
             }
             return versionnumber;
         }
@@ -202,9 +202,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                         return;
                     }
                 }
-                var models = new ArrayList();
-                var printerDrivers = new ArrayList();
-                models = pic.getPrinterModels(diskDlg.FilePath);
+                var models = pic.getPrinterModels(diskDlg.FilePath);
                 if (driverenviron.ToString().Contains(StringResources.x_thirtytwo_bit))
                 {
                     for (int i = 0; i < models.Count; i++)
@@ -217,7 +215,6 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                         if (parameters.DriverPath_32.Count == 0)
                         {
                             displayCheckedItems.Items.Add(item1);
-                            item1.Text.Split(new[] {'['})[0].ToString();
                             item1.Tag = models[i].ToString();
                             parameters.DriverPath_32[models[i].ToString()] = diskDlg.FilePath;
                         }
@@ -232,7 +229,6 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                 if (!parameters.DriverPath_32.ContainsKey(models[i].ToString()))
                                 {
                                     displayCheckedItems.Items.Add(item1);
-                                    item1.Text.Split(new[] {'['})[0].ToString();
                                     item1.Tag = models[i].ToString();
                                     parameters.DriverPath_32[models[i].ToString()] = diskDlg.FilePath;
                                     break;
@@ -249,7 +245,6 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                         if (parameters.DriverPath_64.Count == 0)
                         {
                             displayCheckedItems.Items.Add(item1);
-                            item1.Text.Split(new[] {'['})[0].ToString();
                             item1.Tag = models[i].ToString();
                             parameters.DriverPath_64[models[i].ToString()] = diskDlg.FilePath;
                         }
@@ -260,7 +255,6 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                 if (!parameters.DriverPath_64.ContainsKey(models[i].ToString()))
                                 {
                                     displayCheckedItems.Items.Add(item1);
-                                    item1.Text.Split(new[] {'['})[0].ToString();
                                     item1.Tag = models[i].ToString();
                                     parameters.DriverPath_64[models[i].ToString()] = diskDlg.FilePath;
                                     break;
@@ -283,7 +277,6 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                         if (parameters.MiniDriver.Count == 0)
                         {
                             displayCheckedItems.Items.Add(item1);
-                            item1.Text.Split(new[] {'['})[0].ToString();
                             item1.Tag = models[i].ToString();
                             parameters.MiniDriver[models[i].ToString()] = diskDlg.FilePath;
                         }
@@ -294,7 +287,6 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                 if (!parameters.MiniDriver.ContainsKey(models[i].ToString()))
                                 {
                                     displayCheckedItems.Items.Add(item1);
-                                    item1.Text.Split(new[] {'['})[0].ToString();
                                     item1.Tag = models[i].ToString();
                                     parameters.MiniDriver[models[i].ToString()] = diskDlg.FilePath;
                                     break;
@@ -369,10 +361,10 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 // culture the message box gets RTL reading and right alignment.
                 if (displayCheckedItems.CheckedItems.Count > 10)
                 {
-                    DialogResult largenumdev;
+                    DialogResult answer;
                     if (CultureInfo.CurrentUICulture.TextInfo.IsRightToLeft == true)
                     {
-                        largenumdev = MessageBox.Show(StringResources.large_num_devices_selected, StringResources.driver_installation_msg_title,
+                        answer = MessageBox.Show(StringResources.large_num_devices_selected, StringResources.driver_installation_msg_title,
                                                       MessageBoxButtons.YesNo,
                                                       MessageBoxIcon.Warning,
                                                       MessageBoxDefaultButton.Button1,
@@ -380,12 +372,12 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                     }
                     else
                     {
-                        largenumdev = MessageBox.Show(StringResources.large_num_devices_selected, StringResources.driver_installation_msg_title,
+                        answer = MessageBox.Show(StringResources.large_num_devices_selected, StringResources.driver_installation_msg_title,
                                                       MessageBoxButtons.YesNo,
                                                       MessageBoxIcon.Warning);
                     }
 
-                    if (!largenumdev.Equals(DialogResult.Yes))
+                    if (!answer.Equals(DialogResult.Yes))
                     {
                         args.AllowProceed = false;
                         if (((BaseHostViewDlg) ParentForm).NextClickExecuted != null)
@@ -430,13 +422,13 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                         lbMsg.Visible = false;
                         ShowErrorMessage();
                         args.AllowProceed = false;
-                        var hst = (BaseHostViewDlg) ParentForm;
+                        var wizard = (BaseHostViewDlg) ParentForm;
                         if (((BaseHostViewDlg) ParentForm).NextClickExecuted != null)
                         {
                             NextClickExecutedDelegate nextDelegate = buttonNextClickExecuted;
                             this.BeginInvoke(nextDelegate, new object[] {this, args});
                         }
-                        hst.Close();
+                        wizard.Close();
                         return;
                     }
                 }
@@ -460,7 +452,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                 // An item without a Tag gets one built by cutting the last six
                                 // characters off its text. This is meant to strip the bracketed
                                 // bitness suffix.
-                                var test = item.Tag = item.Text.Substring(0, item.Text.Length - 6);
+                                item.Tag = item.Text.Substring(0, item.Text.Length - 6);
                             }
                             else
                                 item.Tag = item.Text;
@@ -487,7 +479,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                     {
                         if (item.Text.Contains(StringResources.x_sixtyfour_bit) || item.Text.Contains(StringResources.x_thirtytwo_bit))
                         {
-                            var test = item.Tag = item.Text.Substring(0, item.Text.Length - 6);
+                            item.Tag = item.Text.Substring(0, item.Text.Length - 6);
                         }
                         else
                             item.Tag = item.Text;
@@ -722,8 +714,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         private void DriverSelection_Load(object sender, EventArgs e)
         {
             lbMsg.Visible = true;
-            List<Fenvevo.Host.Data.HostInfoData.HostValue> selectedhosts = new List<Fenvevo.Host.Data.HostInfoData.HostValue>();
-            selectedhosts = HostInfoManager.Instance.GetSelectedHosts();
+            List<Fenvevo.Host.Data.HostInfoData.HostValue> selectedhosts = HostInfoManager.Instance.GetSelectedHosts();
             parameters.ViewType = ViewType.HostView;
             toolStripButtonClearSearch.Enabled = false;
             // Models loaded on an earlier visit are restored from the static tables before
@@ -801,14 +792,14 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                     string[] PRINT_PROGRESS_COLUMNS = "MsProgressColumns".Split(';');
                     hostauth.EnanleCancel = false;
                     hostauth.SetColumns(PRINT_PROGRESS_COLUMNS);
-                    var pl = (BaseHostViewDlg) ParentForm;
-                    pl.Enabled = false;
+                    var wizard = (BaseHostViewDlg) ParentForm;
+                    wizard.Enabled = false;
                     lbMsg.Visible = false;
                     // The parent form stays disabled while the modal authorization dialog runs
                     // HostAuthorizationProcess. A null result means the process never set one, and
                     // the wizard closes.
                     hostauth.ShowDialog();
-                    pl.Enabled = true;
+                    wizard.Enabled = true;
                     if (hostauth.Result == null)
                     {
                         ((BaseHostViewDlg) ParentForm).Close();
@@ -816,21 +807,21 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                     }
                     if ((hostauth.Result != null) && (((ExitCode) hostauth.Result) == ExitCode.HostNotSupportConfig))
                     {
-                        pl.Enabled = false;
+                        wizard.Enabled = false;
                         MessageBox.Show(LocalizeManager.GetLocalized("login_fail"), LocalizeManager.GetLocalized("driver_installation_msg_title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                         ((BaseHostViewDlg) ParentForm).Close();
                         return;
                     }
                     if ((hostauth.Result != null) && (((ExitCode) hostauth.Result) == ExitCode.DontHaveAccessToSomePrinterNames))
                     {
-                        pl.Enabled = false;
+                        wizard.Enabled = false;
                         MessageBox.Show(LocalizeManager.GetLocalized("login_fail"), WorkbenchForm.Instance.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         ((BaseHostViewDlg) ParentForm).Close();
                         return;
                     }
                     if ((hostauth.Result != null) && (((ExitCode) hostauth.Result) == ExitCode.HostNotAuthorizedToAll))
                     {
-                        pl.Enabled = false;
+                        wizard.Enabled = false;
                         ((BaseHostViewDlg) ParentForm).Close();
                         MessageBox.Show(StringResources.access_denied_to_all, WorkbenchForm.Instance.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
