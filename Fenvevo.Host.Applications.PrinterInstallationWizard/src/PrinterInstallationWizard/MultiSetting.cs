@@ -18,7 +18,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 	public partial class MultiSetting : Form
 	{
 		public PrinterInstallParameter mparameters = new PrinterInstallParameter();
-		PrinterInstallationController hca = new PrinterInstallationController();
+		PrinterInstallationController pic = new PrinterInstallationController();
 		PrinterInstallParameter parameters = new PrinterInstallParameter();
 		BaseHostViewControl baseview = new BaseHostViewControl();
 		private string directorypath;
@@ -62,7 +62,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         {
             if (Configuration.Oem)
             {
-                cbx_knpm.Text = global::Fenvevo.Host.Applications.PrinterInstallationWizard.Resources.StringResources.knpm_oem;
+                cbx_knpm.Text = StringResources.knpm_oem;
             }
         }  
 		
@@ -109,9 +109,9 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 				mparameters.printerPropertyNames[i].MutlitParameters.SelectedProfile = Selecteditem;
 				// Color support is read per printer index from the whole parameter set; the other
 				// plug-in flags are the same for every printer.
-				PlugInSetting SPlugin = new PlugInSetting(DeviceSettingsHelper.DriverManufacturer.Unknown);
-				SPlugin.plparameters = this.mparameters;
-				mparameters.printerPropertyNames[i].MutlitParameters.MultiPlugInValue.ColorEnabled = SPlugin.Multi_checkcolor(i);
+				PlugInSetting plugInSetting = new PlugInSetting(DeviceSettingsHelper.DriverManufacturer.Unknown);
+				plugInSetting.plparameters = this.mparameters;
+				mparameters.printerPropertyNames[i].MutlitParameters.MultiPlugInValue.ColorEnabled = plugInSetting.Multi_checkcolor(i);
 				mparameters.printerPropertyNames[i].MutlitParameters.MultiPlugInValue.ColorOptimizer = checkboxColorOptimizier.Checked;
 				mparameters.printerPropertyNames[i].MutlitParameters.MultiPlugInValue.OutputToPDF = checkBoxOutput.Checked;
 				mparameters.printerPropertyNames[i].MutlitParameters.MultiPlugInValue.SecurityWaterMark = checkboxSecurity.Checked;
@@ -149,11 +149,11 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 {
                     if (param.DriverVer_32Bit != null && param.DriverVer_32Bit != "")
                     {
-                        if (hca.IsVersionUP(param.DriverVer_32Bit, version) == true)
+                        if (pic.IsVersionUP(param.DriverVer_32Bit, version) == true)
                             return true;
                     }
                     else if (param.DriverVer_64Bit != null && param.DriverVer_64Bit != "")
-                        if (hca.IsVersionUP(param.DriverVer_64Bit, version) == true)
+                        if (pic.IsVersionUP(param.DriverVer_64Bit, version) == true)
                         return true;
                 }
             }
@@ -162,7 +162,6 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 
 		void MultiSettingLoad(object sender, EventArgs e)
 		{
-            System.Windows.Forms.ToolTip toolTip2 = new System.Windows.Forms.ToolTip();		
             // Plug-in controls start enabled and are switched off here. If no printer passes
             // IsVersionUP against 4.4, everything is off; the color optimizer also needs 5.0 and
             // the knpm plug-in 5.3. This must run before the loop below, which restores saved
@@ -325,9 +324,9 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                     properties.Set<string>(PLUGIN_KNPM, cbx_knpm.Checked.ToString());
 					properties.Save();
 					
-					FastZip Fs = new FastZip();
+					FastZip zip = new FastZip();
                     logger.Debug("HM printer installation multiset save a kvp file" + directorypath);
-					Fs.CreateZip(saveSettingsFileDlg.FileName, directorypath, true, "");
+					zip.CreateZip(saveSettingsFileDlg.FileName, directorypath, true, "");
 				}
 			}
 			catch(Exception ex)
@@ -378,8 +377,8 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 logger.Debug("HM printer installation multiset opena kvp file path" + path);
 				try
 				{
-					FastZip Fs = new FastZip();
-					Fs.ExtractZip(browseDlg.OpenDlg.FileName, path, "");
+					FastZip zip = new FastZip();
+					zip.ExtractZip(browseDlg.OpenDlg.FileName, path, "");
                 	
 					PropertyXml properties = new PropertyXml();
 					properties.Initialize(path, "MultiSetProperties");
@@ -476,7 +475,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 					{
 						ProfilePath = filenames[index];
 						string defaultprofile = "";
-						ArrayList alList = hca.getDefaultList("",ProfilePath);
+						ArrayList alList = pic.getDefaultList("",ProfilePath);
                         logger.Debug("HM printer installation multiset opena kvp file  -alList.Count" + alList.Count.ToString());
 						for (int i = 0; i < mparameters.printerPropertyNames.Count; i++)
 						{
@@ -567,7 +566,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 			{
 				ComboBox cb = (ComboBox)sender;
 				ArrayList alList = new ArrayList();
-                if (((ComboBox)sender).Text == StringResources.yes)
+                if (cb.Text == StringResources.yes)
                 {
 					for (int i = 0; i < mparameters.printerPropertyNames.Count; i++)
 					{
@@ -594,12 +593,12 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 						// leads to the error message below.
 						if(ProfilePath == string.Empty || ProfilePath ==null )
 						{
-							((ComboBox)sender).Text = StringResources.yes;
+							cb.Text = StringResources.yes;
 						comboBoxDefault.SelectedText = StringResources.yes;
 	
 							for (int i = 0; i < mparameters.printerPropertyNames.Count; i++)
 							{
-								alList = hca.getDefaultList(mparameters.printerPropertyNames[i].DriverName_32Bit,browseDlg.FilePath);
+								alList = pic.getDefaultList(mparameters.printerPropertyNames[i].DriverName_32Bit,browseDlg.FilePath);
 								if (alList.Count>0)
 								{
 									mparameters.printerPropertyNames[i].MutlitParameters.Filepath = browseDlg.FilePath;
@@ -617,12 +616,12 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 							// list decides whether the combo is refilled.
 							for (int i = 0; i < mparameters.printerPropertyNames.Count; i++)
 							{
-								((ComboBox)sender).Text = StringResources.yes;
+								cb.Text = StringResources.yes;
 						comboBoxDefault.SelectedText = StringResources.yes;
                                 {
                                     mparameters.printerPropertyNames[i].MutlitParameters.Filepath = browseDlg.FilePath;
                                     ProfilePath = browseDlg.FilePath;
-                                    alList = hca.getDefaultList(mparameters.printerPropertyNames[i].DriverName_32Bit, mparameters.printerPropertyNames[i].MutlitParameters.Filepath);
+                                    alList = pic.getDefaultList(mparameters.printerPropertyNames[i].DriverName_32Bit, mparameters.printerPropertyNames[i].MutlitParameters.Filepath);
                                     mparameters.printerPropertyNames[i].MutlitParameters.ProfileList = alList;
                                     logger.Debug("HM printer installation multiset combo box selection" + ProfilePath + mparameters.printerPropertyNames[i].DriverName_32Bit + alList.ToString());
                                 }
@@ -652,20 +651,20 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                         else
                         {
 							MessageBox.Show( StringResources.select_app_driverinf, StringResources.driver_installation_msg_title,MessageBoxButtons.OK , MessageBoxIcon.Hand);
-							((ComboBox)sender).Text = StringResources.no;
+							cb.Text = StringResources.no;
 						comboBoxDefault.SelectedText = StringResources.no;
 						comboBoxDefault.Text = StringResources.no;
                         }
                     }
                     else
                     {
-                        ((ComboBox)sender).Text = StringResources.no;
+                        cb.Text = StringResources.no;
 						comboBoxDefault.SelectedText = StringResources.no;
 						comboBoxDefault.Text = StringResources.no;
                     }
 
                 }
-                else if (((ComboBox)sender).Text == StringResources.no)
+                else if (cb.Text == StringResources.no)
                 {
                     // Choosing no clears the profile file of every printer and empties each
                     // profile list in place.
@@ -678,7 +677,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 							mparameters.printerPropertyNames[i].MutlitParameters.ProfileList.Clear();
                             cb.Items.Add(StringResources.yes);
                             cb.Items.Add(StringResources.no);
-							((ComboBox)sender).Text = StringResources.no;
+							cb.Text = StringResources.no;
 						comboBoxDefault.SelectedText = StringResources.no;
 						
 						}
@@ -697,7 +696,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 				(senderComboBox.Items.Count > senderComboBox.MaxDropDownItems) ? System.Windows.Forms.SystemInformation.VerticalScrollBarWidth : 0;
 
 			// Every item must be a string, or the cast in foreach throws.
-			foreach (string s in ((ComboBox)sender).Items)
+			foreach (string s in senderComboBox.Items)
 			{
 				int newWidth = (int)g.MeasureString(s, font).Width + vertScrollBarWidth;
 
@@ -739,7 +738,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 				(senderComboBox.Items.Count > senderComboBox.MaxDropDownItems)
 				? System.Windows.Forms.SystemInformation.VerticalScrollBarWidth : 0;
 
-			foreach (string s in ((ComboBox)sender).Items)
+			foreach (string s in senderComboBox.Items)
 			{
 				int newWidth = (int)g.MeasureString(s, font).Width + vertScrollBarWidth;
 
@@ -760,7 +759,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             // settings file checks it.
             if (sender != null && checkboxSecurity.Checked && isLoaded == true)
             {
-                MessageBox.Show(StringResources.SW_toner_warning_message,global::Fenvevo.Host.Applications.PrinterInstallationWizard.Resources.StringResources.driver_installation_msg_title, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(StringResources.SW_toner_warning_message,StringResources.driver_installation_msg_title, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             logger.Debug("HM Multiset: The checkedchanged event called for the SW check box." + checkboxSecurity.Checked.ToString());
 		}
