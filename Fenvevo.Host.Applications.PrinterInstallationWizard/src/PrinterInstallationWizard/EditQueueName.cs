@@ -171,7 +171,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 				if(InvokeRequired)
 				{
 				    //call the method for not threading exception
-					   BeginInvoke(new InvokeDelegate(InvokeMethod), new object[] {""});
+					   BeginInvoke(new InvokeDelegate(ShowFinish), new object[] {""});
 				}
 			}
 			else
@@ -181,23 +181,23 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 						Invoke(new MethodInvoker(() => MessageBox.Show(this, StringResources.new_queue_changed, StringResources.configure_queue_msg_title, MessageBoxButtons.OK, MessageBoxIcon.Error)));
 						
 						//call the method for not threading exception
-						BeginInvoke(new InvokeDelegate(InvokeMethod), new object[] {""});
+						BeginInvoke(new InvokeDelegate(ShowFinish), new object[] {""});
 					}				
 			}
 			Invoke(new MethodInvoker(() => lbMsg.Visible=false));
 		}
 		#region Invoke Methods
-		public delegate void InvokeDelegate(string x);
+		public delegate void InvokeDelegate(string message);
         /// <summary>
-        /// Runs on the UI thread. A null or empty x leaves label3's text unchanged. The text box
+        /// Runs on the UI thread. A null or empty message leaves label3's text unchanged. The text box
         /// stays disabled, and the button is re-enabled as finish.
         /// </summary>
-        public void InvokeMethod(string x)
+        public void ShowFinish(string message)
         {
             label3.Visible = true;
-            if (x != "" && x != null)
+            if (message != "" && message != null)
             {
-                label3.Text = x;
+                label3.Text = message;
             }
             buttonEdit.Enabled = true;
             textBoxQueueName.Enabled = false;
