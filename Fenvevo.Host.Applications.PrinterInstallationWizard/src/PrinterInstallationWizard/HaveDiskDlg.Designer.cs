@@ -81,7 +81,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             resources.ApplyResources(this.buttonOk, "buttonOk");
             this.buttonOk.Name = "buttonOk";
             this.buttonOk.UseVisualStyleBackColor = true;
-            this.buttonOk.Click += new System.EventHandler(this.buttonOk_Click_1);
+            this.buttonOk.Click += new System.EventHandler(this.buttonOk_Click);
             // 
             // label1
             // 

@@ -159,15 +159,11 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             }
         }
 
-        private void buttonOk_Click(object sender, EventArgs e)
-        {
-        }
-
         /// <summary>
         /// If both paths are set, the versions must be equal and the models must match before OK is
         /// accepted. If only one path is set, it is accepted without checks.
         /// </summary>
-        private void buttonOk_Click_1(object sender, EventArgs e)
+        private void buttonOk_Click(object sender, EventArgs e)
         {
             if (textBoxFile_32.Text != "" && textBoxFile_64.Text != "")
             {
