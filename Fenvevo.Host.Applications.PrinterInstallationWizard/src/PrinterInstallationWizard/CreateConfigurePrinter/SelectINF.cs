@@ -285,11 +285,6 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
 
         #endregion
 
-        private void txbConfirm_Enter(object sender, EventArgs e)
-        {
-            var sb = new StringBuilder();
-        }
-
         /// <summary>
         /// In the node of printer x, puts path under the child whose text equals bittype,
         /// replacing that child's first grandchild if there is one. A printer node with a single
