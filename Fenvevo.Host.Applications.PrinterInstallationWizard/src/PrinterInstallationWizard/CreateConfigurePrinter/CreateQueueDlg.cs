@@ -130,13 +130,13 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
 
 
                 this.Controls.Add(this.hostStep);
-                this.buttonBack.Enabled = (this.hostStep.PrevStepType == null) ? false : true;
+                this.buttonBack.Enabled = this.hostStep.PrevStepType != null;
 
 
                 this.buttonNext.Enabled = true;
 
                 this.NavigationButtonsVisible = this.hostStep.NavigationButtonsVisible;
-                this.buttonBack.Visible = (this.hostStep.PrevStepType == null) ? false : true;
+                this.buttonBack.Visible = this.hostStep.PrevStepType != null;
             }
         }
 
