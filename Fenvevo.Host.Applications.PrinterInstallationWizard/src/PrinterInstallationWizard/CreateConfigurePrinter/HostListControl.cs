@@ -170,7 +170,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
                 {
                     this.Invoke((AddLabel)HideLabelToUI);
                     nextClickStatus.AllowProceed = false;
-                    this.Invoke(new MethodInvoker(() => MessageBox.Show((CreateQueueDlg)this.ParentForm, Fenvevo.Host.Applications.PrinterInstallationWizard.Resources.StringResources.select_host, WorkbenchForm.Instance.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning)));
+                    this.Invoke(new MethodInvoker(() => MessageBox.Show((CreateQueueDlg)this.ParentForm, StringResources.select_host, WorkbenchForm.Instance.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning)));
                     if (((CreateQueueDlg)this.ParentForm).NextClickExecuted != null)
                     {
                         NextClickExecutedDelegate nextClickExecuted = new NextClickExecutedDelegate(buttonNextClickExecuted);
@@ -508,7 +508,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
                 col.iImage = 0;
             }
 
-            col.pszText = (IntPtr)0;
+            col.pszText = IntPtr.Zero;
             col.cchTextMax = 0;
             col.cx = 0;
             col.iSubItem = 0;

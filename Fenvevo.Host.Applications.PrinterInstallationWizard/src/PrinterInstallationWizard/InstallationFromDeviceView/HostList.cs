@@ -339,17 +339,17 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 			List<string> deviceIdList = WorkbenchForm.Instance.ActiveManagerView.SelectedItemIds;
 			// Keyed by IP address, so selected devices sharing an address collapse into one
 			// printer entry, and the last model name read wins.
-			Hashtable list = new Hashtable();
-			foreach (string str in deviceIdList)
+			Hashtable modelsByAddress = new Hashtable();
+			foreach (string deviceId in deviceIdList)
 			{
 
-				list[DeviceInfo.Instance.GetDevicePropertyByDeviceId(str, "IP_ADDRESS")] =
-					DeviceInfo.Instance.GetDevicePropertyByDeviceId(str, "MODEL_NAME");
+				modelsByAddress[DeviceInfo.Instance.GetDevicePropertyByDeviceId(deviceId, "IP_ADDRESS")] =
+					DeviceInfo.Instance.GetDevicePropertyByDeviceId(deviceId, "MODEL_NAME");
 			}
-			foreach (var item in list.Keys)
+			foreach (var item in modelsByAddress.Keys)
 			{
 				PrinterParameters printerparam = new PrinterParameters();
-				printerparam.PrinterName = (string)list[item];
+				printerparam.PrinterName = (string)modelsByAddress[item];
 				logger.Debug("PrinterInstallation_Hostlistfrom_device_view PrinterName--"+printerparam.PrinterName);
 				printerparam.DeviceIp = item.ToString();
 				logger.Debug("PrinterInstallation_Hostlistfrom_device_view PrinterName--" + printerparam.DeviceIp);
@@ -463,7 +463,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 			{
 				lvColumn.iImage = 0;
 			}
-			lvColumn.pszText = (IntPtr)0;
+			lvColumn.pszText = IntPtr.Zero;
 			lvColumn.cchTextMax = 0;
 			lvColumn.cx = 0;
 			lvColumn.iSubItem = 0;
