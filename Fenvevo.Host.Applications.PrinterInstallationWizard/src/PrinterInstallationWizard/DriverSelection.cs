@@ -211,11 +211,11 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                         // U+200E left-to-right mark keeps the bracket in place in right-to-left
                         // layouts. Later code relies on this suffix to tell 32-bit, 64-bit and
                         // bitness-neutral entries apart.
-                        var item1 = new ListViewItem(models[i] + "[" + driverenviron + "]" + '\u200E');
+                        var item = new ListViewItem(models[i] + "[" + driverenviron + "]" + '\u200E');
                         if (parameters.DriverPath_32.Count == 0)
                         {
-                            displayCheckedItems.Items.Add(item1);
-                            item1.Tag = models[i].ToString();
+                            displayCheckedItems.Items.Add(item);
+                            item.Tag = models[i].ToString();
                             parameters.DriverPath_32[models[i].ToString()] = diskDlg.FilePath;
                         }
                         else
@@ -228,8 +228,8 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                                 // blocks below follow the same rule.
                                 if (!parameters.DriverPath_32.ContainsKey(models[i].ToString()))
                                 {
-                                    displayCheckedItems.Items.Add(item1);
-                                    item1.Tag = models[i].ToString();
+                                    displayCheckedItems.Items.Add(item);
+                                    item.Tag = models[i].ToString();
                                     parameters.DriverPath_32[models[i].ToString()] = diskDlg.FilePath;
                                     break;
                                 }
@@ -241,11 +241,11 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                 {
                     for (int i = 0; i < models.Count; i++)
                     {
-                        var item1 = new ListViewItem(models[i] + "[" + driverenviron + "]" + '\u200E');
+                        var item = new ListViewItem(models[i] + "[" + driverenviron + "]" + '\u200E');
                         if (parameters.DriverPath_64.Count == 0)
                         {
-                            displayCheckedItems.Items.Add(item1);
-                            item1.Tag = models[i].ToString();
+                            displayCheckedItems.Items.Add(item);
+                            item.Tag = models[i].ToString();
                             parameters.DriverPath_64[models[i].ToString()] = diskDlg.FilePath;
                         }
                         else
@@ -254,8 +254,8 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                             {
                                 if (!parameters.DriverPath_64.ContainsKey(models[i].ToString()))
                                 {
-                                    displayCheckedItems.Items.Add(item1);
-                                    item1.Tag = models[i].ToString();
+                                    displayCheckedItems.Items.Add(item);
+                                    item.Tag = models[i].ToString();
                                     parameters.DriverPath_64[models[i].ToString()] = diskDlg.FilePath;
                                     break;
                                 }
@@ -273,11 +273,11 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                     }
                     for (int i = 0; i < models.Count; i++)
                     {
-                        var item1 = new ListViewItem(models[i].ToString());
+                        var item = new ListViewItem(models[i].ToString());
                         if (parameters.MiniDriver.Count == 0)
                         {
-                            displayCheckedItems.Items.Add(item1);
-                            item1.Tag = models[i].ToString();
+                            displayCheckedItems.Items.Add(item);
+                            item.Tag = models[i].ToString();
                             parameters.MiniDriver[models[i].ToString()] = diskDlg.FilePath;
                         }
                         else
@@ -286,8 +286,8 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                             {
                                 if (!parameters.MiniDriver.ContainsKey(models[i].ToString()))
                                 {
-                                    displayCheckedItems.Items.Add(item1);
-                                    item1.Tag = models[i].ToString();
+                                    displayCheckedItems.Items.Add(item);
+                                    item.Tag = models[i].ToString();
                                     parameters.MiniDriver[models[i].ToString()] = diskDlg.FilePath;
                                     break;
                                 }
