@@ -43,8 +43,8 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 
         // 保存文件地址
         string savefilepath;
-        StreamWriter file;
-        bool close;
+        StreamWriter reportWriter;
+        bool closeAllowed;
 
         private IContainer components;
         private Button button1;
@@ -154,7 +154,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             {
                  FormClosing += IFormClosing;
                  // This writer is shared with every worker thread.
-                 file = new StreamWriter(savefilepath);
+                 reportWriter = new StreamWriter(savefilepath);
                  
                  
                  // 移除关闭按钮
@@ -209,7 +209,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                          hostNode.Nodes.Add(printerNode);
                      }
 
-                         PrinterThreadClass printerOperation = new PrinterThreadClass(i, parameters, progressBarInstall, hostNode.Nodes, file);
+                         PrinterThreadClass printerOperation = new PrinterThreadClass(i, parameters, progressBarInstall, hostNode.Nodes, reportWriter);
                          printerOperation.CheckThread += myPrivateEvHandler;
                          smartThreadPool.QueueWorkItem(new WorkItemCallback(printerOperation.PrinterInstall));
                  }
@@ -244,7 +244,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         
         private void button2_Click(object sender, EventArgs e)
         {
-            close = true;
+            closeAllowed = true;
             Close();
         }
 
@@ -269,7 +269,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                         // Every worker has written its summary by now; the writer is closed so that
                         // the copy is complete and not refused for sharing. An existing file at the
                         // chosen path is overwritten.
-                        file.Close();
+                        reportWriter.Close();
                         fileInfo.CopyTo(saveFileDialog1.FileName, true);
                 }
 
@@ -281,7 +281,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         private void InstallationWizard_FormClosed(object sender, FormClosedEventArgs e)
         {
             // Releases the log writer and its temp file, the pool and the exit handler.
-            file?.Close();
+            reportWriter?.Close();
             File.Delete(savefilepath);
             smartThreadPool.Shutdown();
             Application.ApplicationExit -= OnApplicationExit;
@@ -289,9 +289,9 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 
         private void IFormClosing(object sender, FormClosingEventArgs e)
         {
-            // User closing is cancelled until button2 sets close. Other close reasons, such as
-            // application exit, are not blocked.
-            if (e.CloseReason == CloseReason.UserClosing && !close)
+            // User closing is cancelled until button2 sets closeAllowed. Other close reasons,
+            // such as application exit, are not blocked.
+            if (e.CloseReason == CloseReason.UserClosing && !closeAllowed)
                 e.Cancel = true;
         }
 
