@@ -21,7 +21,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         /// <summary>
         /// Appends nodes to wizardTree under parent; the caller owns the list.
         /// </summary>
-        void AddDeviceSettingsNodesToWizardTree(List<BaseItem> wizardTree, BaseItem parent, bool IsAfterInstallation, string driverCategory);
+        void AddDeviceSettingsNodesToWizardTree(List<BaseItem> wizardTree, BaseItem parent, bool isAfterInstallation, string driverCategory);
 
         bool IsDeviceSettingsNodeSelected(string deviceSettingsName);
 
