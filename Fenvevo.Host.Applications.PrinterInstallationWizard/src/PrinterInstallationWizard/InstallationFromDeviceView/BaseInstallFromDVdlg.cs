@@ -69,7 +69,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 			this.Controls.Add(hostStep);
 		}
 
-		public void hostStep_EnabeleFinishThread(object sender, EventArgs e)
+		public void hostStep_EnableFinishThread(object sender, EventArgs e)
 		{
 			EnableNextButton();
 		}
@@ -143,9 +143,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 				DialogResult = DialogResult.OK;
 
 				// start a new setup wizard window with the selected parameter
-				InstallationWizard setupWizard =null;
-
-				setupWizard = new InstallationWizard(hostStep.Parameters);
+				InstallationWizard setupWizard = new InstallationWizard(hostStep.Parameters);
 				this.Hide();
 				setupWizard.ShowDialog(this);
 				Close();
@@ -172,7 +170,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 			hostStep.ClearHB();
 			hostStep.NextQuery += basehostviewdlg_NextQuery; 
 			hostStep.EnableNext += basehostviewdlg_EnableNext;
-			hostStep.EnableFinishThread += hostStep_EnabeleFinishThread;
+			hostStep.EnableFinishThread += hostStep_EnableFinishThread;
 			// add the new Step
 			this.Controls.Add(hostStep);
 			buttonBack.Enabled = true;

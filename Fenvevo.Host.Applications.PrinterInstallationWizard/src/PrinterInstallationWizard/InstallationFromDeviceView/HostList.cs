@@ -166,9 +166,9 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 					for (int i = 0; i < parameters.hostproperty.Count; i++)
 					{
 						bool bselect = false;
-						foreach (var str in checkedItems)
+						foreach (var checkedItem in checkedItems)
 						{
-							if ((str as ListViewItem).Text == parameters.hostproperty[i].HostName)
+							if (checkedItem.Text == parameters.hostproperty[i].HostName)
 							{
 								bselect = true;
 								break;
@@ -322,7 +322,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 			resources.ApplyResources(this, "$this");
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.Name = "HostList";
-			this.Load += new System.EventHandler(this.HostListControl_Load);
+			this.Load += new System.EventHandler(this.HostList_Load);
 			this.panelBaseCenter.ResumeLayout(false);
 			this.panelBaseCenter.PerformLayout();
 			this.panelBaseTop.ResumeLayout(false);
@@ -339,17 +339,17 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 			List<string> deviceIdList = WorkbenchForm.Instance.ActiveManagerView.SelectedItemIds;
 			// Keyed by IP address, so selected devices sharing an address collapse into one
 			// printer entry, and the last model name read wins.
-			Hashtable list = new Hashtable();
-			foreach (string str in deviceIdList)
+			Hashtable modelsByAddress = new Hashtable();
+			foreach (string deviceId in deviceIdList)
 			{
 
-				list[DeviceInfo.Instance.GetDevicePropertyByDeviceId(str, "IP_ADDRESS")] =
-					DeviceInfo.Instance.GetDevicePropertyByDeviceId(str, "MODEL_NAME");
+				modelsByAddress[DeviceInfo.Instance.GetDevicePropertyByDeviceId(deviceId, "IP_ADDRESS")] =
+					DeviceInfo.Instance.GetDevicePropertyByDeviceId(deviceId, "MODEL_NAME");
 			}
-			foreach (var item in list.Keys)
+			foreach (var item in modelsByAddress.Keys)
 			{
 				PrinterParameters printerparam = new PrinterParameters();
-				printerparam.PrinterName = (string)list[item];
+				printerparam.PrinterName = (string)modelsByAddress[item];
 				logger.Debug("PrinterInstallation_Hostlistfrom_device_view PrinterName--"+printerparam.PrinterName);
 				printerparam.DeviceIp = item.ToString();
 				logger.Debug("PrinterInstallation_Hostlistfrom_device_view PrinterName--" + printerparam.DeviceIp);
@@ -381,7 +381,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 				getList.Items.Add(item);
 			}
 		}
-		private void HostListControl_Load(object sender, EventArgs e)
+		private void HostList_Load(object sender, EventArgs e)
 		{
 			this.parameters.ViewType = ViewType.DeviceView;
 			this.lbMsg.Visible = true;
@@ -436,11 +436,11 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 			getList.Sort();
 			LVCOLUMN lvColumn = new LVCOLUMN();
 
-			IntPtr imagelisthndl = (IntPtr)imageList1.Handle;
-			IntPtr x1 = SendMessage(getList.Handle, HostList.LVM_GETHEADER, 0, IntPtr.Zero);
+			IntPtr imagelisthndl = imageList1.Handle;
+			IntPtr headerHandle = SendMessage(getList.Handle, HostList.LVM_GETHEADER, 0, IntPtr.Zero);
 			// Gives the header the arrow images: index 0 is the descending arrow and index 1 the
 			// ascending arrow, as set in InitializeComponent.
-			SendMessage(x1, HostList.HDM_SETIMAGELIST, 0, imagelisthndl);
+			SendMessage(headerHandle, HostList.HDM_SETIMAGELIST, 0, imagelisthndl);
 
 			lvColumn.mask = HostList.LVCF_IMAGE | HostList.LVCF_FMT;
 			lvColumn.fmt = HostList.LVCFMT_IMAGE | HostList.LVCFMT_BITMAP_ON_RIGHT;
@@ -463,7 +463,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 			{
 				lvColumn.iImage = 0;
 			}
-			lvColumn.pszText = (IntPtr)0;
+			lvColumn.pszText = IntPtr.Zero;
 			lvColumn.cchTextMax = 0;
 			lvColumn.cx = 0;
 			lvColumn.iSubItem = 0;
@@ -471,7 +471,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 			SendMessage(getList.Handle, HostList.LVM_SETCOLUMN, (uint)e.Column, ref lvColumn);
 			// The comparer is set after the Sort call, so it takes effect on the next sort and
 			// keeps the items in the new order from then on.
-			getList.ListViewItemSorter = new ListViewItemComparerDV(e.Column, getList.Sorting);
+			getList.ListViewItemSorter = new ListViewItemComparer(e.Column, getList.Sorting);
 			this.sortingSkip = false;
 		}
 
@@ -507,36 +507,4 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.InstallationFromDe
 			}
 		}
 	}
-
-	internal class ListViewItemComparerDV : IComparer
-	{
-		private int col;
-		private System.Windows.Forms.SortOrder order;
-		public ListViewItemComparerDV()
-		{
-			col = 0;
-			order = System.Windows.Forms.SortOrder.Ascending;
-		}
-		public ListViewItemComparerDV(int column, System.Windows.Forms.SortOrder order)
-		{
-			col = column;
-			this.order = order;
-		}
-		/// <summary>
-		/// Compares the text in the chosen column. Both items must have a subitem at that index, or
-		/// the lookup throws.
-		/// </summary>
-		public int Compare(object x, object y)
-		{
-			int returnVal = -1;
-			returnVal = String.Compare(((ListViewItem)x).SubItems[col].Text,
-					((ListViewItem)y).SubItems[col].Text);
-			// Determine whether the sort order is descending.
-			if (order == SortOrder.Descending)
-				// Invert the value returned by String.Compare.
-				returnVal *= -1;
-			return returnVal;        
-		}
-	}
-
 }
