@@ -27,13 +27,13 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
 
        private bool btnNext;
         private PrinterInstallParameter parameters = new PrinterInstallParameter();
-        private static object threadCount_Lock = new object();
+        private static object finishedCountLock = new object();
         private static object buttonLock = new object();
         private static object progressLock = new object();
 
         private ILog logger = LogManager.GetLogger("fenvevo.log");
 
-        private int threadcount ;
+        private int finishedHostCount ;
 
         /// <summary>
         /// Worker threads stop after 10000 ms idle. At most 15 hosts install at once, and one
@@ -100,13 +100,13 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        public void myPrivateEvHandler(object sender, EventArgs e)
+        public void OnHostFinished(object sender, EventArgs e)
         {
             bool finished;
-            lock (threadCount_Lock)
+            lock (finishedCountLock)
             {
-                threadcount++;
-                finished = threadcount == parameters.hostproperty.Count;
+                finishedHostCount++;
+                finished = finishedHostCount == parameters.hostproperty.Count;
             }
             // This handler runs on pool threads, once per host whose work ends. The count is
             // compared inside the lock, so only the last one runs the final UI update and host
@@ -152,7 +152,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             // handle exists for the system menu calls.
             BeginInvoke(new MethodInvoker(() =>
             {
-                 FormClosing += IFormClosing;
+                 FormClosing += InstallationWizard_FormClosing;
                  // This writer is shared with every worker thread.
                  reportWriter = new StreamWriter(savefilepath);
                  
@@ -210,7 +210,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                      }
 
                          PrinterThreadClass printerOperation = new PrinterThreadClass(i, parameters, progressBarInstall, hostNode.Nodes, reportWriter);
-                         printerOperation.CheckThread += myPrivateEvHandler;
+                         printerOperation.CheckThread += OnHostFinished;
                          smartThreadPool.QueueWorkItem(new WorkItemCallback(printerOperation.PrinterInstall));
                  }
                  
@@ -287,7 +287,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
             Application.ApplicationExit -= OnApplicationExit;
         }
 
-        private void IFormClosing(object sender, FormClosingEventArgs e)
+        private void InstallationWizard_FormClosing(object sender, FormClosingEventArgs e)
         {
             // User closing is cancelled until button2 sets closeAllowed. Other close reasons,
             // such as application exit, are not blocked.

@@ -16,10 +16,10 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
   internal class QVProcessWizard : Form
   {
     private ILog logger = LogManager.GetLogger("fenvevo.log");
-    private static object threadCount_Lock = new object();
+    private static object finishedCountLock = new object();
     private static object buttonLock = new object();
     private static object progressLock = new object();
-    private int threadcount;
+    private int finishedHostCount;
     private PrinterInstallParameter parameters = new PrinterInstallParameter();
     /// <summary>
     /// Idle timeout 10000 ms, at most 15 threads, at least 1, so up to 15 computers run at once.
@@ -74,11 +74,11 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
       }
     }
 
-    public void configureThread_CheckThread(object sender, EventArgs e)
+    public void OnHostFinished(object sender, EventArgs e)
     {
       bool finished;
-      lock (QVProcessWizard.threadCount_Lock)
-        finished = ++this.threadcount == this.parameters.hostproperty.Count;
+      lock (QVProcessWizard.finishedCountLock)
+        finished = ++this.finishedHostCount == this.parameters.hostproperty.Count;
       // Only the last worker's completion carries on past here: the count is compared inside
       // the lock, so exactly one completion sees the final value.
       if (!finished)
@@ -154,7 +154,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.ConfigurePrinterAf
           // Each computer gets one work item; all of them share the same tree nodes, progress bar
           // and log writer.
           configureThread = new QVConfigureThreadClass(hostIndex, this.parameters, this.progressBarInstall, this.treeViewInstall.Nodes, this.file);
-          configureThread.CheckThread += new EventHandler(this.configureThread_CheckThread);
+          configureThread.CheckThread += new EventHandler(this.OnHostFinished);
           // If the list of computers is empty, nothing is queued, the completion handler never
           // runs, and the OK button stays in its initial state.
           this.smartThreadPool.QueueWorkItem(new WorkItemCallback(configureThread.PrinterInstall));
