@@ -61,7 +61,7 @@ namespace InstallWizard.Tests
 			Directory.CreateDirectory(workspace);
 			string hosts = Path.Combine(workspace, "hosts.xml");
 			File.WriteAllText(hosts, "<RemoteHosts>" + Host("HOST-64", 1, true, "") + Host("HOST-32", 2, false, "") + Host("HOST-ND", 3, true, "")
-				+ Host("HOST-DV", 4, true, "") + Host("HOST-NQ", 5, true, "") + Host("HOST-DENY", 6, true, "")
+				+ Host("HOST-DV", 4, true, "") + Host("HOST-NQ", 5, true, "") + Host("HOST-DENY", 6, true, "") + Host("HOST-MS", 8, true, "")
 				+ Host("HOST-RULES", 7, true, "<Driver name='Old KX' version='1.0.0.0' category='KX' manufacturer='Jalrovik' />"
 					+ "<Driver name='Jalrovik P-4020 KX' version='8.0.0.0' category='KX' manufacturer='Jalrovik' />"
 					+ "<Queue name='Lobby' driver='Old KX' port='LPT1:' share='FRONT' comment='' default='false' />")
@@ -74,7 +74,7 @@ namespace InstallWizard.Tests
 			Environment.SetEnvironmentVariable("FENVEVO_DEVICE_DATA", devices);
 			Environment.SetEnvironmentVariable("FENVEVO_WORKSPACE", workspace);
 
-			List<string> names = new List<string> { "HOST-64", "HOST-32", "HOST-ND", "HOST-DV", "HOST-NQ", "HOST-DENY", "HOST-RULES" };
+			List<string> names = new List<string> { "HOST-64", "HOST-32", "HOST-ND", "HOST-DV", "HOST-NQ", "HOST-DENY", "HOST-RULES", "HOST-MS" };
 			return StartUi(names, () => HostInfoManager.Instance.GetAllHosts().FindAll(h => h.IsConnected).Count == names.Count);
 		}
 
@@ -279,6 +279,26 @@ namespace InstallWizard.Tests
 			};
 		}
 
+		/// <summary>
+		/// The settings page's button of the text, then the answer in the dialog it opens.
+		/// </summary>
+		private static Step[] Dialog(string button, Func<Form, bool> isDialog, Action<Form> answer)
+		{
+			return new[]
+			{
+				new Step
+				{
+					Ready = () => Page("PrinterSettingsControl"),
+					Act = f =>
+					{
+						Control page = f.Controls.Cast<Control>().First(c => c.GetType().Name == "PrinterSettingsControl");
+						Find<Panel>(page, "panelBaseCenter").Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
+					}
+				},
+				new Step { Ready = () => OpenForms().Find(f => f.Visible && isDialog(f)), Act = answer }
+			};
+		}
+
 		private static Step Report(List<string> report)
 		{
 			return new Step
@@ -438,6 +458,42 @@ namespace InstallWizard.Tests
 
 			Assert.Empty(messages);
 			Assert.Equal(new[] { "C-2550|IP_127.0.80.2|" }, Queues("HOST-NQ"));
+		}
+
+		/// <summary>
+		/// One INF for both kinds (its environment "none"): the file page reads its version too,
+		/// so the settings page's Plug-ins... opens.
+		/// </summary>
+		[Fact]
+		public void NewQueueWithAnInfForBothKindsOpensThePlugInSettings()
+		{
+			Drive(Tool("HostQueueView", "NewQueueTool"),
+				new[] { Check("HostListControl", "listView_hostlist", "HOST-NQ"), Check("SelectPrinterDevice", "getList", "C-2550") }
+				.Concat(HaveDisk("SelectINF", "textBoxFile_32", "Mini_x86_x64.inf"))
+				.Concat(new[] { Next("SelectINF") })
+				.Concat(Dialog("Plug-ins...", f => f is PlugInSetting, f => Click(f, "buttonOk")))
+				.Concat(new[] { new Step { Ready = () => Page("PrinterSettingsControl"), Act = f => Click(f, "buttonCancel") } }).ToArray());
+		}
+
+		/// <summary>
+		/// All printers... applied with its default profile left at "No": the install sets no
+		/// default profile, and the comment reaches the queue.
+		/// </summary>
+		[Fact]
+		public void AllPrintersWithTheDefaultProfileNoSetsNoProfile()
+		{
+			List<string> report = new List<string>();
+			Drive(Tool("HostView", "InstallPrinterTool", "HOST-MS"),
+				new[] { Next("SelectionStep"), Check("DeviceListControl", "getList", "C-2550") }
+				.Concat(HaveDisk("SelectPrinterModel", "textBoxFile_64", "KX_x64.inf"))
+				.Concat(new[] { Next("SelectPrinterModel") })
+				.Concat(Dialog("All printers...", f => f is MultiSetting, f => { ((MultiSetting) f).Comments = "Second floor"; Click(f, "buttonApply"); }))
+				.Concat(Finish(null, report)).ToArray());
+
+			Assert.Equal(new[] { "HOST-MS", "HOST-MS/C-2550(127.0.80.2)", "HOST-MS/C-2550(127.0.80.2)/C-2550 installed" }, report);
+			List<RemotePrinter> printers;
+			RemoteHostNetwork.Instance.EnumPrinters("HOST-MS", "admin", "Right-1", "LAB", out printers);
+			Assert.Equal("Second floor", printers.Single().Comment);
 		}
 
 		/// <summary>

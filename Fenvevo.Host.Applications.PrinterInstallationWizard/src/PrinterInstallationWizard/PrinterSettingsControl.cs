@@ -353,7 +353,7 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard
                     entry.Comment = multi.Comment ?? "";
                     entry.DefaultProfileParam.SelectedProfile = multi.SelectedProfile;
                     entry.DefaultProfileParam.FilePath = dialog.ProfilePath;
-                    entry.DefaultProfileParam.DefaultSelected = string.IsNullOrEmpty(multi.SelectedProfile) ? StringResources.no : StringResources.yes;
+                    entry.DefaultProfileParam.DefaultSelected = string.IsNullOrEmpty(multi.SelectedProfile) || multi.SelectedProfile == StringResources.no ? StringResources.no : StringResources.yes;
                     entry.PlugInValues.ColorOptimizer = multi.MultiPlugInValue.ColorOptimizer;
                     entry.PlugInValues.Output = multi.MultiPlugInValue.OutputToPDF;
                     entry.PlugInValues.SecurityWatermark = multi.MultiPlugInValue.SecurityWaterMark;

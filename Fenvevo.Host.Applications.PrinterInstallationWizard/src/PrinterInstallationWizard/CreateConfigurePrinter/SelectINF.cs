@@ -379,14 +379,16 @@ namespace Fenvevo.Host.Applications.PrinterInstallationWizard.CreateConfigurePri
                             (pic.GetModelFromDriver(driverNames[i].ToString()) ==
                              parameters.printerPropertyNames[m].PrinterName))
                         {
-                            // A file typed none serves both kinds, so the same FilePath goes into
-                            // both slots. No version is read in this branch.
+                            // A file typed none serves both kinds, so the same FilePath and its
+                            // version go into both slots.
                             parameters.printerPropertyNames[m].FilePath_32Bit = haveDisk.FilePath;
                             parameters.printerPropertyNames[m].FilePath_64Bit = haveDisk.FilePath;
                             parameters.printerPropertyNames[m].DriverName_64Bit = driverNames[i].ToString();
                             parameters.printerPropertyNames[m].DriverName_32Bit = driverNames[i].ToString();
                             parameters.printerPropertyNames[m].DriverCategory =
                                 HostController.HostController.Instance.GetInfDriverCategory(haveDisk.FilePath);
+                            parameters.printerPropertyNames[m].DriverVer_32Bit = parameters.printerPropertyNames[m].DriverVer_64Bit =
+                                HostController.HostController.Instance.GetInfVersion(haveDisk.FilePath);
                             pdnone = true;
                             break;
                         }
